@@ -1,0 +1,9 @@
+using System;
+
+namespace Infragistics.Win.UltraWinTree
+{
+	/// <summary>
+	/// <b>Obsolete</b> <i>This delegate is provided for backward compatibility</i>
+	/// </summary>
+    public delegate void BeforeNodeChangedEventHandler(object sender, CancelableNodeEventArgs e);
+}

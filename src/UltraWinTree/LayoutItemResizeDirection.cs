@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraWinTree
+{
+	internal enum LayoutItemResizeDirection
+	{
+		Horizontal,
+		Vertical,
+		Diagnonal
+	}
+}

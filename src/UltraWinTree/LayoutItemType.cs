@@ -1,0 +1,8 @@
+namespace Infragistics.Win.UltraWinTree
+{
+	internal enum LayoutItemType
+	{
+		Header,
+		Cell
+	}
+}
