@@ -13,6 +13,7 @@ namespace Infragistics.Win.UltraWinTree
     using System.Drawing;
 
     using Infragistics.Shared.Serialization;
+    using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 
     #endregion // Using Directives
 

@@ -161,9 +161,9 @@ namespace Infragistics.Win.UltraWinTree
 				UltraTreeRole role = tree != null ? tree.ComponentRole as UltraTreeRole : null;
 
                 UltraTreeApplicationStylingRole styleRole =
-					(this.sortType == Infragistics.Win.UltraWinTree.SortType.Ascending) ? UltraTreeApplicationStylingRole.TreeColumnSortAscendingIndicator : 
-                    (this.sortType == Infragistics.Win.UltraWinTree.SortType.Descending) ? UltraTreeApplicationStylingRole.TreeColumnSortDescendingIndicator :
-                    UltraTreeApplicationStylingRole.TreeColumnSortNoneIndicator;
+					(this.sortType == Infragistics.Win.UltraWinTree.SortType.Ascending) ? UltraTreeApplicationStylingRole.TreeSortIndicatorAscending : 
+                    (this.sortType == Infragistics.Win.UltraWinTree.SortType.Descending) ? UltraTreeApplicationStylingRole.TreeSortIndicatorDescending :
+                    UltraTreeApplicationStylingRole.TreeSortIndicator;
 
                 if (role == null)
 					return null;

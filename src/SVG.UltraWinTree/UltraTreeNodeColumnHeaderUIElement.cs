@@ -537,9 +537,9 @@ namespace Infragistics.Win.UltraWinTree
             bool supportsUD = this.SupportsUpDownAdjustmentsFromPoint(point);
 
             LayoutItemResizeDirection resizeDirection =
-                supportsLR && supportsUD ? LayoutItemResizeDirection.LeftRightAndUpDown :
-                supportsLR ? LayoutItemResizeDirection.LeftRight :
-                             LayoutItemResizeDirection.UpDown;
+                supportsLR && supportsUD ? LayoutItemResizeDirection.Diagnonal :
+                supportsLR ? LayoutItemResizeDirection.Horizontal :
+                             LayoutItemResizeDirection.Vertical;
 
             this.AdjustableLayoutItem.GetAdjustmentRange(point, out range, this, resizeDirection);
         }
@@ -664,9 +664,9 @@ namespace Infragistics.Win.UltraWinTree
             bool supportsUD = this.SupportsUpDownAdjustmentsFromPoint(point);
 
             LayoutItemResizeDirection resizeDirection =
-                supportsLR && supportsUD ? LayoutItemResizeDirection.LeftRightAndUpDown :
-                supportsLR ? LayoutItemResizeDirection.LeftRight :
-                             LayoutItemResizeDirection.UpDown;
+                supportsLR && supportsUD ? LayoutItemResizeDirection.Diagnonal :
+                supportsLR ? LayoutItemResizeDirection.Horizontal :
+                             LayoutItemResizeDirection.Vertical;
 
             Cursor c = this.AdjustableLayoutItem.GetAdjustableCursor(point, this.AllowSpanResize, resizeDirection);
             if (c != null)

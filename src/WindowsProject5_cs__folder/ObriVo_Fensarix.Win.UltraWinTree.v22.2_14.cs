@@ -534,7 +534,7 @@ namespace Infragistics.Win.UltraWinTree
                     }
 
                     if (resolvedBorderStyleNode == UIElementBorderStyle.Default && control != null)
-                        resolvedBorderStyleNode = control.GetResolvedBorderStyleNode(false);
+                        resolvedBorderStyleNode = control.GetResolvedBorderStyleNode(false, null);
                 }
 
                 if (resolvedBorderStyleNode == UIElementBorderStyle.Default && orderInfo.UseStyleAfter)

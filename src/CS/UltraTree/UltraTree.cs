@@ -37,7 +37,7 @@ using System.Windows.Automation.Peers;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using System.Windows.Automation.Text;
-using Infragistics.Win.UltraWinTree.UIAutomation;
+using Infragistics.Win.UIAutomation;
 using Infragistics.Win.Layout;
 using Infragistics.Win.Touch;
 using Infragistics.Shared.Services;
@@ -300,7 +300,7 @@ namespace Infragistics.Win.UltraWinTree
 
 				if( this.NodeConnectorColor.IsEmpty == true )
 				{
-					return this.defaultNodeConnectorColor;
+					return UltraTree.defaultNodeConnectorColor;
 				}
 
 				return this.NodeConnectorColor;
@@ -369,7 +369,7 @@ namespace Infragistics.Win.UltraWinTree
 						def = NodeConnectorStyle.None;
 						break;
 					default:
-						def = this.defaultNodeConnectorStyle;
+						def = UltraTree.defaultNodeConnectorStyle;
 						break;
 				}
 
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( nodeConnStyle is NodeConnectorStyle )
 					return (NodeConnectorStyle)nodeConnStyle;
 
-				return this.defaultNodeConnectorStyle;
+				return UltraTree.defaultNodeConnectorStyle;
 			}
 		}
 
@@ -1190,11 +1190,12 @@ namespace Infragistics.Win.UltraWinTree
 
 		internal void ScrollLargeChange( ScrollEventType eventType )
 	{
+			UltraTreeNode node = null;
 			switch ( eventType )
 			{				
 				case ScrollEventType.LargeDecrement:
 
-                    UltraTreeNode node = null;
+                    node = null;
 
                     int oldTopNodeIndex = this.TopNode.VisibleIndex;
 

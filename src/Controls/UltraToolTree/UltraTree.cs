@@ -825,7 +825,7 @@ namespace Infragistics.Win.UltraWinTree
 			set
 			{
 				if (value <= 0)
-					throw new ArgumentOutOfRangeException("value", UltraWinTree.Resources.GetString("LE_ArgumentOutOfRangException_KeyboardSearchInterval"));
+					throw new ArgumentOutOfRangeException("value", SR.GetString("LE_ArgumentOutOfRangException_KeyboardSearchInterval"));
 
 				if (this.keyboardSearchInterval != value)
 				{

@@ -122,7 +122,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( null == this.activeCellAppearanceHolder )
 				{
-					this.activeCellAppearanceHolder = new Infragistics.Win.UltraWinTree.AppearanceHolder();
+					this.activeCellAppearanceHolder = new Infragistics.Win.AppearanceHolder();
 
 					// Listen for changes to the holder.
 					//
@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( null == this.activeCellAppearanceHolder )
 				{
-					this.activeCellAppearanceHolder = new Infragistics.Win.UltraWinTree.AppearanceHolder();
+					this.activeCellAppearanceHolder = new Infragistics.Win.AppearanceHolder();
 
 					// Listen for changes to the holder.
 					//
@@ -497,7 +497,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( null == this.cellAppearanceHolder )
 				{
-					this.cellAppearanceHolder = new Infragistics.Win.UltraWinTree.AppearanceHolder();
+					this.cellAppearanceHolder = new Infragistics.Win.AppearanceHolder();
 
 					// Listen for changes to the holder.
 					//
@@ -519,7 +519,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( null == this.cellAppearanceHolder )
 				{
-					this.cellAppearanceHolder = new Infragistics.Win.UltraWinTree.AppearanceHolder();
+					this.cellAppearanceHolder = new Infragistics.Win.AppearanceHolder();
 
 					// Listen for changes to the holder.
 					//
@@ -912,7 +912,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( null == this.headerAppearanceHolder )
 				{
-					this.headerAppearanceHolder = new Infragistics.Win.UltraWinTree.AppearanceHolder();
+					this.headerAppearanceHolder = new Infragistics.Win.AppearanceHolder();
 
 					// Listen for changes to the holder.
 					//
@@ -934,7 +934,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( null == this.headerAppearanceHolder )
 				{
-					this.headerAppearanceHolder = new Infragistics.Win.UltraWinTree.AppearanceHolder();
+					this.headerAppearanceHolder = new Infragistics.Win.AppearanceHolder();
 
 					// Listen for changes to the holder.
 					//

@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinTree
 	/// <summary>
 	/// Provides a tree view display area with more options than the <see cref="TreeView"/> control from Windows Forms.
 	/// </summary>
-    public partial class UltraTree : Infragistics.Win.UltraWinTree.UltraControlBase, IUltraLicensedComponent, ISelectionManager,
+    public partial class UltraTree : Infragistics.Win.UltraControlBase, IUltraLicensedComponent, ISelectionManager,
 							  ISupportInitialize, IScrollableControl, ISilentTextBoxOwner, IImageListProvider, ITreeDesignInfo, System.Configuration.IPersistComponentSettings, IValidatorClient, IGestureConsumer
     {
 		#region SerializationHelper
@@ -131,7 +131,7 @@ namespace Infragistics.Win.UltraWinTree
 			get
 			{
 				if ( null == this.mouseDownTimer )
-					this.mouseDownTimer = Utilities.CreateTimer();
+					this.mouseDownTimer = Infragistics.Win.Utilities.CreateTimer();
 
 				return this.mouseDownTimer;
 			}

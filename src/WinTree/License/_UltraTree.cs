@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinTree
 	/// <summary>
 	/// A heirarchical data-oriented tree control
 	/// </summary>
-	public partial class UltraTree : UltraControlBase, IUltraLicensedComponent, ISelectionManager, System.ComponentModel.ISupportInitialize, Infragistics.Win.IScrollableControl, ISilentTextBoxOwner, IImageListProvider, ITreeDesignInfo, IPersistComponentSettings, Infragistics.Win.IValidatorClient, IGestureConsumer
+	public partial class UltraTree : UltraControlBase, IUltraLicensedComponent, ISelectionManager, System.ComponentModel.ISupportInitialize, IScrollableControl, ISilentTextBoxOwner, IImageListProvider, ITreeDesignInfo, IPersistComponentSettings, Infragistics.Win.IValidatorClient, IGestureConsumer
 	{
 		#region UltraTreeEditorOwner class
 
@@ -583,7 +583,7 @@ namespace Infragistics.Win.UltraWinTree
 				// objects
 
 				// ----------------------------------------------------------------------------------------
-				if (((Infragistics.Win.IScrollableControl)this.tree).IsScrollShown (Infragistics.Win.ScrollBarType.horizontal ) )
+				if (((IScrollableControl)this.tree).IsScrollShown (Infragistics.Win.ScrollBarType.horizontal ) )
 				{
 					if (index == 0)
 					{
@@ -597,7 +597,7 @@ namespace Infragistics.Win.UltraWinTree
 					}
 					else if (index == 1 )
 					{
-						if ( ((Infragistics.Win.IScrollableControl)this.tree).IsScrollShown( Infragistics.Win.ScrollBarType.vertical ) )
+						if ( ((IScrollableControl)this.tree).IsScrollShown( Infragistics.Win.ScrollBarType.vertical ) )
 						{
 							// return the second one (they must want the vertical)
 							VerticalScrollbarUIElement verticalScrollbarUIElement = (VerticalScrollbarUIElement)this.tree.UIElement.GetDescendant(typeof(VerticalScrollbarUIElement));
@@ -612,7 +612,7 @@ namespace Infragistics.Win.UltraWinTree
 				}
 				else  // just add or skip the VerticalScrollbarUIElement
 				{
-					if ( ((Infragistics.Win.IScrollableControl)this.tree).IsScrollShown( Infragistics.Win.ScrollBarType.vertical ) )
+					if ( ((IScrollableControl)this.tree).IsScrollShown( Infragistics.Win.ScrollBarType.vertical ) )
 					{
 						if (index == 0)
 						{
@@ -652,8 +652,8 @@ namespace Infragistics.Win.UltraWinTree
 
                 int totalChildCount = nodeCount + reservedCount +
                     base.GetChildCount() +
-					( ((Infragistics.Win.IScrollableControl)this.tree).IsScrollShown( Infragistics.Win.ScrollBarType.horizontal ) ? 1 : 0 ) +
-					( ((Infragistics.Win.IScrollableControl)this.tree).IsScrollShown( Infragistics.Win.ScrollBarType.vertical ) ? 1 : 0 );
+					( ((IScrollableControl)this.tree).IsScrollShown( Infragistics.Win.ScrollBarType.horizontal ) ? 1 : 0 ) +
+					( ((IScrollableControl)this.tree).IsScrollShown( Infragistics.Win.ScrollBarType.vertical ) ? 1 : 0 );
 
                 return totalChildCount;
 			}

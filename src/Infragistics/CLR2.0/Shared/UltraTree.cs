@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinTree
 {
     public partial class UltraTree : UltraControlBase,
         IUltraLicensedComponent,
-        Infragistics.Win.UltraWinTree.ISelectionManager,
+        Infragistics.Win.ISelectionManager,
         System.ComponentModel.ISupportInitialize,
         IScrollableControl,
         ISilentTextBoxOwner,

@@ -252,7 +252,7 @@ namespace Infragistics.Win.UltraWinTree
 		#region KeyMessageType
 		// Used in KeyActionMappings to determine if the key was processed by an IME.
 		// 
-		private KeyMessageType keyMessageType = KeyMessageType.Unknown;
+		private KeyMessageType keyMessageType = KeyMessageType.None;
 		#endregion
 
 		#region IsInOnLeave

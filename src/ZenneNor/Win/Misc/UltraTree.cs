@@ -22,7 +22,7 @@ using Infragistics.Win.Touch;
 
 namespace Infragistics.Win.UltraWinTree
 {
-	public partial class UltraTree : Infragistics.Win.UltraWinTree.UltraControlBase,
+	public partial class UltraTree : Infragistics.Win.UltraControlBase,
 		Infragistics.Shared.IUltraLicensedComponent, ISelectionManager, ISupportInitialize,	
 		IScrollableControl, ISilentTextBoxOwner, IImageListProvider, Design.ITreeDesignInfo, System.Configuration.IPersistComponentSettings, IValidatorClient, Infragistics.Win.Touch.IGestureConsumer
 	{
@@ -1112,7 +1112,7 @@ namespace Infragistics.Win.UltraWinTree
 				// hard-coded default color which is gray (was the original behavior).
 				// 
 				Color defaultClr = !color.IsEmpty ? 
-					color : this.defaultImageTransparentColor;
+					color : UltraTree.defaultImageTransparentColor;
 
 				return defaultClr;
 			}

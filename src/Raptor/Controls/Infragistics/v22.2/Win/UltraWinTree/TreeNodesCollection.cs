@@ -20,6 +20,7 @@ using Infragistics.Win.UIAutomation;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using Infragistics.Win.UIAutomation.Stubs;
+using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 
 #endregion // Using directives
 

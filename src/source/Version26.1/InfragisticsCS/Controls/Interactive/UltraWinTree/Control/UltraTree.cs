@@ -580,7 +580,7 @@ namespace Infragistics.Win.UltraWinTree
             if (node == null)
                 return;
 			node.BringIntoViewHelper(false,includeHorizontal);
-			base.ScrollbarControl.VScrollPosition = (TopNode != null) ? TopNode.VisibleIndex : 0;
+			this.ScrollbarControl.VScrollPosition = (TopNode != null) ? TopNode.VisibleIndex : 0;
         }
         #endregion //ScrollNodeIntoView
 
@@ -1032,7 +1032,7 @@ namespace Infragistics.Win.UltraWinTree
 			Rectangle viewRect = Utilities.GetRectangleForZoomFactor( this.ViewableArea, this.ZoomFactor, false );
 			int sign = mouseLoc.X < viewRect.Left ? -1 : 1;
 
-			base.ScrollbarControl.HScrollPosition += sign * 16; //16 == size of scroll bar button icon
+			this.ScrollbarControl.HScrollPosition += sign * 16; //16 == size of scroll bar button icon
 		}
 
 

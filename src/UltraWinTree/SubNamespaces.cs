@@ -1,0 +1,10 @@
+// Namespaces of the tree that first-commit files import (using directives) but from which they use no type.
+// Declaring them lets those directives resolve.
+
+namespace Infragistics.Win.UltraWinTree.ExpressionParsing
+{
+}
+
+namespace Infragistics.Win.UltraWinTree.Internals
+{
+}

@@ -1,0 +1,253 @@
+// Stand-in for the maker's shared library (Infragistics.Win.UltraWinScrollBar): scroll bar state (working) and a plain scroll bar element (ScrollBarType and ScrollDragArea stand in stubs/Win/Core/Enums.cs).
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win.AppStyling;
+
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	#region ScrollBarInfo
+
+	/// <summary>
+	/// The state of one scroll bar: range, steps and value. The value is kept within [Minimum, Maximum];
+	/// scrolling by steps stops at the last full page (Maximum - LargeChange + 1). ValueChanged is raised when the
+	/// value changes, Scroll when a scroll request was carried out.
+	/// </summary>
+	public class ScrollBarInfo
+	{
+		private int minimum;
+		private int maximum = 100;
+		private int smallChange = 1;
+		private int largeChange = 10;
+		private int value;
+		private bool enabled = true;
+		private bool visible = true;
+		private ScrollBarLook scrollBarLook;
+
+		/// <summary>Raised when <see cref="Value"/> changes.</summary>
+		public event EventHandler ValueChanged;
+
+		/// <summary>Raised after a scroll request was carried out.</summary>
+		public event ScrollEventHandler Scroll;
+
+		/// <summary>Creates a scroll bar with the range 0 to 100.</summary>
+		public ScrollBarInfo()
+		{
+		}
+
+		/// <summary>The smallest value.</summary>
+		public int Minimum
+		{
+			get { return this.minimum; }
+			set
+			{
+				this.minimum = value;
+
+				if ( this.maximum < value )
+					this.maximum = value;
+
+				this.Value = this.value;
+			}
+		}
+
+		/// <summary>The largest value.</summary>
+		public int Maximum
+		{
+			get { return this.maximum; }
+			set
+			{
+				this.maximum = value;
+
+				if ( this.minimum > value )
+					this.minimum = value;
+
+				this.Value = this.value;
+			}
+		}
+
+		/// <summary>The step of a small scroll.</summary>
+		public int SmallChange
+		{
+			get { return this.smallChange; }
+			set { this.smallChange = Math.Max( 0, value ); }
+		}
+
+		/// <summary>The step of a large scroll (a page).</summary>
+		public int LargeChange
+		{
+			get { return this.largeChange; }
+			set { this.largeChange = Math.Max( 0, value ); }
+		}
+
+		/// <summary>The position, kept within [Minimum, Maximum].</summary>
+		public int Value
+		{
+			get { return this.value; }
+			set
+			{
+				int newValue = Math.Max( this.minimum, Math.Min( this.maximum, value ) );
+
+				if ( newValue == this.value )
+					return;
+
+				this.value = newValue;
+
+				EventHandler handler = this.ValueChanged;
+				if ( null != handler )
+					handler( this, EventArgs.Empty );
+			}
+		}
+
+		/// <summary>Whether the scroll bar is enabled.</summary>
+		public bool Enabled
+		{
+			get { return this.enabled; }
+			set { this.enabled = value; }
+		}
+
+		/// <summary>Whether the scroll bar is shown.</summary>
+		public bool Visible
+		{
+			get { return this.visible; }
+			set { this.visible = value; }
+		}
+
+		/// <summary>True when the scroll bar is enabled, shown and has a range to scroll.</summary>
+		public bool EnabledResolved
+		{
+			get { return this.enabled && this.visible && this.maximum > this.minimum; }
+		}
+
+		/// <summary>The look of the scroll bar (kept, not drawn).</summary>
+		public ScrollBarLook ScrollBarLook
+		{
+			get { return this.scrollBarLook; }
+			set { this.scrollBarLook = value; }
+		}
+
+		public int MaximumScrollValue
+		{
+			get { return Math.Max( this.minimum, this.maximum - Math.Max( 1, this.largeChange ) + 1 ); }
+		}
+
+		public void SetRange( int minimum, int maximum, int smallChange, int largeChange )
+		{
+			this.minimum = minimum;
+			this.maximum = Math.Max( minimum, maximum );
+			this.smallChange = Math.Max( 0, smallChange );
+			this.largeChange = Math.Max( 0, largeChange );
+			this.Value = this.value;
+		}
+
+		// The value a scroll of the type leads to.
+		//
+		public int GetScrollValue( ScrollEventType type )
+		{
+			int target = this.value;
+
+			switch ( type )
+			{
+				case ScrollEventType.SmallDecrement: target -= this.smallChange; break;
+				case ScrollEventType.SmallIncrement: target += this.smallChange; break;
+				case ScrollEventType.LargeDecrement: target -= this.largeChange; break;
+				case ScrollEventType.LargeIncrement: target += this.largeChange; break;
+				case ScrollEventType.First: target = this.minimum; break;
+				case ScrollEventType.Last: target = this.MaximumScrollValue; break;
+			}
+
+			return Math.Max( this.minimum, Math.Min( this.MaximumScrollValue, target ) );
+		}
+
+		public void RaiseScroll( ScrollEventArgs e )
+		{
+			ScrollEventHandler handler = this.Scroll;
+			if ( null != handler )
+				handler( this, e );
+		}
+	}
+
+	#endregion // ScrollBarInfo
+
+	#region ScrollBarLook
+
+	/// <summary>
+	/// The look of scroll bars (plain stand-in: nothing is set, so nothing is serialized; sizes are the system's).
+	/// </summary>
+	[Serializable]
+	public class ScrollBarLook : SubObjectBase
+	{
+		[NonSerialized]
+		private AppearancesCollection appearances;
+
+		/// <summary>Creates a look whose appearances come from the collection.</summary>
+		public ScrollBarLook( AppearancesCollection appearances )
+		{
+			this.appearances = appearances;
+		}
+
+		/// <summary>Sets the collection the look's appearances come from.</summary>
+		public void InitializeAppearances( AppearancesCollection appearances )
+		{
+			this.appearances = appearances;
+		}
+
+		/// <summary>Returns true when a property was set (never: the stand-in has none).</summary>
+		public bool ShouldSerialize()
+		{
+			return false;
+		}
+
+		/// <summary>Resets the look to its defaults.</summary>
+		public void Reset()
+		{
+		}
+
+		/// <summary>Width of a vertical scroll bar of the control.</summary>
+		public static int GetVerticalScrollBarWidthResolved( Control control, ScrollBarLook scrollBarLook, ComponentRole componentRole )
+		{
+			return SystemInformation.VerticalScrollBarWidth;
+		}
+
+		/// <summary>Height of a horizontal scroll bar of the control.</summary>
+		public static int GetHorizontalScrollBarHeightResolved( Control control, ScrollBarLook scrollBarLook, ComponentRole componentRole )
+		{
+			return SystemInformation.HorizontalScrollBarHeight;
+		}
+	}
+
+	#endregion // ScrollBarLook
+
+	#region ScrollBarUIElement
+
+	/// <summary>
+	/// The element of a scroll bar (plain stand-in: it keeps its <see cref="ScrollBarInfo"/> and draws nothing).
+	/// </summary>
+	public class ScrollBarUIElement : UIElement
+	{
+		private ScrollBarInfo scrollBarInfo;
+
+		/// <summary>Creates the element of the scroll bar.</summary>
+		public ScrollBarUIElement( UIElement parent, ScrollBarInfo scrollBarInfo ) : base( parent )
+		{
+			this.scrollBarInfo = scrollBarInfo;
+		}
+
+		/// <summary>The scroll bar shown.</summary>
+		public ScrollBarInfo ScrollBarInfo
+		{
+			get { return this.scrollBarInfo; }
+		}
+
+		/// <summary>Takes a new scroll bar (null keeps the current one) and marks the child elements dirty.</summary>
+		public void Reset( ScrollBarInfo scrollBarInfo )
+		{
+			if ( null != scrollBarInfo )
+				this.scrollBarInfo = scrollBarInfo;
+
+			this.DirtyChildElements( false );
+		}
+	}
+
+	#endregion // ScrollBarUIElement
+}
