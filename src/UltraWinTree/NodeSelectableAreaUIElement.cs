@@ -504,6 +504,32 @@ namespace Infragistics.Win.UltraWinTree
 			return base.OnMouseUp( e );
 		}
 
+		/// <summary>
+		/// Makes the node the control's hot tracking node while the mouse is over it.
+		/// </summary>
+		protected override void OnMouseEnter( )
+		{
+			UltraTree tree = this.Control as UltraTree;
+
+			if ( null != tree && null != this.Node && this.Node.Control == tree )
+				tree.HotTrackingNode = this.Node;
+
+			base.OnMouseEnter( );
+		}
+
+		/// <summary>
+		/// Clears the control's hot tracking node when the mouse leaves the node.
+		/// </summary>
+		protected override void OnMouseLeave( )
+		{
+			UltraTree tree = this.Control as UltraTree;
+
+			if ( null != tree && tree.HotTrackingNode == this.Node )
+				tree.HotTrackingNode = null;
+
+			base.OnMouseLeave( );
+		}
+
 		#endregion // Mouse
 
 		#region ContinueDescendantSearch

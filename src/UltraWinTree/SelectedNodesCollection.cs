@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( null != this.treeControl )
 				node.InternalSelect( false );
 
-			this.InternalRemoveAt( index );
+			this.InternalRemove( index );
 		}
 
 		#endregion // Remove

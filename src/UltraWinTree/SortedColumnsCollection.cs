@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( index < 0 )
 				return;
 
-			this.InternalRemoveAt( index );
+			this.InternalRemove( index );
 
 			this.OnChanged( true );
 		}

@@ -152,13 +152,13 @@ namespace Infragistics.Shared
 			int index = this.list.IndexOf( item );
 
 			if ( index >= 0 )
-				this.InternalRemoveAt( index );
+				this.InternalRemove( index );
 		}
 
 		/// <summary>
 		/// Removes the item at <paramref name="index"/>.
 		/// </summary>
-		protected void InternalRemoveAt( int index )
+		protected void InternalRemove( int index )
 		{
 			this.List.RemoveAt( index );
 			this.NotifyPropChange( NotifyId.Items );
