@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
@@ -34,6 +35,14 @@ namespace Infragistics.Win.UltraWinTree.Tests
 			columnSet.Columns.Add( "Name" );
 			Assert.Throws<ArgumentException>( () => columnSet.Columns.Add( "name" ) );
 			Assert.Equal( 1, columnSet.Columns.Count );
+		}
+
+		[Fact]
+		public void NegativeCellSizeIsRejected()
+		{
+			UltraTreeColumnSet columnSet = new UltraTreeColumnSet();
+			UltraTreeNodeColumn name = columnSet.Columns.Add( "Name" );
+			Assert.Throws<ArgumentException>( () => name.LayoutInfo.PreferredCellSize = new Size( -1, 10 ) );
 		}
 	}
 }

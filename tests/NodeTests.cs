@@ -32,6 +32,9 @@ namespace Infragistics.Win.UltraWinTree.Tests
 			Assert.Equal( 0, b.Index );
 			Assert.False( root.Nodes.Exists( "a" ) );
 
+			// A node added without text takes the default text from the assembly's resources.
+			Assert.Equal( "Node ", root.Nodes.Add().Text );
+
 			root.Nodes.Clear();
 			Assert.Equal( 0, root.Nodes.Count );
 		}

@@ -19,5 +19,20 @@ namespace Infragistics.Win.UltraWinTree.Tests
 			Assert.Same( name, columnSet.SortedColumns[ 1 ] );
 			Assert.Equal( SortType.Descending, columnSet.SortedColumns[ 0 ].SortType );
 		}
+
+		[Fact]
+		public void RemovedColumnLeavesTheSortedColumns()
+		{
+			UltraTreeColumnSet columnSet = new UltraTreeColumnSet();
+			UltraTreeNodeColumn name = columnSet.Columns.Add( "Name" );
+			UltraTreeNodeColumn age = columnSet.Columns.Add( "Age" );
+			age.SortType = SortType.Descending;
+			name.SortType = SortType.Ascending;
+
+			columnSet.Columns.Remove( age );
+
+			Assert.Equal( 1, columnSet.SortedColumns.Count );
+			Assert.Same( name, columnSet.SortedColumns[ 0 ] );
+		}
 	}
 }

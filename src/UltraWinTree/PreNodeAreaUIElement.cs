@@ -1,6 +1,7 @@
 #region Using directives
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 
 using Infragistics.Win;
 #endregion // Using directives
@@ -114,6 +115,32 @@ namespace Infragistics.Win.UltraWinTree
 		}
 
 		#endregion // DrawImageBackground
+
+		#region DrawForeground
+
+		/// <summary>
+		/// Draws the horizontal connector line from the vertical connector of the node's level (the
+		/// <see cref="NodeConnectorUIElement"/> through the middle of the area) to the node, when the tree shows lines.
+		/// The expansion indicator is drawn over it.
+		/// </summary>
+		protected override void DrawForeground( ref UIElementDrawParams drawParams )
+		{
+			UltraTreeNode node = this.Node;
+			UltraTree tree = null != node ? node.Control : null;
+
+			if ( null == tree || !tree.ShowLinesResolved || ( 0 == node.Level && !tree.ShowRootLinesResolved ) )
+				return;
+
+			Rectangle rect = this.Rect;
+			Rectangle lineRect = new Rectangle( rect.X + rect.Width / 2, rect.Y + rect.Height / 2, rect.Right - ( rect.X + rect.Width / 2 ), 1 );
+
+			if ( lineRect.Width <= 0 || !drawParams.InvalidRect.IntersectsWith( rect ) )
+				return;
+
+			drawParams.DrawBorders( tree.NodeConnectorBorderStyle, Border3DSide.Top, tree.NodeConnectorColorResolved, lineRect, drawParams.InvalidRect );
+		}
+
+		#endregion // DrawForeground
 
 		#endregion // Overrides
 	}

@@ -31,6 +31,11 @@ namespace Infragistics.Win.UltraWinTree
 			this.scrollable = scrollable;
 			this.verticalScroll = new Infragistics.Win.UltraWinScrollBar.ScrollBarInfo();
 			this.horizontalScroll = new Infragistics.Win.UltraWinScrollBar.ScrollBarInfo();
+
+			// Clicks on the scroll bar elements come in as scroll requests.
+			//
+			this.verticalScroll.ScrollRequested += new ScrollEventHandler( this.OnVerticalScroll );
+			this.horizontalScroll.ScrollRequested += new ScrollEventHandler( this.OnHorizontalScroll );
 		}
 
 		#region Properties
@@ -47,14 +52,22 @@ namespace Infragistics.Win.UltraWinTree
 			get { return this.horizontalScroll; }
 		}
 
-		/// <summary>Position of the vertical scroll bar (setting it does not scroll through OnScroll).</summary>
+		/// <summary>Position of the vertical scroll bar (setting it does not scroll through OnScroll); a change dirties the control.</summary>
 		public int VScrollPosition
 		{
 			get { return null != this.verticalScroll ? this.verticalScroll.Value : 0; }
 			set
 			{
-				if ( null != this.verticalScroll )
-					this.verticalScroll.Value = value;
+				if ( null == this.verticalScroll )
+					return;
+
+				this.VerifyVScroll();
+
+				int old = this.verticalScroll.Value;
+				this.verticalScroll.Value = value;
+
+				if ( old != this.verticalScroll.Value && null != this.scrollable )
+					this.scrollable.DirtyControl();
 			}
 		}
 
@@ -167,9 +180,14 @@ namespace Infragistics.Win.UltraWinTree
 		/// <summary>Reads the vertical range and visibility from the control.</summary>
 		public void RecalcVScroll()
 		{
+			// A recalculation asked for during the other bar's recalculation stays pending.
+			//
+			if ( this.inRecalc )
+				return;
+
 			this.vScrollbarDirty = false;
 
-			if ( null == this.scrollable || this.inRecalc || null == this.verticalScroll )
+			if ( null == this.scrollable || null == this.verticalScroll )
 				return;
 
 			this.inRecalc = true;
@@ -192,9 +210,14 @@ namespace Infragistics.Win.UltraWinTree
 		/// <summary>Reads the horizontal range and visibility from the control.</summary>
 		public void RecalcHScroll()
 		{
+			// A recalculation asked for during the other bar's recalculation stays pending.
+			//
+			if ( this.inRecalc )
+				return;
+
 			this.hScrollbarDirty = false;
 
-			if ( null == this.scrollable || this.inRecalc || null == this.horizontalScroll )
+			if ( null == this.scrollable || null == this.horizontalScroll )
 				return;
 
 			this.inRecalc = true;

@@ -26,9 +26,10 @@ namespace Infragistics.Win.UltraWinTree
 		private int initialCapacity = 5;
 
 		// Changes whenever the sorted columns change so that the nodes collections
-		// know they have to sort their nodes again.
+		// know they have to sort their nodes again. It starts at 1: a nodes collection
+		// starts at -1 and its first DirtyColumnSortVersion must not land on it.
 		//
-		private int sortVersion = 0;
+		private int sortVersion = 1;
 
 		#endregion // Private Members
 
@@ -280,7 +281,11 @@ namespace Infragistics.Win.UltraWinTree
 			for ( int i = 0; i < originals.Count; i++ )
 				this.InternalAdd( originals[ i ] );
 
-			this.OnChanged( true );
+			// The version is not bumped here: the caller (UltraTreeColumnSet.Sort) goes on with
+			// DirtySortForAssociatedNodesCollections, which dirties the nodes collections (+1 each)
+			// or bumps the version; a bump here as well would make the two meet again.
+			//
+			this.NotifyPropChange( PropertyIds.SortedColumns );
 		}
 
 		#endregion // InitializeFrom

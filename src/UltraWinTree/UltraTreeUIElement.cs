@@ -154,9 +154,12 @@ namespace Infragistics.Win.UltraWinTree
 			if ( rectInsideBorders.Width <= 0 || rectInsideBorders.Height <= 0 )
 				return;
 
-			// The scroll bars take the right and bottom edges of the area inside the borders.
+			// The scroll bars take the right and bottom edges of the area inside the borders. Their ranges and
+			// visibility are read again, as the nodes may have been expanded, collapsed, added or resized.
 			//
 			ScrollbarControl scrollbarControl = tree.ScrollbarControl;
+			scrollbarControl.SetVScrollbarDirty( true );
+			scrollbarControl.SetHScrollbarDirty( true );
 			Rectangle vScrollRect = Rectangle.Intersect( scrollbarControl.VScrollRect, rectInsideBorders );
 			Rectangle hScrollRect = Rectangle.Intersect( scrollbarControl.HScrollRect, rectInsideBorders );
 

@@ -341,7 +341,9 @@ namespace Infragistics.Win.UltraWinTree
 
 			this.visibleNodes.RemoveRange( index + 1, end - index - 1 );
 
-			if ( expanded && node.HasNodes )
+			// The node's own state decides (CollapseAll reports its node as expanded too).
+			//
+			if ( node.Expanded && node.HasNodes )
 			{
 				ArrayList descendants = new ArrayList( );
 				this.AddVisibleNodes( node.Nodes, descendants );

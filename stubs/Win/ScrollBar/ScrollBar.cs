@@ -31,6 +31,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>Raised after a scroll request was carried out.</summary>
 		public event ScrollEventHandler Scroll;
 
+		/// <summary>Raised when the user asks to scroll (a click on the scroll bar's element); the owner carries it out.</summary>
+		public event ScrollEventHandler ScrollRequested;
+
 		/// <summary>Creates a scroll bar with the range 0 to 100.</summary>
 		public ScrollBarInfo()
 		{
@@ -165,6 +168,14 @@ namespace Infragistics.Win.UltraWinScrollBar
 			if ( null != handler )
 				handler( this, e );
 		}
+
+		/// <summary>Asks the owner (through <see cref="ScrollRequested"/>) to scroll by the type's step.</summary>
+		public void RequestScroll( ScrollEventType type )
+		{
+			ScrollEventHandler handler = this.ScrollRequested;
+			if ( null != handler )
+				handler( this, new ScrollEventArgs( type, this.value, this.GetScrollValue( type ) ) );
+		}
 	}
 
 	#endregion // ScrollBarInfo
@@ -221,7 +232,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 	#region ScrollBarUIElement
 
 	/// <summary>
-	/// The element of a scroll bar (plain stand-in: it keeps its <see cref="ScrollBarInfo"/> and draws nothing).
+	/// The element of a scroll bar (plain stand-in: it keeps its <see cref="ScrollBarInfo"/> and draws nothing; a click asks it to scroll).
 	/// </summary>
 	public class ScrollBarUIElement : UIElement
 	{
@@ -237,6 +248,38 @@ namespace Infragistics.Win.UltraWinScrollBar
 		public ScrollBarInfo ScrollBarInfo
 		{
 			get { return this.scrollBarInfo; }
+		}
+
+		/// <summary>
+		/// A left click asks the scroll bar to scroll: a line at the arrow ends (squares as wide as the bar), else a
+		/// page towards the click from the thumb's position. The bar runs along the element's longer side.
+		/// </summary>
+		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			ScrollBarInfo info = this.scrollBarInfo;
+			if ( e.Button != MouseButtons.Left || null == info || !info.EnabledResolved )
+				return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
+
+			Rectangle r = this.Rect;
+			bool vertical = r.Height >= r.Width;
+			int pos = vertical ? e.Y - r.Top : e.X - r.Left;
+			int length = vertical ? r.Height : r.Width;
+			int button = Math.Min( vertical ? r.Width : r.Height, length / 2 );
+
+			ScrollEventType type;
+			if ( pos < button )
+				type = ScrollEventType.SmallDecrement;
+			else if ( pos >= length - button )
+				type = ScrollEventType.SmallIncrement;
+			else
+			{
+				int range = Math.Max( 1, info.MaximumScrollValue - info.Minimum );
+				int thumb = button + (int)( (long)( length - 2 * button ) * ( info.Value - info.Minimum ) / range );
+				type = pos < thumb ? ScrollEventType.LargeDecrement : ScrollEventType.LargeIncrement;
+			}
+
+			info.RequestScroll( type );
+			return true;
 		}
 
 		/// <summary>Takes a new scroll bar (null keeps the current one) and marks the child elements dirty.</summary>

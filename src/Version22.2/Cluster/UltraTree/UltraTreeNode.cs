@@ -1239,8 +1239,8 @@ namespace Infragistics.Win.UltraWinTree
                 object pendingValue = pendingValues[column];
                 if ( pendingValue != null )
                 {
-                    this.SetCellValue( column, pendingValue );
                     pendingValues[column] = null;
+                    this.SetCellValue( column, pendingValue );
 
                     retVal = true;
                 }
