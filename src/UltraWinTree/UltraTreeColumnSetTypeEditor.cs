@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
@@ -12,14 +13,29 @@ namespace Infragistics.Win.UltraWinTree.Design
 	/// </summary>
 	public class UltraTreeColumnSetTypeEditor : UITypeEditor
 	{
+		#region GetItems
+
+		/// <summary>
+		/// Returns the items to pick from for the edited object: the column sets of a column settings object,
+		/// null for any other object.
+		/// </summary>
+		protected virtual ICollection GetItems( object instance )
+		{
+			UltraTreeColumnSettings columnSettings = instance as UltraTreeColumnSettings;
+
+			return null != columnSettings ? columnSettings.ColumnSets : null;
+		}
+
+		#endregion // GetItems
+
 		#region GetEditStyle
 
 		/// <summary>
-		/// Returns <see cref="UITypeEditorEditStyle.DropDown"/> when the edited object is a column settings object.
+		/// Returns <see cref="UITypeEditorEditStyle.DropDown"/> when the edited object has items to pick from.
 		/// </summary>
 		public override UITypeEditorEditStyle GetEditStyle( ITypeDescriptorContext context )
 		{
-			if ( null != context && context.Instance is UltraTreeColumnSettings )
+			if ( null != context && null != this.GetItems( context.Instance ) )
 				return UITypeEditorEditStyle.DropDown;
 
 			return base.GetEditStyle( context );
@@ -30,19 +46,17 @@ namespace Infragistics.Win.UltraWinTree.Design
 		#region EditValue
 
 		/// <summary>
-		/// Shows the column sets and returns the one picked (or <paramref name="value"/> when none is picked).
+		/// Shows the items and returns the one picked (or <paramref name="value"/> when none is picked).
 		/// </summary>
 		public override object EditValue( ITypeDescriptorContext context, IServiceProvider provider, object value )
 		{
-			UltraTreeColumnSettings columnSettings = null != context ? context.Instance as UltraTreeColumnSettings : null;
+			ICollection items = null != context ? this.GetItems( context.Instance ) : null;
 			IWindowsFormsEditorService editorService = null != provider
 				? provider.GetService( typeof( IWindowsFormsEditorService ) ) as IWindowsFormsEditorService
 				: null;
 
-			if ( null == columnSettings || null == editorService )
+			if ( null == items || null == editorService )
 				return value;
-
-			ColumnSetsCollection columnSets = columnSettings.ColumnSets;
 
 			using ( ListBox listBox = new ListBox( ) )
 			{
@@ -50,12 +64,12 @@ namespace Infragistics.Win.UltraWinTree.Design
 				listBox.IntegralHeight = true;
 				listBox.Items.Add( "(none)" );
 
-				for ( int i = 0; i < columnSets.Count; i++ )
+				foreach ( object item in items )
 				{
-					listBox.Items.Add( columnSets[i] );
+					listBox.Items.Add( item );
 
-					if ( columnSets[i] == value )
-						listBox.SelectedIndex = i + 1;
+					if ( item == value )
+						listBox.SelectedIndex = listBox.Items.Count - 1;
 				}
 
 				if ( listBox.SelectedIndex < 0 )

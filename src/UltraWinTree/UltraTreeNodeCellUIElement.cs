@@ -461,6 +461,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			hotTrackingElement = this;
 			this.Invalidate( );
+			this.ShowToolTipIfNeeded( );
 			base.OnMouseEnter( );
 		}
 
@@ -472,11 +473,55 @@ namespace Infragistics.Win.UltraWinTree
 			if ( hotTrackingElement == this )
 				hotTrackingElement = null;
 
+			if ( toolTipElement == this )
+			{
+				toolTipElement = null;
+
+				UltraTree tree = this.UltraTree;
+				if ( null != tree )
+					tree.ToolTip.Hide( );
+			}
+
 			this.Invalidate( );
 			base.OnMouseLeave( );
 		}
 
 		#endregion // Hot tracking
+
+		#region Tool tip
+
+		// The cell element whose tool tip is showing, if any.
+		//
+		private static UltraTreeNodeCellUIElement toolTipElement = null;
+
+		// Shows the cell's text in the tree's tool tip when the column's TipStyleCell (resolved through the column
+		// set and the column settings, ColumnSettingsResolved.DisplaysCellTooltips) asks for it and the text does
+		// not fit in the cell.
+		//
+		private void ShowToolTipIfNeeded( )
+		{
+			UltraTree tree = this.UltraTree;
+			UltraTreeNodeCell cell = this.Cell;
+
+			if ( null == tree || null == cell || null == this.column || !this.column.SettingsResolved.DisplaysCellTooltips )
+				return;
+
+			if ( tree.IsCellInEditMode )
+				return;
+
+			string text = cell.Text;
+			Rectangle rect = this.RectInsideBorders;
+
+			if ( null == text || 0 == text.Length
+				|| TextRenderer.MeasureText( text, tree.Font ).Width <= rect.Width )
+				return;
+
+			toolTipElement = this;
+			tree.ToolTip.ToolTipText = text;
+			tree.ToolTip.Show( tree.PointToScreen( new Point( rect.Left, rect.Bottom ) ) );
+		}
+
+		#endregion // Tool tip
 
 		#region OnDispose
 
