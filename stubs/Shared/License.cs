@@ -25,49 +25,19 @@ namespace Infragistics.Shared
 	/// </summary>
 	public abstract class UltraProductInfoBase
 	{
-		private readonly string productName;
-
-		/// <summary>
-		/// Creates the description of the product <paramref name="productName"/>.
-		/// </summary>
-		protected UltraProductInfoBase( string productName )
-		{
-			this.productName = productName;
-		}
-
-		/// <summary>The name of the product.</summary>
-		public string ProductName
-		{
-			get { return this.productName; }
-		}
 	}
 
 	/// <summary>
-	/// A product (name, registry location, product code, id, type, version) whose licence covers a component.
+	/// A product (name, registry location, product code, id, type, version) whose licence covers a component. The
+	/// stand-in verifies no key, so it keeps none of these.
 	/// </summary>
 	public class UltraProductInfo : UltraProductInfoBase
 	{
-		private readonly string registryPath;
-		private readonly string productCode;
-		private readonly Guid productId;
-		private readonly bool isEnabled;
-		private readonly ProductType productType;
-		private readonly byte majorVersion;
-		private readonly byte minorVersion;
-
 		/// <summary>
 		/// Creates the description of a product.
 		/// </summary>
 		public UltraProductInfo( string productName, string registryPath, string productCode, Guid productId, bool isEnabled, ProductType productType, byte majorVersion, byte minorVersion )
-			: base( productName )
 		{
-			this.registryPath = registryPath;
-			this.productCode = productCode;
-			this.productId = productId;
-			this.isEnabled = isEnabled;
-			this.productType = productType;
-			this.majorVersion = majorVersion;
-			this.minorVersion = minorVersion;
 		}
 	}
 

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using Infragistics.Shared.Localization;
-using Infragistics.Shared.Services;
 
 namespace Infragistics.Shared
 {
@@ -31,8 +30,7 @@ namespace Infragistics.Shared
 
 	/// <summary>
 	/// Looks up strings in the resources of the assembly that asks (resource base name taken from that assembly's
-	/// AssemblyRef.BaseResourceName, e.g. "Infragistics.Win.UltraWinTree.strings"), after any string customized through
-	/// that assembly's <see cref="ResourceCustomizer"/>. An unknown name is returned as it is.
+	/// AssemblyRef.BaseResourceName, e.g. "Infragistics.Win.UltraWinTree.strings"). An unknown name is returned as it is.
 	/// </summary>
 	public static class SR
 	{
@@ -59,10 +57,7 @@ namespace Infragistics.Shared
 			if ( name == null )
 				return null;
 
-			string text = ResourceCustomizerRegistry.GetCustomizedString( assembly, name );
-
-			if ( text == null )
-				text = ResourceLookup.GetString( assembly, name );
+			string text = ResourceLookup.GetString( assembly, name );
 
 			if ( text == null )
 				text = ResourceLookup.GetStringFromAnyAssembly( name );
@@ -90,58 +85,15 @@ namespace Infragistics.Shared
 	#region ResourceCustomizer
 
 	/// <summary>
-	/// Lets an application replace strings of the assembly that created the customizer: <see cref="SR"/> returns a
-	/// customized string instead of the one in the resources.
+	/// The customizer of an assembly's strings. No caller customizes a string, so <see cref="SR"/> reads the resources.
 	/// </summary>
 	public class ResourceCustomizer
 	{
-		private readonly Dictionary<string, string> customizedStrings = new Dictionary<string, string>();
-
 		/// <summary>
 		/// Creates the customizer of the calling assembly's strings.
 		/// </summary>
-		[MethodImpl( MethodImplOptions.NoInlining )]
 		public ResourceCustomizer()
 		{
-			ResourceCustomizerRegistry.Register( Assembly.GetCallingAssembly(), this );
-		}
-
-		/// <summary>
-		/// Replaces the string named <paramref name="name"/> with <paramref name="customizedText"/>.
-		/// </summary>
-		public void SetCustomizedString( string name, string customizedText )
-		{
-			lock ( this.customizedStrings )
-				this.customizedStrings[ name ] = customizedText;
-		}
-
-		/// <summary>
-		/// The customized string named <paramref name="name"/>, or null when it is not customized.
-		/// </summary>
-		public string GetCustomizedString( string name )
-		{
-			string text;
-
-			lock ( this.customizedStrings )
-				return this.customizedStrings.TryGetValue( name, out text ) ? text : null;
-		}
-
-		/// <summary>
-		/// Goes back to the resource string named <paramref name="name"/>.
-		/// </summary>
-		public void ResetCustomizedString( string name )
-		{
-			lock ( this.customizedStrings )
-				this.customizedStrings.Remove( name );
-		}
-
-		/// <summary>
-		/// Goes back to the resource strings for all names.
-		/// </summary>
-		public void ResetAllCustomizedStrings()
-		{
-			lock ( this.customizedStrings )
-				this.customizedStrings.Clear();
 		}
 	}
 
@@ -328,49 +280,6 @@ namespace Infragistics.Shared.Localization
 
 namespace Infragistics.Shared.Services
 {
-	/// <summary>
-	/// The <see cref="ResourceCustomizer"/> of each assembly, consulted by <see cref="SR"/>.
-	/// </summary>
-	internal static class ResourceCustomizerRegistry
-	{
-		private static readonly Dictionary<Assembly, List<ResourceCustomizer>> customizers = new Dictionary<Assembly, List<ResourceCustomizer>>();
-
-		internal static void Register( Assembly assembly, ResourceCustomizer customizer )
-		{
-			lock ( customizers )
-			{
-				List<ResourceCustomizer> list;
-
-				if ( !customizers.TryGetValue( assembly, out list ) )
-					customizers[ assembly ] = list = new List<ResourceCustomizer>();
-
-				list.Add( customizer );
-			}
-		}
-
-		internal static string GetCustomizedString( Assembly assembly, string name )
-		{
-			ResourceCustomizer[] list;
-
-			lock ( customizers )
-			{
-				List<ResourceCustomizer> registered;
-
-				if ( !customizers.TryGetValue( assembly, out registered ) )
-					return null;
-
-				list = registered.ToArray();
-			}
-
-			foreach ( ResourceCustomizer customizer in list )
-			{
-				string text = customizer.GetCustomizedString( name );
-
-				if ( text != null )
-					return text;
-			}
-
-			return null;
-		}
-	}
+	// src/ only imports this namespace; this marker lets the import resolve.
+	internal static class NamespaceMarker { }
 }

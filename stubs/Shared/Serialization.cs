@@ -7,7 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Runtime.Serialization.Formatters.Soap;
 using Infragistics.Shared.Components.Serialization;
 
 namespace Infragistics.Shared.Serialization
@@ -304,22 +303,6 @@ namespace Infragistics.Shared.Serialization
 			foreach ( DictionaryEntry entry in this.dictionary )
 				Utils.SerializeObjectProperty( info, Convert.ToString( entry.Key, CultureInfo.InvariantCulture ), entry.Value );
 		}
-
-		/// <summary>
-		/// Writes the values to <paramref name="stream"/> with a SoapFormatter (<paramref name="asXml"/>) or a BinaryFormatter.
-		/// </summary>
-		public void Save( Stream stream, bool asXml )
-		{
-			FormatterHelper.CreateFormatter( asXml, null ).Serialize( stream, this );
-		}
-
-		/// <summary>
-		/// Reads values written by <see cref="Save"/>, resolving types through <paramref name="binder"/> (may be null).
-		/// </summary>
-		public static ObjectStreamer Load( Stream stream, bool asXml, SerializationBinder binder )
-		{
-			return (ObjectStreamer)FormatterHelper.CreateFormatter( asXml, binder ).Deserialize( stream );
-		}
 	}
 
 	#endregion // ObjectStreamer
@@ -328,30 +311,17 @@ namespace Infragistics.Shared.Serialization
 namespace Infragistics.Shared.Components.Serialization
 {
 	/// <summary>
-	/// Creates the formatters used to save components and copies objects through them.
+	/// Copies objects by writing them with a BinaryFormatter and reading them back.
 	/// </summary>
 	internal static class FormatterHelper
 	{
-		internal static IFormatter CreateFormatter( bool soap, SerializationBinder binder )
-		{
-			IFormatter formatter;
-
-			if ( soap )
-				formatter = new SoapFormatter();
-			else
-				formatter = new BinaryFormatter();
-
-			if ( binder != null )
-				formatter.Binder = binder;
-
-			return formatter;
-		}
-
 		internal static object Clone( object obj, SerializationBinder binder )
 		{
 			using ( MemoryStream stream = new MemoryStream() )
 			{
-				IFormatter formatter = CreateFormatter( false, binder );
+				IFormatter formatter = new BinaryFormatter();
+				if ( binder != null )
+					formatter.Binder = binder;
 				formatter.Serialize( stream, obj );
 				stream.Position = 0;
 				return formatter.Deserialize( stream );

@@ -242,14 +242,6 @@ namespace Infragistics.Shared
 		}
 
 		/// <summary>
-		/// The items as an array.
-		/// </summary>
-		public object[] ToArray()
-		{
-			return this.items.ToArray();
-		}
-
-		/// <summary>
 		/// Copies the items into <paramref name="array"/> starting at <paramref name="index"/>.
 		/// </summary>
 		public void CopyTo( Array array, int index )

@@ -144,14 +144,6 @@ namespace Infragistics.Shared
 			remove { this.propChangeListeners -= value; }
 		}
 
-		/// <summary>
-		/// True when at least one listener is registered on <see cref="SubObjectPropChanged"/>.
-		/// </summary>
-		protected bool HasListeners
-		{
-			get { return this.propChangeListeners != null; }
-		}
-
 		#endregion // SubObjectPropChanged
 
 		#region NotifyPropChange

@@ -6,28 +6,20 @@ namespace System.Windows.Automation
 	/// <summary>Identifies the kind of a UI Automation element.</summary>
 	public class ControlType
 	{
-		private readonly int id;
 		private readonly string programmaticName;
 
-		private ControlType( int id, string programmaticName )
+		private ControlType( string programmaticName )
 		{
-			this.id = id;
 			this.programmaticName = programmaticName;
 		}
 
-		/// <summary>The numeric identifier of the control type.</summary>
-		public int Id { get { return this.id; } }
-
-		/// <summary>The programmatic name of the control type.</summary>
-		public string ProgrammaticName { get { return this.programmaticName; } }
-
-		public static readonly ControlType Custom = new ControlType( 50025, "ControlType.Custom" );
-		public static readonly ControlType DataItem = new ControlType( 50029, "ControlType.DataItem" );
-		public static readonly ControlType Edit = new ControlType( 50004, "ControlType.Edit" );
-		public static readonly ControlType Header = new ControlType( 50034, "ControlType.Header" );
-		public static readonly ControlType HeaderItem = new ControlType( 50035, "ControlType.HeaderItem" );
-		public static readonly ControlType List = new ControlType( 50008, "ControlType.List" );
-		public static readonly ControlType Tree = new ControlType( 50023, "ControlType.Tree" );
+		public static readonly ControlType Custom = new ControlType( "ControlType.Custom" );
+		public static readonly ControlType DataItem = new ControlType( "ControlType.DataItem" );
+		public static readonly ControlType Edit = new ControlType( "ControlType.Edit" );
+		public static readonly ControlType Header = new ControlType( "ControlType.Header" );
+		public static readonly ControlType HeaderItem = new ControlType( "ControlType.HeaderItem" );
+		public static readonly ControlType List = new ControlType( "ControlType.List" );
+		public static readonly ControlType Tree = new ControlType( "ControlType.Tree" );
 
 		public override string ToString()
 		{

@@ -47,12 +47,6 @@ namespace Infragistics.Win.AppStyling
 			this.order = order;
 		}
 
-		/// <summary>The order this instance describes.</summary>
-		public ResolutionOrder ResolutionOrder
-		{
-			get { return this.order; }
-		}
-
 		/// <summary>True if the style's settings are applied before the control's.</summary>
 		public bool UseStyleBefore
 		{
@@ -78,17 +72,8 @@ namespace Infragistics.Win.AppStyling
 	/// </summary>
 	public class UIRole
 	{
-		private readonly string name;
-
 		public UIRole( string name )
 		{
-			this.name = name;
-		}
-
-		/// <summary>The role's name.</summary>
-		public string Name
-		{
-			get { return this.name; }
 		}
 
 		/// <summary>The border style the style gives the role; Default, as no style is loaded.</summary>
@@ -112,17 +97,8 @@ namespace Infragistics.Win.AppStyling
 	/// <summary>Connects a component to the application styling system.</summary>
 	public class ComponentRole
 	{
-		private readonly string name;
-
 		public ComponentRole( string name )
 		{
-			this.name = name;
-		}
-
-		/// <summary>The component role's name.</summary>
-		public string Name
-		{
-			get { return this.name; }
 		}
 
 		/// <summary>

@@ -26,39 +26,17 @@ namespace Infragistics.Win.AppStyling.Definitions
 	/// <summary>Describes a UI role: its name, the role it is based on, its states and supported properties.</summary>
 	public class UIRoleDefinition
 	{
-		private readonly string name;
-		private readonly string baseRoleName;
-		private readonly RoleState supportedStates;
-		private readonly SupportedRoleProperties supportedProperties;
-
 		public UIRoleDefinition( string name, string baseRoleName, RoleState supportedStates, SupportedRoleProperties supportedProperties )
 		{
-			this.name = name;
-			this.baseRoleName = baseRoleName;
-			this.supportedStates = supportedStates;
-			this.supportedProperties = supportedProperties;
 		}
-
-		public string Name { get { return this.name; } }
-		public string BaseRoleName { get { return this.baseRoleName; } }
-		public RoleState SupportedStates { get { return this.supportedStates; } }
-		public SupportedRoleProperties SupportedProperties { get { return this.supportedProperties; } }
 	}
 
 	/// <summary>Describes a custom style property of a component: its name and value type.</summary>
 	public class CustomPropertyDefinition
 	{
-		private readonly string name;
-		private readonly Type propertyType;
-
 		public CustomPropertyDefinition( string name, Type propertyType )
 		{
-			this.name = name;
-			this.propertyType = propertyType;
 		}
-
-		public string Name { get { return this.name; } }
-		public Type PropertyType { get { return this.propertyType; } }
 	}
 
 	/// <summary>Describes a stylable component: its role name, type, related roles and supported properties.</summary>
@@ -67,17 +45,9 @@ namespace Infragistics.Win.AppStyling.Definitions
 		/// <summary>The <see cref="EditorType"/> value that means the component uses every embeddable editor.</summary>
 		public const string AllEditors = "*";
 
-		private readonly string name;
-		private readonly Type componentType;
-
 		public ComponentRoleDefinition( string name, Type componentType )
 		{
-			this.name = name;
-			this.componentType = componentType;
 		}
-
-		public string Name { get { return this.name; } }
-		public Type ComponentType { get { return this.componentType; } }
 
 		/// <summary>The embeddable editors the component uses.</summary>
 		public string EditorType { get; set; }

@@ -41,8 +41,6 @@ namespace Infragistics.Win
 		public Color BackColorDisabled2 { get { return this.data.BackColorDisabled2; } set { if ( !Equals( this.data.BackColorDisabled2, value ) ) { this.data.BackColorDisabled2 = value; this.NotifyPropChange( AppearancePropIds.BackColorDisabled2 ); } } }
 		/// <summary>Border colour.</summary>
 		public Color BorderColor { get { return this.data.BorderColor; } set { if ( !Equals( this.data.BorderColor, value ) ) { this.data.BorderColor = value; this.NotifyPropChange( AppearancePropIds.BorderColor ); } } }
-		/// <summary>Second border colour.</summary>
-		public Color BorderColor2 { get { return this.data.BorderColor2; } set { if ( !Equals( this.data.BorderColor2, value ) ) { this.data.BorderColor2 = value; this.NotifyPropChange( AppearancePropIds.BorderColor2 ); } } }
 		/// <summary>Base colour of 3D borders.</summary>
 		public Color BorderColor3DBase { get { return this.data.BorderColor3DBase; } set { if ( !Equals( this.data.BorderColor3DBase, value ) ) { this.data.BorderColor3DBase = value; this.NotifyPropChange( AppearancePropIds.BorderColor3DBase ); } } }
 		/// <summary>Foreground colour.</summary>
@@ -134,12 +132,6 @@ namespace Infragistics.Win
 			return this.data.HasPropertyBeenSet( props );
 		}
 
-		/// <summary>Returns the image as an Image, looking indexes and keys up in <paramref name="imageList"/>.</summary>
-		public Image GetImage( ImageList imageList )
-		{
-			return this.data.GetImage( imageList );
-		}
-
 		/// <summary>
 		/// Copies into <paramref name="appData"/> each property set here, requested in <paramref name="requestedProps"/>
 		/// and not yet set there; the copied ones are removed from <paramref name="requestedProps"/>.
@@ -184,9 +176,6 @@ namespace Infragistics.Win
 	{
 		/// <summary>Creates an appearance.</summary>
 		public Appearance( ) : base( ) { }
-
-		/// <summary>Creates an appearance with a key.</summary>
-		public Appearance( string key ) : base( key ) { }
 
 		/// <summary>Deserialization constructor.</summary>
 		protected Appearance( SerializationInfo info, StreamingContext context ) : base( null )
@@ -299,12 +288,10 @@ namespace Infragistics.Win
 	public class AppearancesCollection : SubObjectBase, IEnumerable, ISerializable
 	{
 		private readonly List<AppearanceBase> list = new List<AppearanceBase>( );
-		[NonSerialized] private IImageListProvider imageListProvider;
 
-		/// <summary>Creates the collection for an owner that supplies the image list.</summary>
+		/// <summary>Creates the collection for an owner that supplies the image list (no appearance here reads it).</summary>
 		public AppearancesCollection( IImageListProvider imageListProvider )
 		{
-			this.imageListProvider = imageListProvider;
 		}
 
 		/// <summary>Deserialization constructor: reads the appearances back.</summary>
@@ -329,20 +316,13 @@ namespace Infragistics.Win
 				info.AddValue( "Appearance" + i.ToString( System.Globalization.CultureInfo.InvariantCulture ), this.list[i] );
 		}
 
-		/// <summary>Attaches a (deserialized) collection to the owner that supplies the image list.</summary>
+		/// <summary>Attaches a (deserialized) collection to the owner that supplies the image list (no appearance here reads it).</summary>
 		public void Initialize( IImageListProvider imageListProvider )
 		{
-			this.imageListProvider = imageListProvider;
 		}
-
-		/// <summary>The image list appearances' image indexes refer to.</summary>
-		public ImageList ImageList { get { return this.imageListProvider != null ? this.imageListProvider.ImageList : null; } }
 
 		/// <summary>Number of appearances.</summary>
 		public int Count { get { return this.list.Count; } }
-
-		/// <summary>The appearance at an index.</summary>
-		public AppearanceBase this[int index] { get { return this.list[index]; } }
 
 		/// <summary>The appearance with a key (case-insensitive).</summary>
 		public AppearanceBase this[string key]
@@ -367,47 +347,11 @@ namespace Infragistics.Win
 			return -1;
 		}
 
-		/// <summary>Index of an appearance, or -1.</summary>
-		public int IndexOf( AppearanceBase appearance ) { return this.list.IndexOf( appearance ); }
-
 		/// <summary>True if an appearance with the key is in the collection.</summary>
 		public bool Exists( string key ) { return this.IndexOf( key ) >= 0; }
 
 		/// <summary>True if the appearance is in the collection.</summary>
 		public bool Contains( AppearanceBase appearance ) { return this.list.Contains( appearance ); }
-
-		/// <summary>Creates, adds and returns an appearance with a unique key.</summary>
-		public Appearance Add( string key )
-		{
-			Appearance app = new Appearance( key );
-			this.Add( app );
-			return app;
-		}
-
-		/// <summary>Adds an appearance; its key, if any, must be unique. Returns its index.</summary>
-		public int Add( AppearanceBase appearance )
-		{
-			if ( appearance == null )
-				throw new ArgumentNullException( "appearance" );
-			if ( this.list.Contains( appearance ) )
-				return this.list.IndexOf( appearance );
-			if ( appearance.Key != null && appearance.Key.Length > 0 && this.Exists( appearance.Key ) )
-				throw new ArgumentException( "An appearance with key '" + appearance.Key + "' already exists.", "appearance" );
-			this.list.Add( appearance );
-			appearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-			this.NotifyPropChange( SubObjectBase.NotifyId.Items );
-			return this.list.Count - 1;
-		}
-
-		/// <summary>Removes an appearance.</summary>
-		public void Remove( AppearanceBase appearance )
-		{
-			if ( this.list.Remove( appearance ) )
-			{
-				appearance.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.NotifyPropChange( SubObjectBase.NotifyId.Items );
-			}
-		}
 
 		/// <summary>Removes every appearance.</summary>
 		public void Clear( )

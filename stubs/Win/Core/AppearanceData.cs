@@ -127,14 +127,6 @@ namespace Infragistics.Win
 		/// <summary>True if any setting has a value.</summary>
 		public bool ShouldSerialize( ) { return this.SetFlags != AppearancePropFlags.None; }
 
-		/// <summary>Clears every setting.</summary>
-		public void Reset( )
-		{
-			this.name = null; this.sizeInPoints = 0;
-			this.bold = this.italic = this.strikeout = this.underline = DefaultableBoolean.Default;
-			this.OnChanged( );
-		}
-
 		/// <summary>Copies the settings of <paramref name="source"/> named in <paramref name="props"/> that this one has not set.</summary>
 		public void MergeFrom( FontData source, ref AppearancePropFlags props )
 		{
@@ -449,14 +441,6 @@ namespace Infragistics.Win
 				destination.fontData.MergeFrom( source.fontData, ref requested );
 			}
 		}
-
-		/// <summary>Merges the requested, not yet set properties of <paramref name="source"/> into <paramref name="destination"/>.</summary>
-		public static void MergeAppearance( ref AppearanceData destination, AppearanceBase source, ref AppearancePropFlags requested )
-		{
-			if ( source != null )
-				source.MergeData( ref destination, ref requested );
-		}
-
 		#endregion // Methods
 	}
 

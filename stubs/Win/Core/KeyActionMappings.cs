@@ -9,9 +9,9 @@ namespace Infragistics.Win
 	#region KeyActionMappingBase
 
 	/// <summary>
-	/// One mapping: when <see cref="KeyCode"/> is pressed with the modifier keys <see cref="SpecialKeysRequired"/> down
-	/// and none of <see cref="SpecialKeysDisallowed"/>, while the control's state has every bit of
-	/// <see cref="StateRequired"/> and none of <see cref="StateDisallowed"/>, the action <see cref="ActionCode"/> is performed.
+	/// One mapping: when <see cref="KeyCode"/> is pressed with the required modifier keys down and none of the
+	/// disallowed ones, while the control's state has every required bit and none of the disallowed bits, the action
+	/// <see cref="ActionCode"/> is performed.
 	/// </summary>
 	public class KeyActionMappingBase
 	{
@@ -37,14 +37,6 @@ namespace Infragistics.Win
 		public Keys KeyCode { get { return this.keyCode; } set { this.keyCode = value & Keys.KeyCode; } }
 		/// <summary>The action performed.</summary>
 		public Enum ActionCode { get { return this.actionCode; } set { if ( value != null ) this.actionCode = value; } }
-		/// <summary>State bits that must all be off.</summary>
-		public long StateDisallowed { get { return this.stateDisallowed; } set { this.stateDisallowed = value; } }
-		/// <summary>State bits that must all be on.</summary>
-		public long StateRequired { get { return this.stateRequired; } set { this.stateRequired = value; } }
-		/// <summary>Modifier keys that must all be up.</summary>
-		public SpecialKeys SpecialKeysDisallowed { get { return this.specialKeysDisallowed; } set { this.specialKeysDisallowed = value; } }
-		/// <summary>Modifier keys that must all be down.</summary>
-		public SpecialKeys SpecialKeysRequired { get { return this.specialKeysRequired; } set { this.specialKeysRequired = value; } }
 
 		/// <summary>True if the state meets the mapping's state conditions.</summary>
 		public bool IsStateMatched( long currentState )
@@ -86,14 +78,8 @@ namespace Infragistics.Win
 			this.LoadDefaultMappings( );
 		}
 
-		/// <summary>Adds the control's default mappings (called by the constructor and by <see cref="Reset"/>).</summary>
+		/// <summary>Adds the control's default mappings (called by the constructor).</summary>
 		protected virtual void LoadDefaultMappings( ) { }
-
-		/// <summary>Number of mappings.</summary>
-		public int Count { get { return this.list.Count; } }
-
-		/// <summary>The mapping at an index.</summary>
-		public KeyActionMappingBase this[int index] { get { return this.list[index]; } }
 
 		/// <summary>Adds a mapping; returns its index.</summary>
 		public int Add( KeyActionMappingBase mapping )
@@ -102,22 +88,6 @@ namespace Infragistics.Win
 				throw new ArgumentNullException( "mapping" );
 			this.list.Add( mapping );
 			return this.list.Count - 1;
-		}
-
-		/// <summary>Removes a mapping.</summary>
-		public void Remove( KeyActionMappingBase mapping ) { this.list.Remove( mapping ); }
-
-		/// <summary>Removes the mapping at an index.</summary>
-		public void RemoveAt( int index ) { this.list.RemoveAt( index ); }
-
-		/// <summary>Removes every mapping.</summary>
-		public void Clear( ) { this.list.Clear( ); }
-
-		/// <summary>Restores the default mappings.</summary>
-		public void Reset( )
-		{
-			this.list.Clear( );
-			this.LoadDefaultMappings( );
 		}
 
 		/// <summary>Enumerates the mappings.</summary>

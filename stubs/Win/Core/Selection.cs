@@ -119,9 +119,6 @@ namespace Infragistics.Win
 			this.manager = manager;
 		}
 
-		/// <summary>The selection manager.</summary>
-		public ISelectionManager SelectionManager { get { return this.manager; } }
-
 		/// <summary>True if at most one item is selected.</summary>
 		public virtual bool IsSingleSelect { get { return false; } }
 		/// <summary>True if several items may be selected.</summary>

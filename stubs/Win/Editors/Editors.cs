@@ -47,9 +47,6 @@ namespace Infragistics.Win
 		/// <summary>Creates the editor.</summary>
 		public EditorWithCombo( ) { }
 
-		/// <summary>Creates the editor with a default owner.</summary>
-		public EditorWithCombo( EmbeddableEditorOwnerBase defaultOwner ) : base( defaultOwner ) { }
-
 		/// <summary>Any type: the value list supplies the text.</summary>
 		public override bool CanEditType( Type type ) { return true; }
 	}
@@ -59,9 +56,6 @@ namespace Infragistics.Win
 	{
 		/// <summary>Creates the editor.</summary>
 		public DateTimeEditor( ) { }
-
-		/// <summary>Creates the editor with a default owner.</summary>
-		public DateTimeEditor( EmbeddableEditorOwnerBase defaultOwner ) : base( defaultOwner ) { }
 
 		/// <summary>The date text can be selected and typed into.</summary>
 		public override bool SupportsSelectableText { get { return true; } }
@@ -121,9 +115,6 @@ namespace Infragistics.Win
 		/// <summary>Creates the editor.</summary>
 		public ColorPickerEditor( ) { }
 
-		/// <summary>Creates the editor with a default owner.</summary>
-		public ColorPickerEditor( EmbeddableEditorOwnerBase defaultOwner ) : base( defaultOwner ) { }
-
 		/// <summary>The colour text can be selected and typed into.</summary>
 		public override bool SupportsSelectableText { get { return true; } }
 
@@ -167,26 +158,15 @@ namespace Infragistics.Win
 	public class CheckEditor : EmbeddableEditorBase
 	{
 		private ContentAlignment checkAlign = ContentAlignment.MiddleLeft;
-		private bool threeState;
 
 		/// <summary>Creates the editor.</summary>
 		public CheckEditor( ) { }
-
-		/// <summary>Creates the editor with a default owner.</summary>
-		public CheckEditor( EmbeddableEditorOwnerBase defaultOwner ) : base( defaultOwner ) { }
 
 		/// <summary>Where the check box sits in the element.</summary>
 		public ContentAlignment CheckAlign
 		{
 			get { return this.checkAlign; }
 			set { this.checkAlign = value; }
-		}
-
-		/// <summary>Whether toggling passes through the indeterminate state.</summary>
-		internal bool ThreeState
-		{
-			get { return this.threeState; }
-			set { this.threeState = value; }
 		}
 
 		/// <summary>bool, bool? and CheckState.</summary>
@@ -257,9 +237,6 @@ namespace Infragistics.Win
 				case CheckState.Unchecked:
 					next = CheckState.Checked;
 					break;
-				case CheckState.Checked:
-					next = this.threeState ? CheckState.Indeterminate : CheckState.Unchecked;
-					break;
 				default:
 					next = CheckState.Unchecked;
 					break;
@@ -300,9 +277,6 @@ namespace Infragistics.Win
 	{
 		/// <summary>Creates the renderer.</summary>
 		public EmbeddableImageRenderer( ) { }
-
-		/// <summary>Creates the renderer with a default owner.</summary>
-		public EmbeddableImageRenderer( EmbeddableEditorOwnerBase defaultOwner ) : base( defaultOwner ) { }
 
 		/// <summary>The renderer edits nothing.</summary>
 		public override bool CanEditType( Type type ) { return false; }

@@ -18,7 +18,6 @@ namespace Infragistics.Win
 
 		private EmbeddableEditorOwnerBase defaultOwner;
 		private bool disposed;
-		private string nullText = string.Empty;
 
 		// Edit mode state.
 		private bool isInEditMode;
@@ -138,13 +137,6 @@ namespace Infragistics.Win
 			return this.TryParseEditText( out parsed, out errorMessage );
 		}
 
-		/// <summary>The text shown for a null value when the owner gives none.</summary>
-		public string NullText
-		{
-			get { return this.nullText; }
-			set { this.nullText = null == value ? string.Empty : value; }
-		}
-
 		/// <summary>
 		/// Returns the display text of a value as the owner would show it: the null text for null, the value list's
 		/// display text, the formatted value, or the value converted with the owner's type converter.
@@ -252,7 +244,7 @@ namespace Infragistics.Win
 			this.inExitEditMode = true;
 			try
 			{
-				BeforeExitEditModeEventArgs args = new BeforeExitEditModeEventArgs( forceExit, applyChanges );
+				BeforeExitEditModeEventArgs args = new BeforeExitEditModeEventArgs( applyChanges );
 				if ( null != this.BeforeExitEditMode )
 					this.BeforeExitEditMode( this, args );
 
@@ -514,14 +506,14 @@ namespace Infragistics.Win
 			return null != type ? type : typeof( object );
 		}
 
-		/// <summary>The text shown for null values: the owner's null text, else the editor's.</summary>
+		/// <summary>The text shown for null values: the owner's null text, else an empty string.</summary>
 		internal string GetNullText( EmbeddableEditorOwnerBase owner, object ownerContext )
 		{
 			string text;
 			if ( null != owner && owner.GetNullText( ownerContext, out text ) && null != text )
 				return text;
 
-			return this.nullText;
+			return string.Empty;
 		}
 
 		/// <summary>Converts a value to text; <paramref name="forEditing"/> leaves out the display format.</summary>
@@ -871,18 +863,13 @@ namespace Infragistics.Win
 	/// <summary>Event data of <see cref="EmbeddableEditorBase.BeforeExitEditMode"/>.</summary>
 	public class BeforeExitEditModeEventArgs : CancelEventArgs
 	{
-		private bool forceExit;
 		private bool applyChanges;
 
 		/// <summary>Creates the event data.</summary>
-		public BeforeExitEditModeEventArgs( bool forceExit, bool applyChanges )
+		public BeforeExitEditModeEventArgs( bool applyChanges )
 		{
-			this.forceExit = forceExit;
 			this.applyChanges = applyChanges;
 		}
-
-		/// <summary>Whether the exit is forced (Cancel is then ignored).</summary>
-		public bool ForceExit { get { return this.forceExit; } }
 
 		/// <summary>Whether the edited value is kept; a handler may change it.</summary>
 		public bool ApplyChanges
@@ -899,9 +886,5 @@ namespace Infragistics.Win
 	[Serializable]
 	public class DataFilterException : Exception
 	{
-		/// <summary>Creates the exception with its message.</summary>
-		public DataFilterException( string message ) : base( message )
-		{
-		}
 	}
 }

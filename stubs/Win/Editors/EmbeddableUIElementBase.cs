@@ -163,7 +163,7 @@ namespace Infragistics.Win
 		protected override void OnDoubleClick( bool adjustableArea )
 		{
 			if ( null != this.Owner )
-				this.Owner.OnEditorDoubleClick( this, new EmbeddableClickEventArgs( this, this.ElementType, false ) );
+				this.Owner.OnEditorDoubleClick( this, new EmbeddableClickEventArgs() );
 		}
 	}
 
@@ -178,27 +178,6 @@ namespace Infragistics.Win
 			/// <summary>The area of the owner's cell around the editor.</summary>
 			Cell,
 		}
-
-		private EmbeddableUIElementBase embeddableElement;
-		private EmbeddableElementType elementType;
-		private bool isButton;
-
-		/// <summary>Creates the event data.</summary>
-		public EmbeddableClickEventArgs( EmbeddableUIElementBase embeddableElement, EmbeddableElementType elementType, bool isButton )
-		{
-			this.embeddableElement = embeddableElement;
-			this.elementType = elementType;
-			this.isButton = isButton;
-		}
-
-		/// <summary>The element clicked.</summary>
-		public EmbeddableUIElementBase EmbeddableElement { get { return this.embeddableElement; } }
-
-		/// <summary>The part clicked.</summary>
-		public EmbeddableElementType ElementType { get { return this.elementType; } }
-
-		/// <summary>Whether an editor button was clicked.</summary>
-		public bool IsButton { get { return this.isButton; } }
 	}
 
 	/// <summary>Event data of a mouse message on an embeddable element.</summary>

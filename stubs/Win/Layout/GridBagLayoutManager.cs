@@ -168,12 +168,6 @@ namespace Infragistics.Win.Layout
 			this.table[item] = dims;
 		}
 
-		/// <summary>Number of items laid out.</summary>
-		public int Count
-		{
-			get { return this.order.Count; }
-		}
-
 		/// <summary>Returns true when the item was laid out.</summary>
 		public bool Exists( ILayoutItem item )
 		{

@@ -29,22 +29,8 @@ namespace Infragistics.Win.CalcEngine
 
 namespace Infragistics.Win.Revisions
 {
-	/// <summary>Marks a type whose behaviour changed in a given revision of the library.</summary>
-	[AttributeUsage( AttributeTargets.All, AllowMultiple = true, Inherited = false )]
-	public sealed class RevisionAttribute : Attribute
-	{
-		private readonly string revision;
-
-		public RevisionAttribute( string revision )
-		{
-			this.revision = revision;
-		}
-
-		public string Revision
-		{
-			get { return this.revision; }
-		}
-	}
+	// src/ only imports this namespace; this marker lets the import resolve.
+	internal static class NamespaceMarker { }
 }
 
 namespace Infragistics.Win.UltraWinToolTip

@@ -25,19 +25,11 @@ namespace Infragistics.Win
 	/// </summary>
 	public class ToolTip : IDisposable
 	{
-		private Control owner;
 		private string toolTipText = string.Empty;
 		private Padding margin;
 
 		public ToolTip( Control owner )
 		{
-			this.owner = owner;
-		}
-
-		/// <summary>The control that owns the tool tip.</summary>
-		public Control Owner
-		{
-			get { return this.owner; }
 		}
 
 		/// <summary>The text the tool tip shows.</summary>
@@ -98,7 +90,6 @@ namespace Infragistics.Win
 
 		public void Dispose()
 		{
-			this.owner = null;
 		}
 	}
 }

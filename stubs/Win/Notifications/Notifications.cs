@@ -74,12 +74,6 @@ namespace Infragistics.Win.Notifications
 			this.provider = provider;
 		}
 
-		/// <summary>The provider whose badge this describes.</summary>
-		public INotificationBadgeProvider Provider
-		{
-			get { return this.provider; }
-		}
-
 		/// <summary>The name of the UI role the badge is styled by.</summary>
 		public string DefaultUIRoleName
 		{

@@ -54,47 +54,27 @@ namespace Infragistics.Win.Printing
 	#region PagePrintingEventArgs / PagePrintedEventArgs
 
 	/// <summary>
-	/// Arguments of the start of a page: the page number and the print arguments; set Cancel to skip the page body.
+	/// Arguments of the start of a page: the page number; set Cancel to skip the page body.
 	/// </summary>
 	public class PagePrintingEventArgs : CancelEventArgs
 	{
-		private readonly PrintPageEventArgs printPageEventArgs;
 		private readonly int pageNumber;
 
 		/// <summary>Creates the arguments.</summary>
-		public PagePrintingEventArgs( PrintPageEventArgs printPageEventArgs, int pageNumber )
+		public PagePrintingEventArgs( int pageNumber )
 		{
-			this.printPageEventArgs = printPageEventArgs;
 			this.pageNumber = pageNumber;
 		}
-
-		/// <summary>The print arguments of the page.</summary>
-		public PrintPageEventArgs PrintPageEventArgs { get { return this.printPageEventArgs; } }
 
 		/// <summary>The 1-based number of the page.</summary>
 		public int PageNumber { get { return this.pageNumber; } }
 	}
 
 	/// <summary>
-	/// Arguments of the end of a page: the page number and the print arguments (HasMorePages decides whether another page follows).
+	/// Arguments of the end of a page (the print arguments' HasMorePages decides whether another page follows).
 	/// </summary>
 	public class PagePrintedEventArgs : EventArgs
 	{
-		private readonly PrintPageEventArgs printPageEventArgs;
-		private readonly int pageNumber;
-
-		/// <summary>Creates the arguments.</summary>
-		public PagePrintedEventArgs( PrintPageEventArgs printPageEventArgs, int pageNumber )
-		{
-			this.printPageEventArgs = printPageEventArgs;
-			this.pageNumber = pageNumber;
-		}
-
-		/// <summary>The print arguments of the page.</summary>
-		public PrintPageEventArgs PrintPageEventArgs { get { return this.printPageEventArgs; } }
-
-		/// <summary>The 1-based number of the page.</summary>
-		public int PageNumber { get { return this.pageNumber; } }
 	}
 
 	#endregion // PagePrintingEventArgs / PagePrintedEventArgs
@@ -231,13 +211,13 @@ namespace Infragistics.Win.Printing
 
 			this.pageNumber++;
 
-			PagePrintingEventArgs printingArgs = new PagePrintingEventArgs( e, this.pageNumber );
+			PagePrintingEventArgs printingArgs = new PagePrintingEventArgs( this.pageNumber );
 			this.OnPagePrinting( printingArgs );
 
 			if ( !printingArgs.Cancel )
 				this.OnPrintPageBody( e );
 
-			this.OnPagePrinted( new PagePrintedEventArgs( e, this.pageNumber ) );
+			this.OnPagePrinted( new PagePrintedEventArgs() );
 		}
 
 		/// <summary>Ends the print operation.</summary>

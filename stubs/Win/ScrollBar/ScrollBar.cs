@@ -69,13 +69,6 @@ namespace Infragistics.Win.UltraWinScrollBar
 			}
 		}
 
-		/// <summary>The step of a small scroll.</summary>
-		public int SmallChange
-		{
-			get { return this.smallChange; }
-			set { this.smallChange = Math.Max( 0, value ); }
-		}
-
 		/// <summary>The step of a large scroll (a page).</summary>
 		public int LargeChange
 		{
@@ -242,12 +235,6 @@ namespace Infragistics.Win.UltraWinScrollBar
 		public ScrollBarUIElement( UIElement parent, ScrollBarInfo scrollBarInfo ) : base( parent )
 		{
 			this.scrollBarInfo = scrollBarInfo;
-		}
-
-		/// <summary>The scroll bar shown.</summary>
-		public ScrollBarInfo ScrollBarInfo
-		{
-			get { return this.scrollBarInfo; }
 		}
 
 		/// <summary>

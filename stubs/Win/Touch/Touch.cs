@@ -50,105 +50,58 @@ namespace Infragistics.Win.Touch
 		None,
 	}
 
-	/// <summary>A gesture in progress.</summary>
+	/// <summary>A gesture in progress (none arrives: no touch device is present).</summary>
 	public class Gesture
 	{
-		private readonly GestureModes mode;
-
-		public Gesture( GestureModes mode )
-		{
-			this.mode = mode;
-		}
-
-		/// <summary>The kind of the gesture.</summary>
-		public GestureModes Mode
-		{
-			get { return this.mode; }
-		}
 	}
 
-	/// <summary>What a consumer allows at a point: the scroll bars a pan moves, the gestures allowed and the element under the point.</summary>
+	/// <summary>What a consumer allows at a point: the scroll bars a pan moves, the gestures allowed and the element under the point (no gesture reads it here).</summary>
 	public class GestureInfo
 	{
-		private readonly ScrollBarInfo horizontalScrollBar;
-		private readonly ScrollBarInfo verticalScrollBar;
-		private readonly GestureModes allowedGestures;
-		private readonly UIElement element;
-
 		public GestureInfo( ScrollBarInfo horizontalScrollBar, ScrollBarInfo verticalScrollBar, GestureModes allowedGestures, UIElement element )
 		{
-			this.horizontalScrollBar = horizontalScrollBar;
-			this.verticalScrollBar = verticalScrollBar;
-			this.allowedGestures = allowedGestures;
-			this.element = element;
 		}
-
-		public ScrollBarInfo HorizontalScrollBar { get { return this.horizontalScrollBar; } }
-		public ScrollBarInfo VerticalScrollBar { get { return this.verticalScrollBar; } }
-		public GestureModes AllowedGestures { get { return this.allowedGestures; } }
-		public UIElement Element { get { return this.element; } }
 	}
 
 	/// <summary>Base class of the gesture event arguments.</summary>
 	public class GestureEventArgs : EventArgs
 	{
-		private readonly Gesture gesture;
-
-		public GestureEventArgs( Gesture gesture )
-		{
-			this.gesture = gesture;
-		}
-
-		/// <summary>The gesture the event is about.</summary>
-		public Gesture Gesture
-		{
-			get { return this.gesture; }
-		}
 	}
 
 	public class GestureQueryStatusEventArgs : GestureEventArgs
 	{
-		public GestureQueryStatusEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	public class GestureStartingEventArgs : GestureEventArgs
 	{
-		public GestureStartingEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	public class GestureCompletedEventArgs : GestureEventArgs
 	{
-		public GestureCompletedEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	public class PanGestureEventArgs : GestureEventArgs
 	{
-		public PanGestureEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	public class ZoomGestureEventArgs : GestureEventArgs
 	{
-		public ZoomGestureEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	public class RotateGestureEventArgs : GestureEventArgs
 	{
-		public RotateGestureEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	public class PressAndTapGestureEventArgs : GestureEventArgs
 	{
-		public PressAndTapGestureEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	public class TwoFingerTapGestureEventArgs : GestureEventArgs
 	{
-		public TwoFingerTapGestureEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	public class PressAndHoldGestureEventArgs : GestureEventArgs
 	{
-		public PressAndHoldGestureEventArgs( Gesture gesture ) : base( gesture ) { }
 	}
 
 	/// <summary>Implemented by controls that take part in touch gestures.</summary>

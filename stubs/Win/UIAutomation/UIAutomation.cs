@@ -1,7 +1,6 @@
 // Stand-in for the maker's shared library (Infragistics.Win.UIAutomation): automation ids, the IProvideUIAutomation interface and the Utilities helpers.
 using System;
 using System.Windows.Automation.Provider;
-using Infragistics.Win.UIAutomation.Events;
 using Infragistics.Win.UIAutomation.Providers;
 using Infragistics.Win.UIAutomation.Stubs;
 
@@ -50,12 +49,6 @@ namespace Infragistics.Win.UIAutomation
 	/// <summary>Helpers shared by the UI Automation provider stubs.</summary>
 	public static class Utilities
 	{
-		/// <summary>
-		/// Raised by <see cref="RaiseAutomationPropertyChangedEvent"/>. No UI Automation core is present, so
-		/// this is the only place the notification goes.
-		/// </summary>
-		public static event EventHandler<AutomationPropertyChangedEventArgs> AutomationPropertyChanged;
-
 		/// <summary>Returns the stub behind a provider created by a <see cref="FragmentUIAProviderStub"/>, or null.</summary>
 		public static FragmentUIAProviderStub GetStub( IRawElementProviderFragment provider )
 		{
@@ -75,38 +68,15 @@ namespace Infragistics.Win.UIAutomation
 		{
 		}
 
-		/// <summary>Tells listeners that an automation property of the provider changed.</summary>
+		/// <summary>Tells UI Automation that a property of the provider changed. No UI Automation core is present, so nothing listens.</summary>
 		public static void RaiseAutomationPropertyChangedEvent( IRawElementProviderFragment provider, AutomationPropertyIds propertyId, object oldValue, object newValue )
 		{
-			EventHandler<AutomationPropertyChangedEventArgs> handler = AutomationPropertyChanged;
-
-			if ( handler != null )
-				handler( provider, new AutomationPropertyChangedEventArgs( provider, propertyId, oldValue, newValue ) );
 		}
 	}
 }
 
 namespace Infragistics.Win.UIAutomation.Events
 {
-	/// <summary>Describes a change of an automation property of a provider.</summary>
-	public class AutomationPropertyChangedEventArgs : EventArgs
-	{
-		private readonly IRawElementProviderFragment provider;
-		private readonly AutomationPropertyIds propertyId;
-		private readonly object oldValue;
-		private readonly object newValue;
-
-		public AutomationPropertyChangedEventArgs( IRawElementProviderFragment provider, AutomationPropertyIds propertyId, object oldValue, object newValue )
-		{
-			this.provider = provider;
-			this.propertyId = propertyId;
-			this.oldValue = oldValue;
-			this.newValue = newValue;
-		}
-
-		public IRawElementProviderFragment Provider { get { return this.provider; } }
-		public AutomationPropertyIds PropertyId { get { return this.propertyId; } }
-		public object OldValue { get { return this.oldValue; } }
-		public object NewValue { get { return this.newValue; } }
-	}
+	// src/ only imports this namespace; this marker lets the import resolve.
+	internal static class NamespaceMarker { }
 }

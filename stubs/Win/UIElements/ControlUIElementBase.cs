@@ -47,12 +47,6 @@ namespace Infragistics.Win
 
 		#region Constructor
 
-		/// <summary>Creates the root element of <paramref name="control"/>.</summary>
-		public ControlUIElementBase( Control control ) : base( null )
-		{
-			this.control = control;
-		}
-
 		/// <summary>Creates the root element of <paramref name="control"/> for the given owner.</summary>
 		public ControlUIElementBase( Control control, object owner ) : base( null, owner )
 		{
@@ -79,12 +73,6 @@ namespace Infragistics.Win
 		public UIElement LastElementEntered
 		{
 			get { return this.lastElementEntered; }
-		}
-
-		/// <summary>The element that captured the mouse on the last mouse down, if any.</summary>
-		public UIElement ElementWithMouseCapture
-		{
-			get { return this.elementWithMouseCapture; }
 		}
 
 		/// <summary>True if the element's rectangle is smaller than the control's client area (it is not here).</summary>
@@ -317,27 +305,6 @@ namespace Infragistics.Win
 		public void ProcessMouseLeave()
 		{
 			this.SetLastElementEntered( null );
-		}
-
-		/// <summary>The cursor the element under the point asks for (adjustment cursors first), or null.</summary>
-		public Cursor GetCursor( Point point )
-		{
-			UIElement adjustable = this.AdjustableElementFromPoint( point );
-			if ( adjustable != null )
-			{
-				Cursor cursor = adjustable.GetAdjustableCursor( point );
-				if ( cursor != null )
-					return cursor;
-			}
-
-			for ( UIElement element = this.ElementFromPoint( point ); element != null; element = element.Parent )
-			{
-				Cursor cursor = element.Cursor;
-				if ( cursor != null )
-					return cursor;
-			}
-
-			return null;
 		}
 
 		private void UpdateMouseOver( Point point )

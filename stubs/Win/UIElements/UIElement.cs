@@ -82,12 +82,6 @@ namespace Infragistics.Win
 			get { return this.childElementsCollection != null && this.childElementsCollection.Count > 0; }
 		}
 
-		/// <summary>True once the child elements need to be positioned again.</summary>
-		public bool ChildElementsDirty
-		{
-			get { return this.childElementsDirty; }
-		}
-
 		/// <summary>Marks the child elements as needing to be positioned again.</summary>
 		public void DirtyChildElements()
 		{
@@ -334,12 +328,6 @@ namespace Infragistics.Win
 		{
 			get { return this.primaryContext; }
 			set { this.primaryContext = value; }
-		}
-
-		/// <summary>Returns the primary context.</summary>
-		public object GetContext()
-		{
-			return this.primaryContext;
 		}
 
 		/// <summary>Returns the context of the type, looking in the parent elements too.</summary>
@@ -739,12 +727,6 @@ namespace Infragistics.Win
 
 		#region Mouse
 
-		/// <summary>The cursor shown over the element (null: the control's own cursor).</summary>
-		public virtual Cursor Cursor
-		{
-			get { return null; }
-		}
-
 		/// <summary>Called when a mouse button is pressed over the element. Returns true if handled.</summary>
 		protected virtual bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
@@ -855,10 +837,10 @@ namespace Infragistics.Win
 			if ( graphics == null || this.disposed )
 				return;
 
-			this.DrawElement( graphics, invalidRectangle, alphaBlendMode );
+			this.DrawElement( graphics, invalidRectangle );
 		}
 
-		internal void DrawElement( Graphics graphics, Rectangle invalidRectangle, AlphaBlendMode alphaBlendMode )
+		internal void DrawElement( Graphics graphics, Rectangle invalidRectangle )
 		{
 			this.VerifyChildElements();
 
@@ -870,7 +852,7 @@ namespace Infragistics.Win
 			AppearancePropFlags requestedProps = unchecked( (AppearancePropFlags)( -1 ) );
 			this.InitAppearance( ref appearance, ref requestedProps );
 
-			UIElementDrawParams drawParams = new UIElementDrawParams( this, graphics, invalidRectangle, appearance, alphaBlendMode );
+			UIElementDrawParams drawParams = new UIElementDrawParams( this, graphics, invalidRectangle, appearance );
 
 			System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
 			try
@@ -898,7 +880,7 @@ namespace Infragistics.Win
 						graphics.SetClip( this.ClipRectChildren, System.Drawing.Drawing2D.CombineMode.Intersect );
 
 					foreach ( UIElement child in this.childElementsCollection )
-						child.DrawElement( graphics, invalidRectangle, alphaBlendMode );
+						child.DrawElement( graphics, invalidRectangle );
 				}
 
 				this.RunDrawFilter( DrawPhase.AfterDrawElement, ref drawParams );

@@ -15,20 +15,15 @@ namespace Infragistics.Win
 		private Graphics graphics;
 		private Rectangle invalidRect;
 		private AppearanceData appearanceData;
-		private AlphaBlendMode alphaBlendMode;
 
 		/// <summary>Creates draw parameters for an element.</summary>
-		public UIElementDrawParams( UIElement element, Graphics graphics, Rectangle invalidRect, AppearanceData appearanceData, AlphaBlendMode alphaBlendMode )
+		public UIElementDrawParams( UIElement element, Graphics graphics, Rectangle invalidRect, AppearanceData appearanceData )
 		{
 			this.element = element;
 			this.graphics = graphics;
 			this.invalidRect = invalidRect;
 			this.appearanceData = appearanceData;
-			this.alphaBlendMode = alphaBlendMode;
 		}
-
-		/// <summary>The element being drawn.</summary>
-		public UIElement Element { get { return this.element; } }
 
 		/// <summary>The graphics drawn on.</summary>
 		public Graphics Graphics { get { return this.graphics; } }
@@ -42,9 +37,6 @@ namespace Infragistics.Win
 			get { return this.appearanceData; }
 			set { this.appearanceData = value; }
 		}
-
-		/// <summary>The alpha blending mode in use.</summary>
-		public AlphaBlendMode AlphaBlendMode { get { return this.alphaBlendMode; } }
 
 		/// <summary>The element's drawing rectangle.</summary>
 		public Rectangle ElementDrawingRect
@@ -62,12 +54,6 @@ namespace Infragistics.Win
 		public Pen GetPen( DrawCache.PenType penType, Color color )
 		{
 			return DrawCache.GetPen( penType, color );
-		}
-
-		/// <summary>Returns a solid brush of the color (the caller does not dispose it).</summary>
-		public Brush GetBrush( Color color )
-		{
-			return DrawCache.GetBrush( color );
 		}
 
 		internal void DrawBackColor( Rectangle rect )

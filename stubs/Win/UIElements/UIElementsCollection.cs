@@ -26,9 +26,6 @@ namespace Infragistics.Win
 			this.list = new List<UIElement>( Math.Max( 0, initialCapacity ) );
 		}
 
-		/// <summary>The element whose children these are.</summary>
-		public UIElement Owner { get { return this.owner; } }
-
 		/// <summary>Number of slots in the collection (extracted slots hold null).</summary>
 		public int Count { get { return this.list.Count; } }
 
@@ -52,46 +49,10 @@ namespace Infragistics.Win
 			return this.list.Count - 1;
 		}
 
-		/// <summary>Inserts an element at the index.</summary>
-		public void Insert( int index, UIElement element )
-		{
-			if ( element == null )
-				throw new ArgumentNullException( "element" );
-
-			if ( this.owner != null && element.Parent != this.owner )
-				element.SetParentInternal( this.owner );
-
-			this.list.Insert( index, element );
-		}
-
 		/// <summary>Removes the element.</summary>
 		public void Remove( UIElement element )
 		{
 			this.list.Remove( element );
-		}
-
-		/// <summary>Removes the element at the index.</summary>
-		public void RemoveAt( int index )
-		{
-			this.list.RemoveAt( index );
-		}
-
-		/// <summary>Removes every element.</summary>
-		public void Clear()
-		{
-			this.list.Clear();
-		}
-
-		/// <summary>True if the element is in the collection.</summary>
-		public bool Contains( UIElement element )
-		{
-			return element != null && this.list.Contains( element );
-		}
-
-		/// <summary>Index of the element, or -1.</summary>
-		public int IndexOf( UIElement element )
-		{
-			return this.list.IndexOf( element );
 		}
 
 		internal void CompactNulls()
@@ -113,9 +74,6 @@ namespace Infragistics.Win
 		IEnumerator IEnumerable.GetEnumerator() { return this.GetEnumerator(); }
 
 		void ICollection.CopyTo( Array array, int index ) { ( (ICollection)this.list ).CopyTo( array, index ); }
-
-		/// <summary>Copies the elements into the array.</summary>
-		public void CopyTo( UIElement[] array, int index ) { this.list.CopyTo( array, index ); }
 
 		bool ICollection.IsSynchronized { get { return false; } }
 
