@@ -8,7 +8,7 @@ runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 log=$(mktemp)
 set +e
 # openbox, the window manager, lets Mono make a shown form the active form (label editing needs it).
-xvfb-run -a -s "-screen 0 1024x768x24" bash -c 'openbox >/dev/null 2>&1 & sleep 1; mono "$0" tests/bin/Release/net48/UltraWinTree.Tests.dll -noshadow' "$runner" 2>&1 | tee "$log"
+xvfb-run -a -s "-screen 0 1024x768x24" bash -c 'openbox >/dev/null 2>&1 & sleep 1; mono "$0" tests/bin/Release/net48/UltraWinTree.Tests.dll -noshadow "$@"' "$runner" "$@" 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 set -e
 summary=$(grep -E "Total: [0-9]+" "$log" | tail -1)
