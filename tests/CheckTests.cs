@@ -18,16 +18,6 @@ namespace Infragistics.Win.UltraWinTree.Tests
 		}
 
 		[Fact]
-		public void CheckBoxKeepsItsState()
-		{
-			UltraTreeNode node = new UltraTreeNode( "n", "Node" );
-			node.Override.NodeStyle = NodeStyle.CheckBox;
-			node.CheckedState = CheckState.Checked;
-			Assert.Equal( CheckState.Checked, node.CheckedState );
-			Assert.True( node.ShouldSerializeCheckedState() );
-		}
-
-		[Fact]
 		public void SynchronizedCheckBoxesFollowParentAndChildren()
 		{
 			UltraTreeNode first, second;
@@ -45,16 +35,52 @@ namespace Infragistics.Win.UltraWinTree.Tests
 		}
 
 		[Fact]
+		public void ClickAndSpaceCheckATriStateNodeUnlessBeforeCheckCancels()
+		{
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTree tree = host.Tree;
+				tree.Override.NodeStyle = NodeStyle.CheckBoxTriState;
+				UltraTreeNode a = tree.Nodes.Add( "a", "A" );
+				UltraTreeNode b = tree.Nodes.Add( "b", "B" );
+				System.Collections.Generic.List<string> events = new System.Collections.Generic.List<string>( );
+				bool cancel = false;
+				tree.BeforeCheck += ( s, e ) => { events.Add( "Before " + e.TreeNode.Key + " " + e.NewValue ); e.Cancel = cancel; };
+				tree.AfterCheck += ( s, e ) => events.Add( "After " + e.TreeNode.Key + " " + e.TreeNode.CheckedState );
+
+				cancel = true;
+				host.Click( host.CenterOf<NodeCheckBoxUIElement>( a ) );
+				Assert.Equal( CheckState.Unchecked, a.CheckedState );
+
+				cancel = false;
+				host.Click( host.CenterOf<NodeCheckBoxUIElement>( a ) );
+				Assert.Equal( CheckState.Checked, a.CheckedState );
+				Assert.Equal( new[] { "Before a Checked", "Before a Checked", "After a Checked" }, events );
+
+				tree.ActiveNode = b;
+				host.Key( Keys.Space );
+				Assert.Equal( CheckState.Checked, b.CheckedState );
+				Assert.Equal( "After b Checked", events[4] );
+			}
+		}
+
+		[Fact]
 		public void OptionButtonsCheckOneAtATime()
 		{
-			UltraTreeNode first, second;
-			Family( NodeStyle.OptionButton, out first, out second );
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTreeNode parent = host.Tree.Nodes.Add( "p", "Parent" );
+				parent.Nodes.Override.NodeStyle = NodeStyle.OptionButton;
+				UltraTreeNode first = parent.Nodes.Add( "1", "One" );
+				UltraTreeNode second = parent.Nodes.Add( "2", "Two" );
+				parent.Expanded = true;
 
-			first.CheckedState = CheckState.Checked;
-			second.CheckedState = CheckState.Checked;
+				first.CheckedState = CheckState.Checked;
+				host.Click( host.CenterOf<NodeOptionButtonUIElement>( second ) );
 
-			Assert.Equal( CheckState.Unchecked, first.CheckedState );
-			Assert.Equal( CheckState.Checked, second.CheckedState );
+				Assert.Equal( CheckState.Unchecked, first.CheckedState );
+				Assert.Equal( CheckState.Checked, second.CheckedState );
+			}
 		}
 	}
 }

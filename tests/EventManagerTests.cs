@@ -6,23 +6,33 @@ namespace Infragistics.Win.UltraWinTree.Tests
 	public class EventManagerTests
 	{
 		[Fact]
-		public void GroupsSwitchTheirEvents()
+		public void BeforeEventsGroupSwitchesBeforeExpandOnTheTree()
 		{
-			TreeEventManager events = new TreeEventManager( null );
-			Assert.True( events.IsEnabled( EventGroups.AllEvents ) );
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTree tree = host.Tree;
+				UltraTreeNode node = tree.Nodes.Add( "a", "A" );
+				node.Nodes.Add( "b", "B" );
+				int before = 0, after = 0;
+				tree.BeforeExpand += ( s, e ) => before++;
+				tree.AfterExpand += ( s, e ) => after++;
 
-			events.SetEnabled( EventGroups.BeforeEvents, false );
-			Assert.False( events.IsEnabled( TreeEventIds.BeforeExpand ) );
-			Assert.True( events.IsEnabled( TreeEventIds.AfterExpand ) );
-			Assert.False( events.IsEnabled( EventGroups.BeforeEvents ) );
-			Assert.True( events.IsEnabled( EventGroups.AfterEvents ) );
+				tree.EventManager.SetEnabled( EventGroups.BeforeEvents, false );
+				node.Expanded = true;
+				Assert.Equal( 0, before );
+				Assert.Equal( 1, after );
+				Assert.False( tree.EventManager.IsEnabled( EventGroups.AllEvents ) );
 
-			events.SetEnabled( EventGroups.AllEvents, true );
-			Assert.True( events.IsEnabled( TreeEventIds.BeforeExpand ) );
+				tree.EventManager.SetEnabled( EventGroups.BeforeEvents, true );
+				node.Expanded = false;
+				node.Expanded = true;
+				Assert.Equal( 1, before );
+				Assert.Equal( 2, after );
 
-			events.SetEnabled( TreeEventIds.AfterCheck, false );
-			Assert.False( events.IsEnabled( TreeEventIds.AfterCheck ) );
-			Assert.False( events.IsEnabled( EventGroups.AllEvents ) );
+				tree.EventManager.SetEnabled( TreeEventIds.AfterExpand, false );
+				Assert.False( tree.EventManager.IsEnabled( EventGroups.AllEvents ) );
+				Assert.True( tree.EventManager.IsEnabled( EventGroups.BeforeEvents ) );
+			}
 		}
 	}
 }

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Xunit;
+
+namespace Infragistics.Win.UltraWinTree.Tests
+{
+	// Job 6: editing a node's label in place.
+	public class LabelEditTests
+	{
+		private static TextBox Edit( TreeHost host, Keys key )
+		{
+			host.Form.Activate( );
+			host.Pump( );
+			host.Key( key );
+			return host.Tree.Controls.OfType<TextBox>( ).Single( t => t.Visible );
+		}
+
+		[Fact]
+		public void F2EditsTheActiveNodeAndAValidatorCanRefuseTheText()
+		{
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTree tree = host.Tree;
+				tree.Override.LabelEdit = DefaultableBoolean.True;
+				UltraTreeNode node = tree.Nodes.Add( "n", "Old" );
+				tree.ActiveNode = node;
+				List<string> events = new List<string>( );
+				tree.ValidateLabelEdit += ( s, e ) => { events.Add( "Validate " + e.LabelEditText ); e.Cancel = e.LabelEditText.Length == 0; };
+				tree.AfterLabelEdit += ( s, e ) => events.Add( "After " + e.TreeNode.Text );
+
+				Edit( host, Keys.F2 ).Text = "New";
+				Assert.True( node.IsEditing );
+				node.EndEdit( false );
+				Assert.False( node.IsEditing );
+				Assert.Equal( "New", node.Text );
+				Assert.Equal( new[] { "Validate New", "After New" }, events );
+
+				Edit( host, Keys.F2 ).Text = "";
+				node.EndEdit( false );
+				Assert.Equal( "New", node.Text );
+				Assert.Equal( "Validate ", events[2] );
+			}
+		}
+	}
+}
