@@ -3,49 +3,37 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 1: a node hierarchy built and browsed without a control.
+	// Job 1: a node hierarchy built and browsed in a tree on a form.
 	public class NodeTests
 	{
 		[Fact]
 		public void BuildAndBrowseHierarchy()
 		{
-			UltraTreeNode root = new UltraTreeNode( "root", "Root" );
-			UltraTreeNode a = root.Nodes.Add( "a", "A" );
-			UltraTreeNode c = root.Nodes.Add( "c", "C" );
-			UltraTreeNode b = root.Nodes.Insert( 1, "b", "B" );
-			UltraTreeNode leaf = b.Nodes.Add( "leaf", "Leaf" );
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTree tree = host.Tree;
+				foreach ( string name in new[] { "Europe", "Asia", "Africa" } )
+					tree.Nodes.Add( name, name ).Nodes.Add( name + " 1", name + " 1" );
 
-			Assert.Equal( 3, root.Nodes.Count );
-			Assert.Same( b, root.Nodes[ 1 ] );
-			Assert.Same( c, root.Nodes[ "c" ] );
-			Assert.Equal( new[] { 0, 1, 2 }, new[] { a.Index, b.Index, c.Index } );
-			Assert.Same( root, b.Parent );
-			Assert.Same( b, leaf.Parent );
-			Assert.Equal( 0, root.Level );
-			Assert.Equal( 2, leaf.Level );
-			Assert.Equal( "Root\\B\\Leaf", leaf.FullPath );
-			Assert.True( root.Nodes.Exists( "a" ) );
-			Assert.Equal( 2, root.Nodes.IndexOf( c ) );
+				UltraTreeNode asia = tree.GetNodeByKey( "Asia" );
+				UltraTreeNode asia2 = asia.Nodes.Insert( 0, "Asia 2", "Asia 2" );
+				Assert.Same( asia2, tree.GetNodeByKey( "Asia 2" ) );
+				Assert.Same( asia, asia2.Parent );
+				Assert.Null( asia.Parent );
+				Assert.Equal( new[] { 0, 1 }, new[] { asia.Level, asia2.Level } );
+				Assert.Equal( new[] { 1, 0, 1 }, new[] { asia.Index, asia2.Index, tree.GetNodeByKey( "Asia 1" ).Index } );
+				Assert.Equal( "Asia\\Asia 2", asia2.FullPath );
+				Assert.Throws<ArgumentException>( () => tree.Nodes[ "Africa" ].Nodes.Add( "Asia 2", "again" ) );
+				Assert.Single( tree.Nodes[ "Africa" ].Nodes );
 
-			root.Nodes.Remove( a );
-			Assert.Null( a.Parent );
-			Assert.Equal( 0, b.Index );
-			Assert.False( root.Nodes.Exists( "a" ) );
+				tree.Nodes.Remove( asia );
+				Assert.Null( tree.GetNodeByKey( "Asia 2" ) );
+				Assert.Equal( 1, tree.Nodes[ "Africa" ].Index );
+				Assert.Equal( 2, tree.Nodes.Count );
 
-			// A node added without text takes the default text from the assembly's resources.
-			Assert.Equal( "Node ", root.Nodes.Add().Text );
-
-			root.Nodes.Clear();
-			Assert.Equal( 0, root.Nodes.Count );
-		}
-
-		[Fact]
-		public void KeysAreUniqueInACollection()
-		{
-			UltraTreeNode root = new UltraTreeNode( "root", "Root" );
-			root.Nodes.Add( "x", "X" );
-			Assert.Throws<ArgumentException>( () => root.Nodes.Add( "X", "again" ) );
-			Assert.Equal( 1, root.Nodes.Count );
+				// A node added without text takes the numbered default text from the assembly's resources.
+				Assert.Equal( "Node 1", tree.Nodes.Add( ).Text );
+			}
 		}
 
 		[Fact]
