@@ -1,27 +1,62 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 3: expanding and collapsing nodes.
+	// Job 3: expanding and collapsing nodes in a tree on a form.
 	public class ExpandTests
 	{
 		[Fact]
-		public void ExpandAndCollapse()
+		public void ExpandAndCollapseByPropertyMouseAndKeys()
 		{
-			UltraTreeNode root = new UltraTreeNode( "root", "Root" );
-			UltraTreeNode child = root.Nodes.Add( "child", "Child" );
-			child.Nodes.Add( "leaf", "Leaf" );
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTree tree = host.Tree;
+				UltraTreeNode root = tree.Nodes.Add( "root", "Root" );
+				UltraTreeNode child = root.Nodes.Add( "child", "Child" );
+				child.Nodes.Add( "leaf", "Leaf" );
+				List<string> events = new List<string>( );
+				tree.BeforeExpand += ( s, e ) => events.Add( "BeforeExpand " + e.TreeNode.Key );
+				tree.AfterExpand += ( s, e ) => events.Add( "AfterExpand " + e.TreeNode.Key );
+				tree.BeforeCollapse += ( s, e ) => events.Add( "BeforeCollapse " + e.TreeNode.Key );
+				tree.AfterCollapse += ( s, e ) => events.Add( "AfterCollapse " + e.TreeNode.Key );
 
-			root.Expanded = true;
-			Assert.True( root.Expanded );
-			Assert.False( child.Expanded );
+				root.Expanded = true;
+				Assert.Equal( new[] { "BeforeExpand root", "AfterExpand root" }, events );
+				Assert.False( child.Expanded );
+				tree.ExpandAll( );
+				Assert.True( child.Expanded );
+				tree.CollapseAll( );
+				Assert.False( root.Expanded || child.Expanded );
 
-			root.ExpandAll();
-			Assert.True( child.Expanded );
+				// A click on the expansion indicator, a double click on the text.
+				host.Click( host.CenterOf<ExpansionIndicatorUIElement>( root ) );
+				Assert.True( root.Expanded );
+				Point text = host.CenterOf<NodeTextUIElement>( child );
+				host.Click( text );
+				host.Call( "OnMouseDown", new MouseEventArgs( MouseButtons.Left, 2, text.X, text.Y, 0 ) );
+				host.Call( "OnDoubleClick", new MouseEventArgs( MouseButtons.Left, 2, text.X, text.Y, 0 ) );
+				host.Call( "OnMouseDoubleClick", new MouseEventArgs( MouseButtons.Left, 2, text.X, text.Y, 0 ) );
+				host.Call( "OnMouseUp", new MouseEventArgs( MouseButtons.Left, 1, text.X, text.Y, 0 ) );
+				Assert.True( child.Expanded );
 
-			root.CollapseAll();
-			Assert.False( root.Expanded );
-			Assert.False( child.Expanded );
+				// Left and Right on the active node.
+				Assert.Same( child, tree.ActiveNode );
+				host.Key( Keys.Left );
+				Assert.False( child.Expanded );
+				host.Key( Keys.Right );
+				Assert.True( child.Expanded );
+
+				// A BeforeExpand handler that cancels keeps the node collapsed.
+				tree.CollapseAll( );
+				events.Clear( );
+				tree.BeforeExpand += ( s, e ) => e.Cancel = true;
+				root.Expanded = true;
+				Assert.False( root.Expanded );
+				Assert.Equal( new[] { "BeforeExpand root" }, events );
+			}
 		}
 	}
 }
