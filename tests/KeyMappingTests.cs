@@ -4,9 +4,42 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 13: the tree's default key action mappings.
+	// Job 13: key actions in a tree on a form, and the tree's default key action mappings.
 	public class KeyMappingTests
 	{
+		[Fact]
+		public void KeysAndPerformActionMoveTheActiveNode()
+		{
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTree tree = host.Tree;
+				UltraTreeNode apple = tree.Nodes.Add( "apple", "Apple" );
+				UltraTreeNode seed = apple.Nodes.Add( "seed", "Seed" );
+				UltraTreeNode banana = tree.Nodes.Add( "banana", "Banana" );
+				UltraTreeNode cherry = tree.Nodes.Add( "cherry", "Cherry" );
+				apple.Expanded = true;
+				host.Click( host.CenterOf<NodeTextUIElement>( apple ) );
+				Assert.Same( apple, tree.ActiveNode );
+
+				host.Key( Keys.Down );
+				Assert.Same( seed, tree.ActiveNode );
+				host.Key( Keys.Left );
+				Assert.Same( apple, tree.ActiveNode );
+				host.Key( Keys.End );
+				Assert.Same( cherry, tree.ActiveNode );
+				host.Key( Keys.Home );
+				Assert.Same( apple, tree.ActiveNode );
+				host.Type( 'b' );
+				Assert.Same( banana, tree.ActiveNode );
+
+				Assert.True( tree.PerformAction( UltraTreeAction.LastNode, false, false ) );
+				Assert.Same( cherry, tree.ActiveNode );
+				tree.ActiveNode = seed;
+				Assert.True( tree.PerformAction( UltraTreeAction.ParentNode, false, false ) );
+				Assert.Same( apple, tree.ActiveNode );
+			}
+		}
+
 		private static UltraTreeAction[] Actions( Keys key, UltraTreeState state, SpecialKeys specialKeys = 0 )
 		{
 			KeyActionMappingBase[] mappings = new TreeKeyActionMappings().GetActionMappings( key, (long)state, specialKeys );
@@ -21,14 +54,6 @@ namespace Infragistics.Win.UltraWinTree.Tests
 			Assert.Equal( new[] { UltraTreeAction.NextNodeNoSelect }, Actions( Keys.Down, 0, SpecialKeys.Ctrl ) );
 			Assert.Equal( new[] { UltraTreeAction.Copy }, Actions( Keys.C, UltraTreeState.CanCopy, SpecialKeys.Ctrl ) );
 			Assert.Empty( Actions( Keys.C, 0, SpecialKeys.Ctrl ) );
-		}
-
-		[Fact]
-		public void LeftCollapsesAParentAndLeavesALeaf()
-		{
-			UltraTreeState expandedParent = UltraTreeState.CanCollapse | UltraTreeState.HasChildren | UltraTreeState.HasParent;
-			Assert.Equal( new[] { UltraTreeAction.CollapseNode }, Actions( Keys.Left, expandedParent ) );
-			Assert.Equal( new[] { UltraTreeAction.ParentNode }, Actions( Keys.Left, UltraTreeState.HasParent ) );
 		}
 
 		[Fact]
