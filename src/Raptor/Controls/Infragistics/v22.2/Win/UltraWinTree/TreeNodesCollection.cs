@@ -3374,7 +3374,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( Utilities.IsDataMemberChangeRequired( this.Control, dataSource, dataMember ) )
 				// Clear out the data member because the new data source
 				// does not work with the old data member
-				this.dataMember = string.Empty;
+				dataMember = string.Empty;
 
 
 			dataMemberChanged = dataMember != this.DataMember;
