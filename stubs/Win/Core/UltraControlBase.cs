@@ -456,6 +456,21 @@ namespace Infragistics.Win
 			base.OnMouseCaptureChanged( e );
 		}
 
+		/// <summary>Hands the mouse wheel to OnMouseWheel as a HandledMouseEventArgs, as .NET does (Mono hands a plain MouseEventArgs); passes it on if not handled.</summary>
+		protected override void WndProc( ref Message m )
+		{
+			if ( m.Msg != 0x020A ) // WM_MOUSEWHEEL
+			{
+				base.WndProc( ref m );
+				return;
+			}
+			int pos = (int)(long)m.LParam;
+			HandledMouseEventArgs e = new HandledMouseEventArgs( MouseButtons.None, 0, (short)pos, (short)( pos >> 16 ), (short)( (long)m.WParam >> 16 ) );
+			this.OnMouseWheel( e );
+			if ( !e.Handled )
+				this.DefWndProc( ref m );
+		}
+
 		/// <summary>The selection manager of the control's items: the control itself if it is one.</summary>
 		protected virtual ISelectionManager GetSelectionManager( )
 		{
