@@ -181,7 +181,7 @@ namespace Infragistics.Win
 	{
 		/// <summary>Creates the settings for a component and a settings key.</summary>
 		protected UltraApplicationSettingsBase( IComponent owner, string settingsKey )
-			: base( owner, settingsKey ?? string.Empty )
+			: base( settingsKey ?? string.Empty )
 		{
 		}
 	}
