@@ -1,4 +1,4 @@
-// Stand-in for the maker's shared library (Infragistics.Win): the tool tip window a control shows over its elements. It keeps what it is given and shows nothing.
+// Stand-in for the maker's shared library (Infragistics.Win): the tool tip window a control shows over its elements. It keeps what it is given and shows its text in a Windows Forms tool tip of the owner.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -20,16 +20,19 @@ namespace Infragistics.Win
 	}
 
 	/// <summary>
-	/// A tool tip owned by a control. This stand-in keeps its text and settings; Show and Hide change nothing
-	/// on screen.
+	/// A tool tip owned by a control. This stand-in keeps its settings and shows <see cref="ToolTipText"/> in a
+	/// <see cref="System.Windows.Forms.ToolTip"/> of the owner.
 	/// </summary>
 	public class ToolTip : IDisposable
 	{
 		private string toolTipText = string.Empty;
 		private Padding margin;
+		private Control owner;
+		private System.Windows.Forms.ToolTip winToolTip = new System.Windows.Forms.ToolTip( );
 
 		public ToolTip( Control owner )
 		{
+			this.owner = owner;
 		}
 
 		/// <summary>The text the tool tip shows.</summary>
@@ -62,34 +65,40 @@ namespace Infragistics.Win
 			this.margin = new Padding( left, top, right, bottom );
 		}
 
-		/// <summary>Shows the tool tip at a point (nothing is drawn).</summary>
+		/// <summary>Shows the text at a screen point.</summary>
 		public void Show( Point location )
 		{
+			this.winToolTip.Show( this.toolTipText, this.owner, this.owner.PointToClient( location ) );
 		}
 
-		/// <summary>Shows the tool tip over a screen rectangle (nothing is drawn).</summary>
+		/// <summary>Shows the text at a screen rectangle.</summary>
 		public void Show( Rectangle rect, bool autoPop )
 		{
+			this.Show( rect.Location );
 		}
 
-		/// <summary>Shows the tool tip over a screen rectangle, wrapping at the width (nothing is drawn).</summary>
+		/// <summary>Shows the text at a screen rectangle (not wrapped).</summary>
 		public void Show( Rectangle rect, int maxWidth, bool constrainToScreen, bool adjustForCursor, bool autoPop, Rectangle excludeRect, bool captureMouse, bool activate )
 		{
+			this.Show( rect.Location );
 		}
 
-		/// <summary>Shows the tool tip drawn by an embeddable editor (nothing is drawn).</summary>
+		/// <summary>Shows the text at a screen rectangle (the editor does not draw it).</summary>
 		public void Show( Rectangle rect, bool constrainToScreen, bool adjustForCursor, bool autoPop, Rectangle excludeRect, bool captureMouse, bool activate,
 			EmbeddableEditorBase editor, EmbeddableEditorOwnerBase owner, object ownerContext, bool wrapText, int maxWidth )
 		{
+			this.Show( rect.Location );
 		}
 
 		/// <summary>Hides the tool tip.</summary>
 		public void Hide()
 		{
+			this.winToolTip.Hide( this.owner );
 		}
 
 		public void Dispose()
 		{
+			this.winToolTip.Dispose( );
 		}
 	}
 }

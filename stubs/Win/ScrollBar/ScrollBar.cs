@@ -225,7 +225,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 	#region ScrollBarUIElement
 
 	/// <summary>
-	/// The element of a scroll bar (plain stand-in: it keeps its <see cref="ScrollBarInfo"/> and draws nothing; a click asks it to scroll).
+	/// The element of a scroll bar (plain stand-in: it keeps its <see cref="ScrollBarInfo"/> and draws a plain scroll bar; a click asks it to scroll).
 	/// </summary>
 	public class ScrollBarUIElement : UIElement
 	{
@@ -267,6 +267,37 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			info.RequestScroll( type );
 			return true;
+		}
+
+		/// <summary>
+		/// Draws the arrow buttons at the ends, the track and the thumb, placed and sized from the value, the range and
+		/// the large change where <see cref="OnMouseDown"/> takes them.
+		/// </summary>
+		protected override void DrawForeground( ref UIElementDrawParams drawParams )
+		{
+			ScrollBarInfo info = this.scrollBarInfo;
+			Graphics g = drawParams.Graphics;
+			Rectangle r = this.Rect;
+			if ( null == g || null == info )
+				return;
+
+			bool vertical = r.Height >= r.Width;
+			int length = vertical ? r.Height : r.Width;
+			int button = Math.Min( vertical ? r.Width : r.Height, length / 2 );
+			ButtonState state = info.EnabledResolved ? ButtonState.Normal : ButtonState.Inactive;
+
+			g.FillRectangle( SystemBrushes.ScrollBar, r );
+			ControlPaint.DrawScrollButton( g, vertical ? new Rectangle( r.X, r.Y, r.Width, button ) : new Rectangle( r.X, r.Y, button, r.Height ), vertical ? ScrollButton.Up : ScrollButton.Left, state );
+			ControlPaint.DrawScrollButton( g, vertical ? new Rectangle( r.X, r.Bottom - button, r.Width, button ) : new Rectangle( r.Right - button, r.Y, button, r.Height ), vertical ? ScrollButton.Down : ScrollButton.Right, state );
+
+			int track = length - 2 * button;
+			if ( !info.EnabledResolved || track <= 0 )
+				return;
+
+			int thumbLength = Math.Min( track, Math.Max( 8, (int)( (long)track * info.LargeChange / ( info.Maximum - info.Minimum + 1 ) ) ) );
+			int range = Math.Max( 1, info.MaximumScrollValue - info.Minimum );
+			int thumb = button + (int)( (long)( track - thumbLength ) * ( Math.Min( info.Value, info.MaximumScrollValue ) - info.Minimum ) / range );
+			ControlPaint.DrawButton( g, vertical ? new Rectangle( r.X, r.Y + thumb, r.Width, thumbLength ) : new Rectangle( r.X + thumb, r.Y, thumbLength, r.Height ), ButtonState.Normal );
 		}
 
 		/// <summary>Takes a new scroll bar (null keeps the current one) and marks the child elements dirty.</summary>

@@ -51,7 +51,7 @@ namespace Infragistics.Win
 			set { this.scaled = value; }
 		}
 
-		/// <summary>Draws the image.</summary>
+		/// <summary>Draws the image at its size (reduced to the element's rectangle where larger), centred in the element.</summary>
 		protected override void DrawForeground( ref UIElementDrawParams drawParams )
 		{
 			if ( this.image == null || drawParams.Graphics == null )
@@ -60,7 +60,7 @@ namespace Infragistics.Win
 			Rectangle rect = this.Rect;
 			if ( !this.scaled )
 			{
-				Size size = this.image.Size;
+				Size size = new Size( Math.Min( this.image.Width, rect.Width ), Math.Min( this.image.Height, rect.Height ) );
 				rect = new Rectangle( rect.X + ( rect.Width - size.Width ) / 2, rect.Y + ( rect.Height - size.Height ) / 2, size.Width, size.Height );
 			}
 
@@ -140,10 +140,11 @@ namespace Infragistics.Win
 			set { this.wrapText = value; }
 		}
 
-		/// <summary>Draws the text.</summary>
+		/// <summary>Draws the text, with the font of the resolved appearance where it has font data.</summary>
 		protected override void DrawForeground( ref UIElementDrawParams drawParams )
 		{
-			drawParams.DrawString( this.Text, null, this.RectInsideBorders, this.textHAlign, this.textVAlign, this.multiLine || this.wrapText );
+			using ( Font font = drawParams.AppearanceData.CreateFont( null != this.Control ? this.Control.Font : null ) )
+				drawParams.DrawString( this.Text, font, this.RectInsideBorders, this.textHAlign, this.textVAlign, this.multiLine || this.wrapText );
 		}
 	}
 
