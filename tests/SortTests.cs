@@ -2,28 +2,53 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 8: the columns a column set sorts by, in the order they were set.
+	// Job 8: sorting nodes and rows.
 	public class SortTests
 	{
 		[Fact]
-		public void ColumnSortTypeOrdersTheSortedColumns()
+		public void OverrideSortOrdersTheDrawnNodes()
 		{
-			UltraTreeColumnSet columnSet = new UltraTreeColumnSet();
-			UltraTreeNodeColumn name = columnSet.Columns.Add( "Name" );
-			UltraTreeNodeColumn age = columnSet.Columns.Add( "Age" );
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				foreach ( string text in new[] { "b", "c", "a" } )
+					host.Tree.Nodes.Add( text, text );
+				host.Pump( );
 
-			age.SortType = SortType.Descending;
-			name.SortType = SortType.Ascending;
-			Assert.Equal( 2, columnSet.SortedColumns.Count );
-			Assert.Same( age, columnSet.SortedColumns[ 0 ] );
-			Assert.Same( name, columnSet.SortedColumns[ 1 ] );
-			Assert.Equal( SortType.Descending, columnSet.SortedColumns[ 0 ].SortType );
+				host.Tree.Override.Sort = SortType.Descending;
+				host.Pump( );
+				Assert.Equal( "c", host.Tree.Nodes[ 0 ].Text );
+				Assert.Equal( "a", host.Tree.Nodes[ 2 ].Text );
+				Assert.Same( host.Tree.Nodes[ "c" ], host.Tree.GetNodeFromPoint( host.CenterOf<NodeTextUIElement>( host.Tree.Nodes[ 0 ] ) ) );
+			}
+		}
+
+		[Fact]
+		public void ColumnSortTypeOrdersTheRows()
+		{
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTreeNodeColumn name, age;
+				UltraTreeColumnSet columnSet = ColumnTests.Grid( host, out name, out age );
+				string events = "";
+				host.Tree.BeforeSortChange += ( s, e ) => events += "before ";
+				host.Tree.AfterSortChange += ( s, e ) => events += "after ";
+
+				age.SortType = SortType.Ascending;
+				host.Pump( );
+				Assert.Equal( "before after ", events );
+				Assert.Equal( 25, host.Tree.Nodes[ 0 ].Cells[ age ].Value );
+				Assert.Equal( 41, host.Tree.Nodes[ 2 ].Cells[ age ].Value );
+
+				name.SortType = SortType.Descending;
+				Assert.Same( age, columnSet.SortedColumns[ 0 ] );
+				Assert.Same( name, columnSet.SortedColumns[ 1 ] );
+			}
 		}
 
 		[Fact]
 		public void RemovedColumnLeavesTheSortedColumns()
 		{
-			UltraTreeColumnSet columnSet = new UltraTreeColumnSet();
+			UltraTreeColumnSet columnSet = new UltraTreeColumnSet( );
 			UltraTreeNodeColumn name = columnSet.Columns.Add( "Name" );
 			UltraTreeNodeColumn age = columnSet.Columns.Add( "Age" );
 			age.SortType = SortType.Descending;

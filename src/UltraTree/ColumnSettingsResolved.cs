@@ -152,14 +152,14 @@ namespace Infragistics.Win.UltraWinTree
             get
             {
                 LayoutSizing resolvedValue = this.column.LayoutInfo.AllowLabelSizing;
-                LayoutSizing colSetDefault = this.ColumnSet == null ? LayoutSizing.None : ColumnSet.AllowLabelSizing;
-                LayoutSizing colDefault = this.ColumnSettings == null ? LayoutSizing.None : ColumnSettings.AllowLabelSizing;
+                LayoutSizing colSetDefault = this.ColumnSet == null ? LayoutSizing.Default : ColumnSet.AllowLabelSizing;
+                LayoutSizing colDefault = this.ColumnSettings == null ? LayoutSizing.Default : ColumnSettings.AllowLabelSizing;
 
-                if (resolvedValue != LayoutSizing.None)
+                if (resolvedValue != LayoutSizing.Default)
                     return resolvedValue;
-                if (colSetDefault != LayoutSizing.None)
+                if (colSetDefault != LayoutSizing.Default)
                     return colSetDefault;
-                if (colDefault != LayoutSizing.None)
+                if (colDefault != LayoutSizing.Default)
                     return colDefault;
 
                 return LayoutSizing.Horizontal;

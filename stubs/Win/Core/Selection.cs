@@ -195,8 +195,9 @@ namespace Infragistics.Win
 
 		/// <summary>
 		/// The left button went down on the item: activates and selects it (ctrl toggles, shift extends, with
-		/// multiple selection). With auto-drag a press on a selected draggable item keeps the selection so that it
-		/// can be dragged; the item alone is selected at mouse up if no drag started.
+		/// multiple selection). A press on a draggable item that was selected already (with auto-drag, on any
+		/// draggable item) keeps the selection so that it can be dragged; the item alone is selected at mouse up if
+		/// no drag started.
 		/// </summary>
 		public virtual bool OnMouseDown( ISelectableItem item, ref MouseMessageInfo msginfo )
 		{
@@ -229,6 +230,7 @@ namespace Infragistics.Win
 			this.lastItem = item;
 			this.mouseDownPoint = new Point( msginfo.X, msginfo.Y );
 			this.ctrlAtDown = ctrl;
+			bool wasSelected = item.IsSelected;
 			this.manager.SetInitialSelection( item );
 
 			if ( this.manager.ActivateItem( item ) )
@@ -237,7 +239,7 @@ namespace Infragistics.Win
 				return false;
 			}
 
-			bool autoDrag = this.IsAutoDrag && item.IsDraggable;
+			bool autoDrag = item.IsDraggable && ( this.IsAutoDrag || wasSelected );
 			if ( autoDrag && item.IsSelected && !shift && !ctrl )
 				this.deferredSelect = true;
 			else

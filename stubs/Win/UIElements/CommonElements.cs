@@ -502,6 +502,12 @@ namespace Infragistics.Win
 		{
 		}
 
+		/// <summary>The item the header stands for (its context, e.g. a column), selected and dragged through it.</summary>
+		public override Infragistics.Shared.ISelectableItem SelectableItem
+		{
+			get { return this.PrimaryContext as Infragistics.Shared.ISelectableItem ?? base.SelectableItem; }
+		}
+
 		/// <summary>How the header is drawn.</summary>
 		protected virtual HeaderStyle HeaderStyle
 		{
