@@ -56,11 +56,11 @@ namespace Infragistics.Win.UltraWinTree.Tests
 		internal readonly Form Form;
 		internal readonly UltraTree Tree;
 
-		internal TreeHost( int width = 400, int height = 300 )
+		internal TreeHost( )
 		{
 			GrantingLicenseProvider.Grant( );
 			this.Form = new Form( );
-			this.Form.ClientSize = new Size( width, height );
+			this.Form.ClientSize = new Size( 400, 300 );
 			this.Form.StartPosition = FormStartPosition.Manual;
 			this.Form.Location = new Point( 0, 0 );
 			this.Tree = new UltraTree( );
@@ -93,10 +93,10 @@ namespace Infragistics.Win.UltraWinTree.Tests
 			}
 		}
 
-		internal void Click( Point pt, MouseButtons button = MouseButtons.Left )
+		internal void Click( Point pt )
 		{
-			this.Call( "OnMouseDown", new MouseEventArgs( button, 1, pt.X, pt.Y, 0 ) );
-			this.Call( "OnMouseUp", new MouseEventArgs( button, 1, pt.X, pt.Y, 0 ) );
+			this.Call( "OnMouseDown", new MouseEventArgs( MouseButtons.Left, 1, pt.X, pt.Y, 0 ) );
+			this.Call( "OnMouseUp", new MouseEventArgs( MouseButtons.Left, 1, pt.X, pt.Y, 0 ) );
 			this.Pump( );
 		}
 
