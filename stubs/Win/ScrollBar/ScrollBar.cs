@@ -248,10 +248,10 @@ namespace Infragistics.Win.UltraWinScrollBar
 				return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
 
 			Rectangle r = this.Rect;
-			bool vertical = r.Height >= r.Width;
+			bool vertical;
+			int length, button;
+			this.GetBarLayout( out vertical, out length, out button );
 			int pos = vertical ? e.Y - r.Top : e.X - r.Left;
-			int length = vertical ? r.Height : r.Width;
-			int button = Math.Min( vertical ? r.Width : r.Height, length / 2 );
 
 			ScrollEventType type;
 			if ( pos < button )
@@ -269,6 +269,15 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return true;
 		}
 
+		// The bar runs along the element's longer side; the arrow buttons at its ends are squares as wide as the bar.
+		private void GetBarLayout( out bool vertical, out int length, out int button )
+		{
+			Rectangle r = this.Rect;
+			vertical = r.Height >= r.Width;
+			length = vertical ? r.Height : r.Width;
+			button = Math.Min( vertical ? r.Width : r.Height, length / 2 );
+		}
+
 		/// <summary>
 		/// Draws the arrow buttons at the ends, the track and the thumb, placed and sized from the value, the range and
 		/// the large change where <see cref="OnMouseDown"/> takes them.
@@ -281,9 +290,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 			if ( null == g || null == info )
 				return;
 
-			bool vertical = r.Height >= r.Width;
-			int length = vertical ? r.Height : r.Width;
-			int button = Math.Min( vertical ? r.Width : r.Height, length / 2 );
+			bool vertical;
+			int length, button;
+			this.GetBarLayout( out vertical, out length, out button );
 			ButtonState state = info.EnabledResolved ? ButtonState.Normal : ButtonState.Inactive;
 
 			g.FillRectangle( SystemBrushes.ScrollBar, r );
