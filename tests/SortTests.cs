@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Linq;
 using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
@@ -42,6 +44,34 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				name.SortType = SortType.Descending;
 				Assert.Same( age, columnSet.SortedColumns[ 0 ] );
 				Assert.Same( name, columnSet.SortedColumns[ 1 ] );
+
+				// Ann sorts above the top node (Bob); all rows fit, so the first row becomes the top node.
+				Assert.Equal( "Bob", host.Tree.TopNode.Cells[ name ].Value );
+				host.Click( host.CenterOf<UltraTreeNodeColumnHeaderUIElement>( name ) );
+				Assert.Equal( "Ann", host.Tree.Nodes[ 0 ].Cells[ name ].Value );
+				Assert.Same( host.Tree.Nodes[ 0 ], host.Tree.TopNode );
+			}
+		}
+
+		[Fact]
+		public void HeaderClickSortsInOutlookExpressView()
+		{
+			using ( TreeHost host = new TreeHost( ) )
+			{
+				UltraTreeNodeColumn name, age;
+				ColumnTests.Grid( host, out name, out age );
+				UltraTreeNode cid = host.Tree.Nodes[ 0 ];
+				UltraTreeNode child = cid.Nodes.Add( );
+				child.Cells[ name ].Value = "Child";
+				cid.Expanded = true;
+				host.Tree.ViewStyle = ViewStyle.OutlookExpress;
+
+				Point pt = host.CenterOf<UltraTreeNodeColumnHeaderUIElement>( age );
+				host.Click( pt );
+				Assert.Equal( new object[] { 25, 30, 41 }, host.Tree.Nodes.Cast<UltraTreeNode>( ).Select( n => n.Cells[ age ].Value ) );
+				host.Click( pt );
+				Assert.Equal( new object[] { 41, 30, 25 }, host.Tree.Nodes.Cast<UltraTreeNode>( ).Select( n => n.Cells[ age ].Value ) );
+				Assert.Same( child, cid.NextVisibleNode );
 			}
 		}
 

@@ -26,10 +26,11 @@ namespace Infragistics.Win.UltraWinTree
 		private int initialCapacity = 5;
 
 		// Changes whenever the sorted columns change so that the nodes collections
-		// know they have to sort their nodes again. It starts at 1: a nodes collection
-		// starts at -1 and its first DirtyColumnSortVersion must not land on it.
+		// know they have to sort their nodes again. A nodes collection's version starts
+		// at -1 and only counts up, from there or from the version it took from here;
+		// this one counts down from -2, so the two meet only where they were synchronised.
 		//
-		private int sortVersion = 1;
+		private int sortVersion = -2;
 
 		#endregion // Private Members
 
@@ -149,10 +150,10 @@ namespace Infragistics.Win.UltraWinTree
 
 		internal void BumpVersion( )
 		{
-			if ( int.MaxValue == this.sortVersion )
-				this.sortVersion = 0;
+			if ( int.MinValue == this.sortVersion )
+				this.sortVersion = -2;
 			else
-				this.sortVersion++;
+				this.sortVersion--;
 		}
 
 		#endregion // BumpVersion
@@ -282,8 +283,7 @@ namespace Infragistics.Win.UltraWinTree
 				this.InternalAdd( originals[ i ] );
 
 			// The version is not bumped here: the caller (UltraTreeColumnSet.Sort) goes on with
-			// DirtySortForAssociatedNodesCollections, which dirties the nodes collections (+1 each)
-			// or bumps the version; a bump here as well would make the two meet again.
+			// DirtySortForAssociatedNodesCollections, which dirties the nodes collections or bumps the version.
 			//
 			this.NotifyPropChange( PropertyIds.SortedColumns );
 		}

@@ -432,11 +432,15 @@ namespace Infragistics.Win.UltraWinTree
 		#region VerifyScrollBoundsForTopNode
 
 		/// <summary>
-		/// Makes sure the top node's visible index does not exceed <see cref="MaxTopNodeVisibleIndex"/>.
+		/// Makes sure the top node's visible index does not exceed <see cref="MaxTopNodeVisibleIndex"/>; when all
+		/// the visible nodes are in view, the first one is the top node (as in UltraTree.OnResize).
 		/// </summary>
 		internal void VerifyScrollBoundsForTopNode( )
 		{
-			this.VerifyScrollBoundsForTopNode( this.tree.ScrollBoundsResolved, false );
+			if ( this.VisibleNodes.Count > 0 && this.tree.AllVisibleNodesAreInView )
+				this.tree.TopNode = (UltraTreeNode)this.visibleNodes[ 0 ];
+			else
+				this.VerifyScrollBoundsForTopNode( this.tree.ScrollBoundsResolved, false );
 		}
 
 		/// <summary>
