@@ -69,6 +69,7 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				Point pt = host.CenterOf<UltraTreeNodeColumnHeaderUIElement>( age );
 				host.Click( pt );
 				Assert.Equal( new object[] { 25, 30, 41 }, host.Tree.Nodes.Cast<UltraTreeNode>( ).Select( n => n.Cells[ age ].Value ) );
+				Assert.Same( host.Tree.Nodes[ 0 ], host.Tree.TopNode );
 				host.Click( pt );
 				Assert.Equal( new object[] { 41, 30, 25 }, host.Tree.Nodes.Cast<UltraTreeNode>( ).Select( n => n.Cells[ age ].Value ) );
 				Assert.Same( child, cid.NextVisibleNode );

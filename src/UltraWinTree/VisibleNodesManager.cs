@@ -283,13 +283,20 @@ namespace Infragistics.Win.UltraWinTree
 
 		// If the top node is no longer visible (an ancestor collapsed, it was removed or
 		// hidden), make its nearest visible ancestor (or the first node) the top node.
+		// When all the visible nodes are in view, the first one is the top node (as in UltraTree.OnResize).
 		//
 		private void VerifyTopNodeIsVisible( )
 		{
 			UltraTreeNode topNode = this.tree.InternalTopNode;
 
+			if ( this.visibleNodes.Count > 0 && this.tree.AllVisibleNodesAreInView )
+				topNode = (UltraTreeNode)this.visibleNodes[ 0 ];
+
 			if ( null == topNode || this.visibleNodes.Contains( topNode ) )
+			{
+				this.tree.InternalTopNode = topNode;
 				return;
+			}
 
 			UltraTreeNode newTopNode = null;
 
@@ -432,15 +439,11 @@ namespace Infragistics.Win.UltraWinTree
 		#region VerifyScrollBoundsForTopNode
 
 		/// <summary>
-		/// Makes sure the top node's visible index does not exceed <see cref="MaxTopNodeVisibleIndex"/>; when all
-		/// the visible nodes are in view, the first one is the top node (as in UltraTree.OnResize).
+		/// Makes sure the top node's visible index does not exceed <see cref="MaxTopNodeVisibleIndex"/>.
 		/// </summary>
 		internal void VerifyScrollBoundsForTopNode( )
 		{
-			if ( this.VisibleNodes.Count > 0 && this.tree.AllVisibleNodesAreInView )
-				this.tree.TopNode = (UltraTreeNode)this.visibleNodes[ 0 ];
-			else
-				this.VerifyScrollBoundsForTopNode( this.tree.ScrollBoundsResolved, false );
+			this.VerifyScrollBoundsForTopNode( this.tree.ScrollBoundsResolved, false );
 		}
 
 		/// <summary>
