@@ -53,6 +53,8 @@ namespace Infragistics.Win.UltraWinTree.Tests
 			{
 				UltraTreeNodeColumn name, age;
 				UltraTreeColumnSet columnSet = Grid( host, out name, out age );
+				for ( int i = 0; i < 37; i++ )
+					host.Tree.Nodes.Add( );
 				columnSet.AllowCellEdit = AllowCellEdit.Full;
 				host.Tree.Override.CellClickAction = CellClickAction.EditCell;
 				string errors = "";
@@ -66,6 +68,12 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				Point pt = host.CenterOf<UltraTreeNodeCellUIElement>( cell );
 				host.Click( pt );
 				Assert.True( cell.IsInEditMode );
+				// A press on the scroll bar's down arrow scrolls and keeps the cell in edit mode.
+				Rectangle bar = host.Tree.UIElement.GetDescendant( typeof( VerticalScrollbarUIElement ) ).Rect;
+				host.Click( new Point( bar.X + bar.Width / 2, bar.Bottom - 3 ) );
+				Assert.Same( host.Tree.Nodes[ 1 ], host.Tree.TopNode );
+				Assert.True( cell.IsInEditMode );
+				pt = host.CenterOf<UltraTreeNodeCellUIElement>( cell );
 				foreach ( char c in "\b\b57" )
 					host.Type( c );
 				host.Key( Keys.Enter );

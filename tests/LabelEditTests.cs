@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Xunit;
@@ -41,6 +43,18 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				node.EndEdit( false );
 				Assert.Equal( "New", node.Text );
 				Assert.Equal( "Validate ", events[2] );
+
+				// A click on the text of the selected node begins editing after a pause.
+				Point text = host.CenterOf<NodeTextUIElement>( node );
+				host.Click( text );
+				Assert.Contains( node, tree.SelectedNodes.Cast<UltraTreeNode>( ) );
+				host.Click( text );
+				for ( int i = 0; i < 40 && !node.IsEditing; i++ )
+				{
+					Thread.Sleep( 50 );
+					host.Pump( );
+				}
+				Assert.True( node.IsEditing );
 			}
 		}
 	}

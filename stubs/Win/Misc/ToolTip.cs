@@ -65,9 +65,16 @@ namespace Infragistics.Win
 			this.margin = new Padding( left, top, right, bottom );
 		}
 
-		/// <summary>Shows the text at a screen point.</summary>
+		/// <summary>Shows the text at a screen point, or below the pointer where the tip would cover it (so that a click
+		/// there reaches the owner).</summary>
 		public void Show( Point location )
 		{
+			Point pointer = Cursor.Position;
+			int height = TextRenderer.MeasureText( this.toolTipText, this.owner.Font ).Height + 8;
+
+			if ( pointer.X >= location.X && pointer.Y >= location.Y && pointer.Y < location.Y + height )
+				location.Y = pointer.Y + SystemInformation.CursorSize.Height;
+
 			this.winToolTip.Show( this.toolTipText, this.owner, this.owner.PointToClient( location ) );
 		}
 

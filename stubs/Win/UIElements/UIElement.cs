@@ -238,10 +238,10 @@ namespace Infragistics.Win
 			get { return this.parentElement != null ? this.parentElement.Control : null; }
 		}
 
-		/// <summary>Returns the nearest ancestor (excluding this element) of the type or a type derived from it.</summary>
+		/// <summary>Returns this element or its nearest ancestor of the type or a type derived from it.</summary>
 		public UIElement GetAncestor( Type type )
 		{
-			for ( UIElement element = this.parentElement; element != null; element = element.parentElement )
+			for ( UIElement element = this; element != null; element = element.parentElement )
 			{
 				if ( type == null || type.IsInstanceOfType( element ) )
 					return element;
