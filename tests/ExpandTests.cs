@@ -49,6 +49,19 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				host.Key( Keys.Right );
 				Assert.True( child.Expanded );
 
+				// OutlookExpress view: the indicator stands in the string column's cell, after the node's level indent.
+				UltraTreeColumnSet columnSet = new UltraTreeColumnSet( );
+				columnSet.Columns.Add( "Name" ).DataType = typeof( string );
+				tree.ColumnSettings.RootColumnSet = columnSet;
+				tree.ViewStyle = ViewStyle.OutlookExpress;
+				events.Clear( );
+				Point indicator = host.CenterOf<ExpansionIndicatorUIElement>( child );
+				Assert.True( indicator.X > host.CenterOf<ExpansionIndicatorUIElement>( root ).X );
+				host.Click( indicator );
+				Assert.False( child.Expanded );
+				host.Click( indicator );
+				Assert.Equal( new[] { "BeforeCollapse child", "AfterCollapse child", "BeforeExpand child", "AfterExpand child" }, events );
+
 				// A BeforeExpand handler that cancels keeps the node collapsed.
 				tree.CollapseAll( );
 				events.Clear( );

@@ -11,7 +11,8 @@ namespace Infragistics.Win.UltraWinTree
 	/// <summary>
 	/// The indentation area before a node: the part of the <see cref="TreeNodeUIElement"/> left of the node's
 	/// check box and selectable area, one indent wide, through the middle of which the connector lines of the
-	/// node's level run. It holds the node's expansion indicator.
+	/// node's level run. It holds the node's expansion indicator. In OutlookExpress view it stands in the cell of the
+	/// expansion indicator column instead (<see cref="UltraTreeNodeCellUIElement"/>).
 	/// </summary>
 	/// <remarks>
 	/// <p class="body">The vertical connector lines are <see cref="NodeConnectorUIElement"/>s of the client area;

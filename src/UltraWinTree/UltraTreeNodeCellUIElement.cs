@@ -244,7 +244,8 @@ namespace Infragistics.Win.UltraWinTree
 		#region PositionChildElements
 
 		/// <summary>
-		/// Positions the embeddable element of the column's editor, which displays the cell's value.
+		/// Positions the embeddable element of the column's editor, which displays the cell's value, and in
+		/// OutlookExpress view the node's expansion indicator.
 		/// </summary>
 		protected override void PositionChildElements( )
 		{
@@ -273,10 +274,26 @@ namespace Infragistics.Win.UltraWinTree
 			}
 
 			EmbeddableUIElementBase editorElement = editor.GetEmbeddableElement( this, owner, this, previous );
+			Rectangle valueRect = this.RectInsideBorders;
+			UltraTree tree = this.UltraTree;
+
+			// In OutlookExpress view the expansion indicator column's cell shows the node's level indent and an indent
+			// wide area holding its expansion indicator before the value (ColumnSetLayoutManager.GetCellWidth sizes it).
+			//
+			if ( null != tree && tree.IsViewStyleOutlookExpress && this.column.IsExpansionIndicatorColumn )
+			{
+				PreNodeAreaUIElement preNodeElement = (PreNodeAreaUIElement)ExtractExistingElement( oldElements, typeof( PreNodeAreaUIElement ), true )
+					?? new PreNodeAreaUIElement( this );
+
+				preNodeElement.Rect = new Rectangle( valueRect.X + this.node.Level * tree.IndentResolved, valueRect.Y, tree.IndentResolved, valueRect.Height );
+				this.ChildElements.Add( preNodeElement );
+				valueRect.Width = Math.Max( 0, valueRect.Right - preNodeElement.Rect.Right );
+				valueRect.X = preNodeElement.Rect.Right;
+			}
 
 			if ( null != editorElement )
 			{
-				editorElement.Rect = this.RectInsideBorders;
+				editorElement.Rect = valueRect;
 				this.ChildElements.Add( editorElement );
 			}
 		}
