@@ -59,6 +59,9 @@ namespace Infragistics.Win.UltraWinTree
 			//
 			foreach ( Override scrollBarLook in this )
 			{
+				if ( scrollBarLook == null )
+					continue;
+
 				scrollBarLook.SubObjectPropChanged		-= this.SubObjectPropChangeHandler;
 				scrollBarLook.Dispose();
 			}
