@@ -304,8 +304,8 @@ namespace Infragistics.Win
 		#region RotatePoint180Degrees
 		internal static void RotatePoint180Degrees(Rectangle referenceRect, ref Point point)
 		{
-			RotatePoint90DegreesRight(referenceRect, ref point);
-			RotatePoint90DegreesRight(referenceRect, ref point);
+			point = new Point(referenceRect.Left + referenceRect.Right - point.X - 1,
+							  referenceRect.Top + referenceRect.Bottom - point.Y - 1);
 		}
 		#endregion
 		#region RotatePoints90DegreesRight
