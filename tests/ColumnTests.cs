@@ -85,6 +85,11 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				host.Key( Keys.Enter );
 				Assert.Equal( "validation data ", errors );
 				Assert.Equal( 57, cell.Value );
+				// CancelUpdate discards the invalid text, without committing it, and the node's pending values.
+				host.Tree.Nodes[ 1 ].CancelUpdate( );
+				Assert.False( cell.IsInEditMode );
+				Assert.Equal( "validation data ", errors );
+				Assert.Equal( 41, cell.Value );
 			}
 		}
 

@@ -1376,7 +1376,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			if ( this.owningControl.IsCellInEditMode )
 			{
-				if ( ! this.EndCellEdit( false ) )
+				if ( ! this.EndCellEdit( true ) )
 					return;
 			}
 
