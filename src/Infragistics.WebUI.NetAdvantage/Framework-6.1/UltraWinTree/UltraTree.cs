@@ -1487,7 +1487,7 @@ namespace Infragistics.Win.UltraWinTree
 
 		void ISelectionManager.SetInitialSelection(ISelectableItem item)
 		{
-            this.initialSelection = this.selectedNodes;
+            this.initialSelection = this.selectedNodes == null ? null : this.selectedNodes.Clone() as SelectedNodesCollection;
 		}
 
 		void ISelectionManager.TranslateItem(ref ISelectableItem item)
