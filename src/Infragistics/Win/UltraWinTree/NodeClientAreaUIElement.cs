@@ -612,7 +612,7 @@ namespace Infragistics.Win.UltraWinTree
                 if (tnui != null && tnui.Node.Level == level && tnui.Node.VisibleIndex > visibleIndex && tnui.Node.Expanded)
                     return tnui;
             }
-            return tnui;
+            return null;
         }
 
         private static int GetVConnectorTop(TreeNodeUIElement nodeUI)
