@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinTree
 				!headerImageSize.IsEmpty &&
 				headerAppearanceData.ImageHAlign == HAlign.Center &&
 				(headerAppearanceData.ImageVAlign == VAlign.Top ||
-				    headerAppearanceData.ImageHAlign == HAlign.Right);
+				    headerAppearanceData.ImageVAlign == VAlign.Bottom);
 
 			bool imageIsOnLeft = !headerImageSize.IsEmpty && (
                 headerAppearanceData.ImageHAlign == HAlign.Left ||
@@ -263,7 +263,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// Preferred Height should be set to the taller of the image and text.
 				// Determine here which one is taller.
-				headerSize.Height = Math.Max(headerSize.Height, headerImageSize.Height);
+				headerSize.Height += Math.Max(0, headerImageSize.Height - textSize.Height);
 			}
 
 			// Add the text width to the width of the other calculated objects
@@ -438,6 +438,7 @@ namespace Infragistics.Win.UltraWinTree
 		internal void DirtyHeaderTextSize()
 		{
 			this.cachedDefaultHeaderSize = new Size(-1, -1);
+			this.metricsVersion = -1;
 		}
 
 		#endregion DirtyHeaderTextSize
