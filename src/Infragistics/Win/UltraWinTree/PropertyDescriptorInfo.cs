@@ -106,6 +106,9 @@ namespace Infragistics.Win.UltraWinTree
 
         public string[] GetChapteredPropertyDescriptorNames( UltraTreeColumnSet columnSet )
         {
+            if ( null == this.chapteredPropHash )
+                return new string[0];
+
             if ( null == columnSet )
             {
                 string[] names = new string[this.ChapteredPropHash.Keys.Count];
