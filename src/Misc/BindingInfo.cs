@@ -201,7 +201,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					this.inPositionChanged = true;
 
-					this.treeControl.ActiveNode = this.GetActiveNode( this.parentBandName );						
+					this.treeControl.ActiveNode = this.GetActiveNode( this.bandName );						
 				}
 				finally
 				{
