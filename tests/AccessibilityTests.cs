@@ -24,6 +24,10 @@ namespace Infragistics.Win.UltraWinTree.Tests
 						items.Add( child.Name );
 				}
 				Assert.Equal( new[] { "A", "B" }, items );
+
+				// The default action of a node with one child expands it.
+				tree.GetChild( 0 ).DoDefaultAction( );
+				Assert.True( host.Tree.Nodes[ 0 ].Expanded );
 			}
 		}
 	}

@@ -297,7 +297,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					// check if has nodes
 					//
-					if ( this.Node.HasNodes && this.Node.Nodes.Count > 1 )
+					if ( this.Node.HasNodes && this.Node.Nodes.Count > 0 )
 						return this.Node.Expanded ? SR.GetString( "DefaultAction_Collapse" ) : SR.GetString( "DefaultAction_Expand" );
 
 					return null;
@@ -330,7 +330,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// check if has nodes
 				//
-				if ( this.Node.HasNodes && this.Node.Nodes.Count > 1 )
+				if ( this.Node.HasNodes && this.Node.Nodes.Count > 0 )
 					this.Node.Expanded = !this.Node.Expanded;
 			}
 
