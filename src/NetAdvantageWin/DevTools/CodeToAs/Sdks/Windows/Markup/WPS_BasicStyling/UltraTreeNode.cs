@@ -428,11 +428,12 @@ namespace Infragistics.Win.UltraWinTree
 
 			#region FadingExpansionIndicatorImage
 			// If animating set the alpha level
-            appData.AlphaLevel = this.owningControl.expansionIndicatorAlpha;
+            if (this.owningControl != null)
+                appData.AlphaLevel = this.owningControl.expansionIndicatorAlpha;
 
             // if fully transparent, set alpha of image to Transparent. 
             // We can't set it to 0 directly in alphalevel because alpha level is in the range from 50 t0 255
-            if (this.owningControl.expansionIndicatorAlpha == 0)
+            if (this.owningControl != null && this.owningControl.expansionIndicatorAlpha == 0)
             {
                 appData.ImageAlpha = Alpha.Transparent;
                 appData.ForegroundAlpha = Alpha.Transparent;
