@@ -258,7 +258,7 @@ namespace Infragistics.Win.UltraWinTree
 
             if (myBounds.Left < viewableArea.Left)
             {
-                angle = viewableArea.Left + myBounds.Left;
+                angle = myBounds.Left - viewableArea.Left;
             }
             else if (myOrChildrensRightExtent > viewableArea.Right && !leftOnly)
             {
