@@ -724,8 +724,8 @@ namespace Infragistics.Win.UltraWinTree
 
             double ratio = ((double)imageSize.Width) / ((double)imageSize.Height);
             imageSize.Height = Math.Min(imageSize.Height, remainingRect.Height - (imagePadding.Height * 2));
-            if (imageSize.Height < image.Height)
-                imageSize.Height = (int)(((double)imageSize.Width) / ratio);
+            if (imageSize.Height < this.column.SettingsResolved.ColumnHeaderImageSize.Height)
+                imageSize.Width = (int)(((double)imageSize.Height) * ratio);
 			
 			Point targetPoint = new Point(remainingRect.Left + remainingRect.Width / 2, remainingRect.Top + remainingRect.Height / 2);
 			
