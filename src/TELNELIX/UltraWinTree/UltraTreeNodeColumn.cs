@@ -3092,6 +3092,7 @@ namespace Infragistics.Win.UltraWinTree
 				// A DataError Occured raise the DataError event
 				//
 				exception = ex;
+				isValid = false;
 			}
 
 			// The cell value in edit mode doesn't get committed until the edit mode completes,
