@@ -129,14 +129,14 @@ namespace Infragistics.Win.UltraWinTree
             get
             {
                 LayoutSizing resolvedValue = this.column.LayoutInfo.AllowCellSizing;
-                LayoutSizing colSetDefault = this.ColumnSet == null ? LayoutSizing.None : ColumnSet.AllowCellSizing;
-                LayoutSizing colDefault = this.ColumnSettings == null ? LayoutSizing.None : ColumnSettings.AllowCellSizing;
+                LayoutSizing colSetDefault = this.ColumnSet == null ? LayoutSizing.Default : ColumnSet.AllowCellSizing;
+                LayoutSizing colDefault = this.ColumnSettings == null ? LayoutSizing.Default : ColumnSettings.AllowCellSizing;
 
-                if (resolvedValue != LayoutSizing.None)
+                if (resolvedValue != LayoutSizing.Default)
                     return resolvedValue;
-                if (colSetDefault != LayoutSizing.None)
+                if (colSetDefault != LayoutSizing.Default)
                     return colSetDefault;
-                if (colDefault != LayoutSizing.None)
+                if (colDefault != LayoutSizing.Default)
                     return colDefault;
 
                 return LayoutSizing.None;
