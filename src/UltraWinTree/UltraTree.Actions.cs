@@ -636,7 +636,7 @@ namespace Infragistics.Win.UltraWinTree
 				return false;
 
 			if ( this.ViewStyleResolved != ViewStyle.Standard
-				&& ( keyData & Keys.Tab ) == Keys.Tab
+				&& ( keyData & Keys.KeyCode ) == Keys.Tab
 				&& this.ColumnSettings.TabNavigationResolved == TabNavigation.NextControl )
 				return false;
 
