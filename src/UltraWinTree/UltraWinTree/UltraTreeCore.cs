@@ -438,7 +438,7 @@ namespace Infragistics.Win.UltraWinTree
 				}
 
 				if ( null == this.UIElement.GetInkProvider( ) )
-					return null;
+					return this.DefaultEditor;
 
 				return this.DefaultEditor;
 			}
