@@ -494,7 +494,7 @@ namespace Infragistics.Win.UltraWinTree
                     {
                         for ( int i = topIndex + 1; i <= nodeIndex; i++ )
                         {
-                            pixelsJumped -= nodeHeightArray[ i - topIndex ];
+                            pixelsJumped -= nodeHeightArray[ i - topIndex - 1 ];
 
                             if ( pixelsJumped <= viewableArea.Height )
                             {
