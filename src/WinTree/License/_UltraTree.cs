@@ -996,7 +996,8 @@ namespace Infragistics.Win.UltraWinTree
 				UltraTreeNodeColumnDragManager.DragType dragType = isHeader
 					? UltraTreeNodeColumnDragManager.DragType.HeaderSpanResize
 					: UltraTreeNodeColumnDragManager.DragType.CellSpanResize;
-				this.CreateDragStrategy( column, dragType );
+				if ( !this.CreateDragStrategy( column, dragType ) )
+					return false;
 
 				bool separateHeadersArea = columnSet.SettingsResolved.HeadersInSeparateArea;
 				bool isNoWrap = column.SettingsResolved.LabelPosition == NodeLayoutLabelPosition.Left
