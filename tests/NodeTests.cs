@@ -25,6 +25,10 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				Assert.Equal( "Asia\\Asia 2", asia2.FullPath );
 				Assert.Throws<ArgumentException>( () => tree.Nodes[ "Africa" ].Nodes.Add( "Asia 2", "again" ) );
 				Assert.Single( tree.Nodes[ "Africa" ].Nodes );
+				UltraTreeNode europe1 = tree.GetNodeByKey( "Europe 1" );
+				europe1.Reposition( tree.GetNodeByKey( "Africa 1" ), NodePosition.Last );
+				Assert.Equal( "Africa\\Europe 1", europe1.FullPath );
+				Assert.Equal( 1, europe1.Index );
 
 				tree.Nodes.Remove( asia );
 				Assert.Null( tree.GetNodeByKey( "Asia 2" ) );

@@ -226,7 +226,7 @@ namespace Infragistics.Win.UltraWinTree
 		        if ( relativePosition == NodePosition.First )				
 			        index = 0;								
 		        else if ( relativePosition == NodePosition.Last )				
-			        index = nc.Count - 1;								
+			        index = same ? nc.Count - 1 : nc.Count;								
 		        else if ( relativePosition == NodePosition.Next )
 		        {
 			        if ( same && relativeNode.Index == this.Index - 1 )
@@ -301,8 +301,8 @@ namespace Infragistics.Win.UltraWinTree
         
 		        UltraTree oldTree = owningControl;
 
-		        UltraTreeNode oldFirstVisibleNode = this.owningControl.FirstVisibleNode;
-		        int topNodeTop = this.owningControl.ScrollbarControl.VScrollPosition;
+		        UltraTreeNode oldFirstVisibleNode = this.owningControl != null ? this.owningControl.FirstVisibleNode : null;
+		        int topNodeTop = this.owningControl != null ? this.owningControl.ScrollbarControl.VScrollPosition : 0;
 
 		        // if the node is the top node and has a visible child, then get the visible child
 		        // as the top node
@@ -360,7 +360,7 @@ namespace Infragistics.Win.UltraWinTree
                 // being got positioned to the end of the root level nodes collection.
                 // If it is, then set the control's TopNode property.
                 //
-                if ( index == 0 && newNodesCollection == newNodesCollection.Control.Nodes )
+                if ( index == 0 && newNodesCollection.Control != null && newNodesCollection == newNodesCollection.Control.Nodes )
                     newNodesCollection.Control.TopNode = this;
 
                 // Have the control's element re-position its child elements.
