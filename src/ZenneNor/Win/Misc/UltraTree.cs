@@ -225,9 +225,9 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			this.OnKeyDown( e );
 
-			if ( (e.KeyData & Keys.Escape) == Keys.Escape )
+			if ( Keys.Escape == e.KeyCode )
 				this.ActiveNode.EndEdit( true );
-			else if ( Keys.Return == e.KeyData || (e.KeyData & Keys.F2 ) == Keys.F2 )
+			else if ( Keys.Return == e.KeyData || Keys.F2 == e.KeyCode )
 				this.ActiveNode.EndEdit( false );
 		}
 
