@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 16: the tree's accessible objects.
+	// The tree's accessible objects.
 	public class AccessibilityTests
 	{
 		[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 9: binding to data.
+	// Binding to data.
 	public class BindingTests
 	{
 		public class Item

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 5: check boxes, synchronised check boxes and option sets.
+	// Check boxes, synchronised check boxes and option sets.
 	public class CheckTests
 	{
 		private static UltraTreeNode Family( NodeStyle style, out UltraTreeNode first, out UltraTreeNode second )

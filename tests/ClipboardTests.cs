@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 10: cut, copy, paste and delete of selected nodes.
+	// Cut, copy, paste and delete of selected nodes.
 	public class ClipboardTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 7: column sets, columns and cells, cell editing, column headers (issue 11).
+	// Column sets, columns and cells, cell editing, column headers.
 	public class ColumnTests
 	{
 		// A grid of Name (string) and Age (int) rows on a shown tree.

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 16: dragging selected nodes.
+	// Dragging selected nodes.
 	public class DragTests
 	{
 		[Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 16: event groups switch the tree's events on and off.
+	// Event groups switch the tree's events on and off.
 	public class EventManagerTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 3: expanding and collapsing nodes in a tree on a form.
+	// Expanding and collapsing nodes in a tree on a form.
 	public class ExpandTests
 	{
 		[Fact]

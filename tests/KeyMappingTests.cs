@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 13: key actions in a tree on a form, and the tree's default key action mappings.
+	// Key actions in a tree on a form, and the tree's default key action mappings.
 	public class KeyMappingTests
 	{
 		[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 6: editing a node's label in place.
+	// Editing a node's label in place.
 	public class LabelEditTests
 	{
 		private static TextBox Edit( TreeHost host, Keys key )

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 17: without a licence the control and the print document are refused. The test process grants both
+	// Without a licence the control and the print document are refused. The test process grants both
 	// (GrantingLicenseProvider); while these tests run, the grant hands the request on to the stand-in provider.
 	public class LicenceTests
 	{

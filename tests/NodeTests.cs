@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 1: a node hierarchy built and browsed in a tree on a form.
+	// A node hierarchy built and browsed in a tree on a form.
 	public class NodeTests
 	{
 		[Fact]

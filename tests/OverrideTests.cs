@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 12: overrides and appearances in a tree on a form.
+	// Overrides and appearances in a tree on a form.
 	public class OverrideTests
 	{
 		// The fore colour the node's text element is drawn with.

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 15: printing a tree through UltraTreePrintDocument (previewed on the installed PDF printer).
+	// Printing a tree through UltraTreePrintDocument (previewed on the installed PDF printer).
 	public class PrintTests
 	{
 		private static bool HasInk( Image image )

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 11: scrolling a tree of 60 nodes by the API, the wheel, scroll actions, keys and the vertical scroll bar.
+	// Scrolling a tree of 60 nodes by the API, the wheel, scroll actions, keys and the vertical scroll bar.
 	public class ScrollTests
 	{
 		private static int Top( UltraTree tree ) { return tree.TopNode.Index; }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 4: activating and selecting nodes by mouse and keyboard.
+	// Activating and selecting nodes by mouse and keyboard.
 	public class SelectionTests
 	{
 		[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 14: the tree's layout saved and loaded as XML and binary, in files and in the application settings.
+	// The tree's layout saved and loaded as XML and binary, in files and in the application settings.
 	public class SerializationTests
 	{
 		private static void Fill( UltraTree tree )

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 2: the tree shown on a form.
+	// The tree shown on a form.
 	public class ShowTests
 	{
 		[Fact]

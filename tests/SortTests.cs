@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinTree.Tests
 {
-	// Job 8: sorting nodes and rows.
+	// Sorting nodes and rows.
 	public class SortTests
 	{
 		[Fact]
