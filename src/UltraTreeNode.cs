@@ -174,10 +174,10 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				TreeNodesCollection tnc = this.ParentNodesCollection;
                 Override nco = null != tnc && tnc.HasOverride ? tnc.Override : null;
-                SelectType parentSelectAct = (SelectType)(null != nco ? nco.SelectionType : 0);
+                SelectType parentSelectType = (SelectType)(null != nco ? nco.SelectionType : 0);
 
                 Override lco = null != this.owningControl && this.owningControl.HasNodeLevelOverride( this.level ) ? this.owningControl.NodeLevelOverrides[ this.level ] : null;
-                SelectType levelSelectAct = (SelectType)(null != lco ? lco.SelectionType : 0);
+                SelectType levelSelectType = (SelectType)(null != lco ? lco.SelectionType : 0);
 
 				SelectionBehavior selectionBehavior = this.owningControl != null ? this.owningControl.SelectionBehavior : 0;
 
@@ -187,7 +187,7 @@ namespace Infragistics.Win.UltraWinTree
                 // per override and only if those are set, then we should return the new values.
                 if ( SelectionBehavior.Default != selectionBehavior )
                 {
-                    if ( SelectType.None == parentSelectAct || ( 0 == (int)parentSelectAct && SelectType.None == levelSelectAct ) )
+                    if ( SelectType.None == parentSelectType || ( 0 == (int)parentSelectType && SelectType.None == levelSelectType ) )
                         return SelectType.None;
                 }
 
@@ -196,17 +196,17 @@ namespace Infragistics.Win.UltraWinTree
                 else if (SelectionBehavior.ExtendedAutoDragAcrossCollections == selectionBehavior)
                     return SelectType.ExtendedAutoDrag;
 
-				if ( 0 != parentSelectAct )
-					return parentSelectAct;
+				if ( 0 != parentSelectType )
+					return parentSelectType;
 
-                if ( 0 != levelSelectAct )
-					return levelSelectAct;
+                if ( 0 != levelSelectType )
+					return levelSelectType;
 
                 Override ovi = null != this.owningControl && this.owningControl.HasOverride ? this.owningControl.Override : null;
-                SelectType parentSelectionType = (SelectType)(null != ovi ? ovi.SelectionType : 0);
+                SelectType controlSelectionType = (SelectType)(null != ovi ? ovi.SelectionType : 0);
 
-                if ( 0 != parentSelectionType )
-					return parentSelectionType;
+                if ( 0 != controlSelectionType )
+					return controlSelectionType;
 
 				return SelectType.Single;
 			}

@@ -644,10 +644,10 @@ namespace Infragistics.Win.UltraWinTree
 		/// <param name="e"><see cref="Infragistics.Win.UltraWinTree.Printing.InitializeTreeEventArgs"/> instance containing the event data.</param>
 		protected virtual void OnInitializeTree(Infragistics.Win.UltraWinTree.Printing.InitializeTreeEventArgs e)
 		{
-			Infragistics.Win.UltraWinTree.Printing.InitializeTreeEventHandler initializeGanttViewHandler = (InitializeTreeEventHandler)this.Events[EVENT_INITIALIZEGANTTVIEW];
+			Infragistics.Win.UltraWinTree.Printing.InitializeTreeEventHandler initializeTreeHandler = (InitializeTreeEventHandler)this.Events[EVENT_INITIALIZETREE];
 
-			if (initializeGanttViewHandler != null)
-				initializeGanttViewHandler(this, e);
+			if (initializeTreeHandler != null)
+				initializeTreeHandler(this, e);
 
 		}
 
@@ -1100,11 +1100,11 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			add
 			{
-				this.Events.AddHandler( UltraTreePrintDocument.EVENT_INITIALIZEGANTTVIEW, value );
+				this.Events.AddHandler( UltraTreePrintDocument.EVENT_INITIALIZETREE, value );
 			}
 			remove
 			{
-				this.Events.RemoveHandler( UltraTreePrintDocument.EVENT_INITIALIZEGANTTVIEW, value );
+				this.Events.RemoveHandler( UltraTreePrintDocument.EVENT_INITIALIZETREE, value );
 			}
 		}
 		
@@ -1143,7 +1143,7 @@ namespace Infragistics.Win.UltraWinTree
 
 		#region Constant Variables
 
-		private static readonly Object EVENT_INITIALIZEGANTTVIEW = new object();
+		private static readonly Object EVENT_INITIALIZETREE = new object();
 		private static readonly Object EVENT_ERROR = new object();
 
 		#endregion // Constant Variables

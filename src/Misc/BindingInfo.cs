@@ -124,10 +124,10 @@ namespace Infragistics.Win.UltraWinTree
                 //
                 for (int i = 0, count = columnSets.Count; i < count; i++)
                 {
-                    UltraTreeColumnSet comumnSet = columnSets[i];
+                    UltraTreeColumnSet columnSet = columnSets[i];
 
-                    if (comumnSet.Key == null || comumnSet.Key.Length == 0)
-                        return comumnSet;
+                    if (columnSet.Key == null || columnSet.Key.Length == 0)
+                        return columnSet;
                 }
             }
             else
@@ -349,11 +349,11 @@ namespace Infragistics.Win.UltraWinTree
 					{
 						foreach( System.ComponentModel.PropertyDescriptor o in oldPropDescWrapper.PropertyDescriptorCollection )
 						{
-							string newpropName = (string)oldPropDescWrapper.OriginalPropNames[ o ];
+							string originalPropName = (string)oldPropDescWrapper.OriginalPropNames[ o ];
                             
-            				if ( o.Name != newpropName )
+            				if ( o.Name != originalPropName )
             				{
-								int index = columnSet.Columns.IndexOf( newpropName );
+								int index = columnSet.Columns.IndexOf( originalPropName );
 								if ( index >= 0 )
 									TreeUtils.GenerateColumn( o, columnSet.Columns[ index ] );								
             				}

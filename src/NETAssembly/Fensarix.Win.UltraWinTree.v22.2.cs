@@ -28,10 +28,10 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.GetLayoutItem( childStub ) )
 					return null;
 
-				FragmentUIAProviderStub parentStub = this.GetRelatedLayoutItemUiaProviderStub( childStub, forward );
+				FragmentUIAProviderStub relatedStub = this.GetRelatedLayoutItemUiaProviderStub( childStub, forward );
 
-				if ( null != parentStub )
-					return parentStub.Provider;
+				if ( null != relatedStub )
+					return relatedStub.Provider;
 				else
 					return null;
 			}
@@ -138,8 +138,8 @@ namespace Infragistics.Win.UltraWinTree
 			void IScrollItemProvider.ScrollIntoView()
 			{
 				// there is not much we can do here but pass along the request by calling the public ScrollNodeIntoView method
-				UltraTree grid = this.Node.Control;
-				grid.ScrollNodeIntoView(this.Node,true);
+				UltraTree tree = this.Node.Control;
+				tree.ScrollNodeIntoView(this.Node,true);
 			}
 			#endregion // IScrollItemProvider.ScrollIntoView
 		}
@@ -932,7 +932,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		protected override void PositionChildElements( )
 		{
-			UIElementsCollection cols = this.ChildElements;
+			UIElementsCollection oldElements = this.ChildElements;
 
 			// Since we are adding members to the collection, clear the collection first without 
 			// actually removing the UI elements. Leave them intact. We will set them as childrne 
@@ -995,7 +995,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( rectPreNode.IntersectsWith( this.Parent.Rect ) )
 				{
 					PreNodeAreaUIElement preNodeElement = (PreNodeAreaUIElement) 
-						ExtractExistingElement( cols, typeof( PreNodeAreaUIElement ), true );
+						ExtractExistingElement( oldElements, typeof( PreNodeAreaUIElement ), true );
 
 					if ( null == preNodeElement )
 						preNodeElement = new PreNodeAreaUIElement( this );
@@ -1030,7 +1030,7 @@ namespace Infragistics.Win.UltraWinTree
 					if ( node.IsStyleOptionButton )
 					{
 						NodeOptionButtonUIElement optionButtonElement = (NodeOptionButtonUIElement) 
-							ExtractExistingElement( cols, typeof( NodeOptionButtonUIElement ), true );
+							ExtractExistingElement( oldElements, typeof( NodeOptionButtonUIElement ), true );
 
 						if ( null == optionButtonElement )
 							optionButtonElement = new NodeOptionButtonUIElement( this );
@@ -1044,7 +1044,7 @@ namespace Infragistics.Win.UltraWinTree
 					else
 					{
 						NodeCheckBoxUIElement cbElement = (NodeCheckBoxUIElement) 
-							ExtractExistingElement( cols, typeof( NodeCheckBoxUIElement ), true );
+							ExtractExistingElement( oldElements, typeof( NodeCheckBoxUIElement ), true );
 
 						if ( null == cbElement )
 							cbElement = new NodeCheckBoxUIElement( this );
@@ -1086,7 +1086,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( rcNode.IntersectsWith( this.Parent.Rect ) )
 			{
 				NodeSelectableAreaUIElement nsElement = (NodeSelectableAreaUIElement) 
-					ExtractExistingElement( cols, typeof( NodeSelectableAreaUIElement ), true );
+					ExtractExistingElement( oldElements, typeof( NodeSelectableAreaUIElement ), true );
 
 				if ( null == nsElement )
 					nsElement = new NodeSelectableAreaUIElement( this );

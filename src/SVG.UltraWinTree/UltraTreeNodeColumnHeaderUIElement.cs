@@ -911,12 +911,12 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( this.headerUIElement.AllowSort )
 				{
-					bool inverseControl = true;
+					bool clearExisting = true;
 
 					SortType sortType = this.headerUIElement.Column.SettingsResolved.SortType;
 					SortType newSortType = (sortType == SortType.Ascending) ? SortType.Descending : SortType.Ascending;
 
-					this.headerUIElement.Column.ColumnSet.Sort(this.headerUIElement.Column, newSortType, this.headerUIElement.Control as UltraTree, inverseControl);
+					this.headerUIElement.Column.ColumnSet.Sort(this.headerUIElement.Column, newSortType, this.headerUIElement.Control as UltraTree, clearExisting);
 				}
 			}
 

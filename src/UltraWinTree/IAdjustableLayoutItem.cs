@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinTree
 		void OnNewDeltaX( int newDeltaX, UIElement element );
 
 		// gets called on each move for the new delta y
-		void OnNewDeltaY( int newDeltaX, UIElement element );
+		void OnNewDeltaY( int newDeltaY, UIElement element );
 
 		// returns the appropriate adjustment cursor based on the point.
 		Cursor GetAdjustableCursor( Point point, bool allowSpanResizing, LayoutItemResizeDirection resizeDirection );

@@ -57,13 +57,13 @@ namespace Infragistics.Win.UltraWinTree
 			// go through added Node Level Overrides and
 			// unregister the prop change notifications and dispose them
 			//
-			foreach ( Override scrollBarLook in this )
+			foreach ( Override overrideObj in this )
 			{
-				if ( scrollBarLook == null )
+				if ( overrideObj == null )
 					continue;
 
-				scrollBarLook.SubObjectPropChanged		-= this.SubObjectPropChangeHandler;
-				scrollBarLook.Dispose();
+				overrideObj.SubObjectPropChanged		-= this.SubObjectPropChangeHandler;
+				overrideObj.Dispose();
 			}
 
 			base.InternalClear();
@@ -155,10 +155,10 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		public Override Add()
 		{
-			Override scrollBarLook		= new Override( this.treeControl );
-			scrollBarLook.SubObjectPropChanged		+= this.SubObjectPropChangeHandler;
-			int index = this.InternalAdd( scrollBarLook );
-			return scrollBarLook;
+			Override overrideObj		= new Override( this.treeControl );
+			overrideObj.SubObjectPropChanged		+= this.SubObjectPropChangeHandler;
+			int index = this.InternalAdd( overrideObj );
+			return overrideObj;
 		}
 		#endregion // Add
 
@@ -213,9 +213,9 @@ namespace Infragistics.Win.UltraWinTree
 				if (entry.ObjectType == typeof(Override) ||
 					entry.ObjectType.IsSubclassOf( typeof(Override) ) )
 				{
-					Override column =	(Override)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(Override), null );
-					if ( column != null )
-						this.AddOverrideHelper( column );
+					Override overrideObj =	(Override)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(Override), null );
+					if ( overrideObj != null )
+						this.AddOverrideHelper( overrideObj );
 				}
 				else
 				{

@@ -881,10 +881,10 @@ namespace Infragistics.Win.UltraWinTree
                 default:
                     // Do a full repaint when scrolling close to either end of the
                     // visible nodes.
-                    bool scrollingPastMin = arg.NewValue > prevScrollPos && arg.NewValue >= this.VisibleNodesArray.Count - this.ScrollbarControl.LargeVerticalChange - 2;
-                    bool scrollingPastMax = arg.NewValue < prevScrollPos && arg.NewValue <= this.ScrollbarControl.LargeVerticalChange + 2;
+                    bool scrollingNearMax = arg.NewValue > prevScrollPos && arg.NewValue >= this.VisibleNodesArray.Count - this.ScrollbarControl.LargeVerticalChange - 2;
+                    bool scrollingNearMin = arg.NewValue < prevScrollPos && arg.NewValue <= this.ScrollbarControl.LargeVerticalChange + 2;
 
-                    if (scrollingPastMin && arg.NewValue > prevScrollPos || scrollingPastMax && arg.NewValue < prevScrollPos)
+                    if (scrollingNearMax && arg.NewValue > prevScrollPos || scrollingNearMin && arg.NewValue < prevScrollPos)
                     {
                         this.UIElement.DirtyChildElements(true);
                         return;

@@ -515,8 +515,8 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					while ( nodeEnum.MoveNext( ) )
 					{
-						UltraTreeNode cell = nodeEnum.Current;
-						initialSel.Add( cell );
+						UltraTreeNode node = nodeEnum.Current;
+						initialSel.Add( node );
 					}
 				}
 			}

@@ -128,12 +128,12 @@ namespace Infragistics.Win.UltraWinTree
 			get
 			{
 				int count = this.Count;
-				DevAAD.UIRoleDefinition[] names = new DevAAD.UIRoleDefinition[count];
+				DevAAD.UIRoleDefinition[] definitions = new DevAAD.UIRoleDefinition[count];
 
 				for (int i = 0; i < count; i++)
-					names[i] = this[i].UIRoleDefinition;
+					definitions[i] = this[i].UIRoleDefinition;
 
-				return names;
+				return definitions;
 			}
 		}
 

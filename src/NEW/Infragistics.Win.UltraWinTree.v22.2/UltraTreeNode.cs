@@ -72,10 +72,10 @@ namespace Infragistics.Win.UltraWinTree
 				if ( ( this.HasOverride ) && ( this.overrideObj.ShouldSerializeImageSize() ) )
 					return this.overrideObj.ImageSize;
 
-				Override overrideNode = this.GetNodesOverride();
+				Override nodesOverride = this.GetNodesOverride();
 
-				if (overrideNode != null && overrideNode.ShouldSerializeImageSize() )
-					return overrideNode.ImageSize;
+				if (nodesOverride != null && nodesOverride.ShouldSerializeImageSize() )
+					return nodesOverride.ImageSize;
 		
 				// if the node's level has an override object then use that
 				// image size

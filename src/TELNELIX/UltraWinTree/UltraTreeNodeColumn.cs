@@ -2644,7 +2644,7 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
-		void IAdjustableLayoutItem.OnNewDeltaY( int newDeltaX, UIElement element )
+		void IAdjustableLayoutItem.OnNewDeltaY( int newDeltaY, UIElement element )
 		{
 			UltraTree tree = this.Control;
 

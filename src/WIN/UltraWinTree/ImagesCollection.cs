@@ -336,27 +336,27 @@ namespace Infragistics.Win.UltraWinTree
 
         #region CloneFrom
 
-        internal void CloneFrom(ImagesCollection imagesClone)
+        internal void CloneFrom(ImagesCollection source)
         {
             // clear any objects already in 'this' collection
             //
             if (this.Count > 0)
                 this.Clear();
 
-            if (imagesClone.Count == 0)
+            if (source.Count == 0)
                 return;
 
-            for (int i = 0; i < imagesClone.Count;i++)
+            for (int i = 0; i < source.Count;i++)
             {
-            System.Drawing.Image cloneImage = imagesClone[i] as System.Drawing.Image;
+            System.Drawing.Image sourceImage = source[i] as System.Drawing.Image;
             
-            if (cloneImage == null) {
-                this.InternalAdd(imagesClone[i]);
+            if (sourceImage == null) {
+                this.InternalAdd(source[i]);
             }
             else
             {
             // clone this
-                this.InternalAdd(((System.Drawing.Image)imagesClone[i]).Clone());
+                this.InternalAdd(((System.Drawing.Image)source[i]).Clone());
             }
             }
 

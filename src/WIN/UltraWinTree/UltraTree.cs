@@ -827,17 +827,17 @@ namespace Infragistics.Win.UltraWinTree
 
 				UIElementBorderStyle UIElementBorderStyleDI = null != diRole ? diRole.BorderStyle : UIElementBorderStyle.Default;
 
-				UIElementBorderStyle backColorThisProp = this.BorderStyle;
-				UIElementBorderStyle backColorResolved =  UIElementBorderStyle.Default;
+				UIElementBorderStyle borderStyleThisProp = this.BorderStyle;
+				UIElementBorderStyle borderStyleResolved =  UIElementBorderStyle.Default;
 
 				if ( resInfo.UseStyleBefore )
-					backColorResolved = UIElementBorderStyleDI;
+					borderStyleResolved = UIElementBorderStyleDI;
 
-				if ( UIElementBorderStyle.Default == backColorResolved && resInfo.UseControlInfo ) backColorResolved =  backColorThisProp;
-				if ( UIElementBorderStyle.Default == backColorResolved && resInfo.UseStyleAfter ) backColorResolved =  UIElementBorderStyleDI;
+				if ( UIElementBorderStyle.Default == borderStyleResolved && resInfo.UseControlInfo ) borderStyleResolved =  borderStyleThisProp;
+				if ( UIElementBorderStyle.Default == borderStyleResolved && resInfo.UseStyleAfter ) borderStyleResolved =  UIElementBorderStyleDI;
 
-				if ( UIElementBorderStyle.Default == backColorResolved ) return UIElementBorderStyle.Inset;
-				return backColorResolved; 
+				if ( UIElementBorderStyle.Default == borderStyleResolved ) return UIElementBorderStyle.Inset;
+				return borderStyleResolved; 
 			}
 		}
 

@@ -1445,13 +1445,13 @@ namespace Infragistics.Win.UltraWinTree
 			//
 			if ( this.selectedNodes != null )
 			{
-				int onNowSelectedCount = this.selectedNodes.Count;
-				int onNoLongerUnselectedCount = deselectedNodesClone.Count;
+				int nowSelectedCount = this.selectedNodes.Count;
+				int noLongerSelectedCount = deselectedNodesClone.Count;
 
 				for(int j = 0; j < 2; ++j)
 				{
 					SelectedNodesCollection nc = (0 == j) ? this.selectedNodes : deselectedNodesClone;
-					int count = (0 == j) ? onNowSelectedCount : onNoLongerUnselectedCount;
+					int count = (0 == j) ? nowSelectedCount : noLongerSelectedCount;
 
 					for ( int i = 0 ; i < count ; i ++ )
 					{

@@ -193,7 +193,7 @@ namespace Infragistics.Win.UltraWinTree
 				(headerAppearanceData.ImageVAlign == VAlign.Top ||
 				    headerAppearanceData.ImageVAlign == VAlign.Bottom);
 
-			bool imageIsOnLeft = !headerImageSize.IsEmpty && (
+			bool imageIsBesideText = !headerImageSize.IsEmpty && (
                 headerAppearanceData.ImageHAlign == HAlign.Left ||
                 headerAppearanceData.ImageHAlign == HAlign.Right );
 
@@ -242,7 +242,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			// Determine the width before trying to calculate the text width.
 			// The text needs it for an accurate calculation.
-			headerSize.Width += imageIsOnLeft ? headerImageSize.Width : 0;
+			headerSize.Width += imageIsBesideText ? headerImageSize.Width : 0;
 			headerSize.Width += sortIndicatorBounds.Width;
 			headerSize.Width += textPadding.Width;
 			headerSize.Width += headerBorderSize.Width;
@@ -259,7 +259,7 @@ namespace Infragistics.Win.UltraWinTree
 				// Add the image height to the height.
 				headerSize.Height += headerImageSize.Height;
 			}
-			else if (imageIsOnLeft)
+			else if (imageIsBesideText)
 			{
 				// Preferred Height should be set to the taller of the image and text.
 				// Determine here which one is taller.

@@ -118,14 +118,14 @@ namespace Infragistics.Win.UltraWinTree
 			if ( 0 == availableNodes.Count )
 				return false;
 
-			SelectedNodesCollection cutNodes = new SelectedNodesCollection( true );
-			cutNodes.AddNodes( availableNodes );
-			cutNodes.SortByPosition( );
+			SelectedNodesCollection copiedNodes = new SelectedNodesCollection( true );
+			copiedNodes.AddNodes( availableNodes );
+			copiedNodes.SortByPosition( );
 
 			// If the application cancels BeforeCopy Event, then return false without copying
 			// the nodes to the clipboard
 			// 
-			BeforeCopyEventArgs e = new BeforeCopyEventArgs( cutNodes );
+			BeforeCopyEventArgs e = new BeforeCopyEventArgs( copiedNodes );
 			this.FireEvent( TreeEventIds.BeforeCopy, 
 				e );
 
@@ -136,7 +136,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			try 
 			{
-				retVal = cutNodes.CopyToClipboard( );
+				retVal = copiedNodes.CopyToClipboard( );
 			}
 			catch 
 			{ 
@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinTree
 			}
 
 			this.FireEvent( TreeEventIds.AfterCopy, 
-				new AfterCopyEventArgs( cutNodes ) );
+				new AfterCopyEventArgs( copiedNodes ) );
 
 			return retVal;
 		}

@@ -628,10 +628,10 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( this.accessibilityObject == null )
 				{
-					UltraTree grid = this.Control;
+					UltraTree tree = this.Control;
 
-					if ( grid != null )
-						this.accessibilityObject = grid.CreateNodeAccessibilityInstance( this );
+					if ( tree != null )
+						this.accessibilityObject = tree.CreateNodeAccessibilityInstance( this );
 				}
 
 				return this.accessibilityObject;

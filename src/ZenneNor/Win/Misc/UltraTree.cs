@@ -755,7 +755,7 @@ namespace Infragistics.Win.UltraWinTree
 
 		internal UltraTreeNode GetNewActiveNodeAfterDeletion( UltraTreeNode node, bool checkSelected )
 		{
-			UltraTreeNode parent = node;
+			UltraTreeNode originalNode = node;
 
 			if ( node == null )
 				return null;
@@ -771,7 +771,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( !checkSelected || IsMarkedForDeletion( node ) == false )
 					return node;
 
-			node = parent;
+			node = originalNode;
 
 			// If we didn't find one then look in the opposite direction
 			node = node.GetActivateableSibling( NodePosition.Previous );
@@ -780,7 +780,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( !checkSelected || IsMarkedForDeletion( node ) == false )
 					return node;
 
-			node = parent;
+			node = originalNode;
 
 			// then check for the parent
 			node = node.Parent;
@@ -1143,7 +1143,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					UIElement elem = e.Element;
 
-					if ( this.IsTooTipElement( elem ) )
+					if ( this.IsToolTipElement( elem ) )
 					{
 						NodeSelectableAreaUIElement nodeSelectableElem =
 							elem.GetAncestor( typeof(NodeSelectableAreaUIElement) ) 
@@ -1246,7 +1246,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					UIElement elem = e.Element;
 
-					if ( this.IsTooTipElement( elem ) )
+					if ( this.IsToolTipElement( elem ) )
 					{
 						this.showingTipForNode = null;
 						this.ToolTip.Hide( );
@@ -1436,10 +1436,10 @@ namespace Infragistics.Win.UltraWinTree
 				bool select = true;
 				if ( null != node && len > 1 && len <= node.Text.Length && len <= this.ActiveNode.Text.Length )
 				{
-					string foundNodersPrefix = node.Text.Substring( 0, len ).ToLower( CultureInfo.CurrentCulture );
+					string foundNodePrefix = node.Text.Substring( 0, len ).ToLower( CultureInfo.CurrentCulture );
 					string currentNodePrefix = this.ActiveNode.Text.Substring( 0, len ).ToLower( CultureInfo.CurrentCulture );
 					
-					if ( foundNodersPrefix == currentNodePrefix )
+					if ( foundNodePrefix == currentNodePrefix )
 						select = false;
 				}
 

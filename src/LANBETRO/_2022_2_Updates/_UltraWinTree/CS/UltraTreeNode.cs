@@ -885,9 +885,9 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( this.owningControl == null || this.metricsVersion != this.owningControl.MetricsVersion )
 				{
-					int offsetX, offsetY;
-					this.CalcItemSizeInternal( out offsetY, out offsetX );
-					size = new Size( offsetX, offsetY );
+					int width, height;
+					this.CalcItemSizeInternal( out height, out width );
+					size = new Size( width, height );
 				}
 
 				return this.size;

@@ -1090,9 +1090,9 @@ namespace Infragistics.Win.UltraWinTree
         }
 
         #endregion // IsMouseOverControl
-        #region IsTooTipElement
+        #region IsToolTipElement
         
-        private bool IsTooTipElement(UIElement element)
+        private bool IsToolTipElement(UIElement element)
         {
             switch (this.DisplayStyleResolved)
             {
@@ -1105,7 +1105,7 @@ namespace Infragistics.Win.UltraWinTree
             }
         }
 
-		#endregion // IsTooTipElement
+		#endregion // IsToolTipElement
 
         #region ScrollableResolved
 

@@ -245,7 +245,7 @@ namespace Infragistics.Win.UltraWinTree
 
         private int CalcTargetHorizontalScrollPosition(bool leftOnly, ref Rectangle viewableArea, UltraTreeNode lastVisibleChildNode, int rightExtent, ref Rectangle myBounds)
         {
-            int angle = 0;
+            int scrollDistance = 0;
 
             // MD 10/24/07 - BR25123 
             // The right extent should be the right extent of the child elements, if there are any.
@@ -258,13 +258,13 @@ namespace Infragistics.Win.UltraWinTree
 
             if (myBounds.Left < viewableArea.Left)
             {
-                angle = myBounds.Left - viewableArea.Left;
+                scrollDistance = myBounds.Left - viewableArea.Left;
             }
             else if (myOrChildrensRightExtent > viewableArea.Right && !leftOnly)
             {
                 // MD 10/24/07 - BR25123 
                 // We want to line up the line with the viewable area, so there must not be parts of the element clipped on the right or the left.
-                angle = myOrChildrensRightExtent - viewableArea.Right;
+                scrollDistance = myOrChildrensRightExtent - viewableArea.Right;
 
                 // Calculate the distance from the element's left to the viewable area's left.
                 int centeringDistance = myBounds.Left - viewableArea.Left;
@@ -272,24 +272,24 @@ namespace Infragistics.Win.UltraWinTree
                 // Take the smaller of the two distances above as the distance to travel to make the element visible.
                 // If the element is longer than the viewable area, we don't want to scroll over the whole element
                 // in order to just make the right side visible.
-                angle = Math.Min( centeringDistance, angle );
+                scrollDistance = Math.Min( centeringDistance, scrollDistance );
             }
 
             // We don't want to scroll for level 0 nodes, because they overlap into the associated lines section.
             if (this.Level == 0)
             {
-                if (angle != 0)
+                if (scrollDistance != 0)
                     targetSpot = 0;
                 else
                     targetSpot = iCurHorzPos;
             }
-            else if (angle > 0)
+            else if (scrollDistance > 0)
             {
-                targetSpot = Math.Min(this.owningControl.ScrollbarControl.HorizontalScroll.Maximum, iCurHorzPos + angle);
+                targetSpot = Math.Min(this.owningControl.ScrollbarControl.HorizontalScroll.Maximum, iCurHorzPos + scrollDistance);
             }
-            else if (angle < 0)
+            else if (scrollDistance < 0)
             {
-                targetSpot = Math.Max(this.owningControl.ScrollbarControl.HorizontalScroll.Minimum, iCurHorzPos + angle);
+                targetSpot = Math.Max(this.owningControl.ScrollbarControl.HorizontalScroll.Minimum, iCurHorzPos + scrollDistance);
             }
             else
             {

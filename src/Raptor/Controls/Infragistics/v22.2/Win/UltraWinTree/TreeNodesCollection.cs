@@ -1024,9 +1024,9 @@ namespace Infragistics.Win.UltraWinTree
 			//
 			if ( this.Control != null && value.IsActive )
 			{
-				UltraTreeNodeColumn doColumn = this.Control.ActiveCellColumn;
+				UltraTreeNodeColumn activeCellColumn = this.Control.ActiveCellColumn;
 
-				if ( doColumn != null && this.Control.IsActiveCell( value, doColumn ) && this.Control.IsCellInEditMode )
+				if ( activeCellColumn != null && this.Control.IsActiveCell( value, activeCellColumn ) && this.Control.IsCellInEditMode )
 					value.EndCellEdit( false );
 				else if ( value.IsEditing )
 					value.EndEdit( false );
@@ -3755,11 +3755,11 @@ namespace Infragistics.Win.UltraWinTree
 			if ( this.boundNodesDirty )
 				return;
 
-			int bignc = this.boundNodeList == null ? 0 : this.boundNodeList.Count;
+			int boundNodeCount = this.boundNodeList == null ? 0 : this.boundNodeList.Count;
 			int listc = this.dataList == null  ? 0 : this.dataList.Count;
 
 			// Check to see if the count of nodes on our sparse array matches the count of items in the data list
-			if ( bignc >= listc )
+			if ( boundNodeCount >= listc )
 			{
 				// Don't know exactly where we got this item from, so treat it as a change
 				this.dataList_ItemChanged( e );
@@ -3852,11 +3852,11 @@ namespace Infragistics.Win.UltraWinTree
 			if ( this.boundNodesDirty )
 				return;
 
-			int bignc = this.boundNodeList == null ? 0 : this.boundNodeList.Count;
+			int boundNodeCount = this.boundNodeList == null ? 0 : this.boundNodeList.Count;
 			int listc = this.dataList == null  ? 0 : this.dataList.Count;
 
 			// Check to see if the count of nodes on our sparse array matches the count of items in the data list
-			if ( bignc <= listc )
+			if ( boundNodeCount <= listc )
 				return;
 
 
@@ -3887,9 +3887,9 @@ namespace Infragistics.Win.UltraWinTree
 			int oldIndex = e.OldIndex;
 			int newIndex = e.NewIndex;
 
-			int listc = this.boundNodeList == null ? 0 : this.boundNodeList.Count;
+			int boundNodeCount = this.boundNodeList == null ? 0 : this.boundNodeList.Count;
 			
-			if ( oldIndex >= 0 && oldIndex < listc && newIndex >= 0 && newIndex < listc )
+			if ( oldIndex >= 0 && oldIndex < boundNodeCount && newIndex >= 0 && newIndex < boundNodeCount )
 			{
 				// Move it from the old index to the new one.
 				UltraTreeNode movingNode = (UltraTreeNode)this.boundNodeList[ oldIndex ];
@@ -3903,7 +3903,7 @@ namespace Infragistics.Win.UltraWinTree
 			}
 			else if ( this.boundNodeList != null && this.dataList != null )
 			{
-				if( listc != this.dataList.Count )
+				if( boundNodeCount != this.dataList.Count )
 				{
 					// Something happened we didn't anticipate, so reset.
 					this.dataList_Reset( e );
@@ -3925,12 +3925,12 @@ namespace Infragistics.Win.UltraWinTree
 
 				if ( null != columnSet )
 				{
-					PropertyDescriptorInfo prevProdDescInfo = this.propertyDescriptorInfo;
+					PropertyDescriptorInfo prevPropDescInfo = this.propertyDescriptorInfo;
 					this.InitializePropertyDescriptorInfo();
-					PropertyDescriptorInfo currProdDescInfo = this.propertyDescriptorInfo;
+					PropertyDescriptorInfo currPropDescInfo = this.propertyDescriptorInfo;
 
 					PropertyDescriptor[] addedPropDescs =			
-						PropertyDescriptorInfo.FindDifferentPropertyDescriptors( currProdDescInfo, prevProdDescInfo );
+						PropertyDescriptorInfo.FindDifferentPropertyDescriptors( currPropDescInfo, prevPropDescInfo );
 
 					if ( null != addedPropDescs )
 					{
@@ -3965,14 +3965,14 @@ namespace Infragistics.Win.UltraWinTree
 
 				if ( null != columnSet )
 				{
-					PropertyDescriptorInfo prevProdDescInfo = this.propertyDescriptorInfo;
-                    if (null != prevProdDescInfo)
+					PropertyDescriptorInfo prevPropDescInfo = this.propertyDescriptorInfo;
+                    if (null != prevPropDescInfo)
                     {
                         // Update the columns for the ones whose name has changed.
                         //
-                        foreach (PropertyDescriptor propDesc in prevProdDescInfo.PropertyDescriptorCollection)
+                        foreach (PropertyDescriptor propDesc in prevPropDescInfo.PropertyDescriptorCollection)
                         {
-                            string origName = (string)prevProdDescInfo.OriginalPropNames[propDesc];
+                            string origName = (string)prevPropDescInfo.OriginalPropNames[propDesc];
 
                             if (propDesc.Name != origName)
                             {
@@ -3988,10 +3988,10 @@ namespace Infragistics.Win.UltraWinTree
 					// for those whose name hasn't changed.
 					//
 					this.InitializePropertyDescriptorInfo();
-					PropertyDescriptorInfo currProdDescInfo = this.propertyDescriptorInfo;
+					PropertyDescriptorInfo currPropDescInfo = this.propertyDescriptorInfo;
 
 					PropertyDescriptor[] changedPropDescs =			
-						PropertyDescriptorInfo.FindSamePropertyDescriptors( currProdDescInfo, prevProdDescInfo );
+						PropertyDescriptorInfo.FindSamePropertyDescriptors( currPropDescInfo, prevPropDescInfo );
 
 					if ( null != changedPropDescs )
 					{
@@ -4022,12 +4022,12 @@ namespace Infragistics.Win.UltraWinTree
 
 				if ( null != columnSet )
 				{
-					PropertyDescriptorInfo prevProdDescInfo = this.propertyDescriptorInfo;
+					PropertyDescriptorInfo prevPropDescInfo = this.propertyDescriptorInfo;
 					this.InitializePropertyDescriptorInfo();
-					PropertyDescriptorInfo currProdDescInfo = this.propertyDescriptorInfo;
+					PropertyDescriptorInfo currPropDescInfo = this.propertyDescriptorInfo;
 
 					PropertyDescriptor[] removedPropDescs =			
-						PropertyDescriptorInfo.FindDifferentPropertyDescriptors( prevProdDescInfo, currProdDescInfo );
+						PropertyDescriptorInfo.FindDifferentPropertyDescriptors( prevPropDescInfo, currPropDescInfo );
 
 					if ( null != removedPropDescs )
 					{
@@ -4146,9 +4146,9 @@ namespace Infragistics.Win.UltraWinTree
         {
             get
             {
-                UltraTreeColumnSet lastColumnSet = this.ColumnSetResolved;
+                UltraTreeColumnSet columnSet = this.ColumnSetResolved;
 
-                if ( null != lastColumnSet && lastColumnSet.HasSortedColumns )
+                if ( null != columnSet && columnSet.HasSortedColumns )
                     return true;
 
                 if( this.owningControl != null && ViewStyle.Standard == this.owningControl.ViewStyleResolved && this.SortResolved != SortType.None )
