@@ -1333,7 +1333,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
                 UltraTreeRole role = this.owningControl != null ? this.owningControl.ComponentRole as UltraTreeRole : null;
                 if ( null != role && role.UseStyleInfo &&
-                    role.IsAppearanceSet( UltraTreeApplicationStylingRole.TreeNode, (RoleState)RoleState.Expanded ) )
+                    role.IsAppearanceSet( UltraTreeApplicationStylingRole.TreeNode, RoleState.Expanded ) )
                     return true;
 
                 if ( this.HasOverride && this.Override.HasExpandedNodeAppearance )
@@ -1368,7 +1368,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
                 UltraTreeRole role = this.owningControl != null ? this.owningControl.ComponentRole as UltraTreeRole : null;
                 if ( null != role && role.UseStyleInfo &&
-                    role.IsAppearanceSet( UltraTreeApplicationStylingRole.TreeNode, (RoleState)RoleState.Selected ) )
+                    role.IsAppearanceSet( UltraTreeApplicationStylingRole.TreeNode, RoleState.Selected ) )
                     return true;
 
                 if ( this.HasOverride && this.Override.HasSelectedNodeAppearance )

@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			this.stateAppearances_TreeNode = TreeNodeStates.None;
 
-			UIRole role_TreeNode = this.GetRole((int)UltraTreeRoleInfo.ToInteger(UltraTreeApplicationStylingRole.TreeNode));
+			UIRole role_TreeNode = this.GetRole(UltraTreeRoleInfo.ToInteger(UltraTreeApplicationStylingRole.TreeNode));
 
 			if (role_TreeNode.HasAppearance(RoleState.HotTracking))
 				this.stateAppearances_TreeNode |= TreeNodeStates.HotTracking;

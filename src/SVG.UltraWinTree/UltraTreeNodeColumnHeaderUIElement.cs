@@ -1036,11 +1036,11 @@ namespace Infragistics.Win.UltraWinTree
                     case AccessibleNavigation.Up:
                     case AccessibleNavigation.Left:
                     case AccessibleNavigation.Right:
-                        return this.headerUIElement.Navigate(navdir, (Type[])new Type[] { typeof(UltraTreeNodeColumnHeaderUIElement) });
+                        return this.headerUIElement.Navigate(navdir, new Type[] { typeof(UltraTreeNodeColumnHeaderUIElement) });
                     case AccessibleNavigation.Next:
-                        return this.headerUIElement.Navigate(AccessibleNavigation.Right, (Type[])new Type[] { typeof(UltraTreeNodeColumnHeaderUIElement) });
+                        return this.headerUIElement.Navigate(AccessibleNavigation.Right, new Type[] { typeof(UltraTreeNodeColumnHeaderUIElement) });
                     case AccessibleNavigation.Previous:
-                        return this.headerUIElement.Navigate(AccessibleNavigation.Left, (Type[])new Type[] { typeof(UltraTreeNodeColumnHeaderUIElement) });
+                        return this.headerUIElement.Navigate(AccessibleNavigation.Left, new Type[] { typeof(UltraTreeNodeColumnHeaderUIElement) });
                     default:
                         return base.Navigate( navdir );
                 }

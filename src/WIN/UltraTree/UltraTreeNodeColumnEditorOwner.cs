@@ -475,7 +475,7 @@ namespace Infragistics.Win.UltraWinTree
 			// Let the node process the mouse down and have it decide whether the event is eaten.
 			//
 			CellMouseDownInfo mdInfo = new CellMouseDownInfo( e, ! e.IsButton );
-			UltraTreeNodeCellUIElement ctui = ((EmbeddableUIElementBase)e.EmbeddableElement).GetAncestor(typeof(UltraTreeNodeCellUIElement)) as UltraTreeNodeCellUIElement;
+			UltraTreeNodeCellUIElement ctui = e.EmbeddableElement.GetAncestor(typeof(UltraTreeNodeCellUIElement)) as UltraTreeNodeCellUIElement;
 			ctui.Node.OnCellMouseDown( mdInfo );
 			e.EatMessage = mdInfo.EatMessage;
 			e.NotifyParentElement = mdInfo.NotifyParentElement;

@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinTree
             else
             {
             // clone this
-                this.InternalAdd(((System.Drawing.Image)source[i]).Clone());
+                this.InternalAdd(sourceImage.Clone());
             }
             }
 

@@ -801,7 +801,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// <returns>True if the property has been modified; otherwise false.</returns>
 		protected bool ShouldSerializeBorderStyle( ) 
 		{
-			return (int)UIElementBorderStyle.Default != (int)this.borderStyle;
+			return UIElementBorderStyle.Default != this.borderStyle;
 		}
 
 		/// <summary>

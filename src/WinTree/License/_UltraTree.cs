@@ -865,7 +865,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( ultraTreeTmp == null ||  ultraTreeTmp != this.ultraTree )
 					return false;
 
-				GridBagLayoutDragStrategy dragStrategy = new GridBagLayoutDragStrategy( (IGridBagLayoutDragManager)dragManager );
+				GridBagLayoutDragStrategy dragStrategy = new GridBagLayoutDragStrategy( dragManager );
 
 				// we'll need to hold on to this after this method call.
 				this.dragStrategy = dragStrategy;

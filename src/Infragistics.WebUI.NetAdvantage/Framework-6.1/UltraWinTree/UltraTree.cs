@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinTree
 			// If the nodes have the same parent, fine. Otherwise, looks up whether
 			// selection across containers is allowed.
 			//
-            if ( node.Parent == (UltraTreeNode)this.pivotItem.Parent )
+            if ( node.Parent == this.pivotItem.Parent )
                 return true;
 			else
 				return this.CanSelectAcrossCollections;
@@ -1429,7 +1429,7 @@ namespace Infragistics.Win.UltraWinTree
 
             if (retVal)
             {
-                ((UltraTreeUIElement)this.UIElement).DirtyChildElements( invalidate );
+                this.UIElement.DirtyChildElements( invalidate );
             }
             else
                 if (invalidate)

@@ -518,7 +518,7 @@ namespace Infragistics.Win.UltraWinTree
                 // represents the passed in node
                 //
                 element = TreeNodeUIElement.ExtractExistingElement(
-                    oldElements, typeof(TreeNodeUIElement), true, node) as UIElement;
+                    oldElements, typeof(TreeNodeUIElement), true, node);
 
                 if (element != null)
                     return element;

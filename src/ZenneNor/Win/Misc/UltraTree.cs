@@ -765,7 +765,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			// First look for a visible one that isn't selected
 			// and is Activateable
-			node = (UltraTreeNode)node.GetActivateableSibling( NodePosition.Next );
+			node = node.GetActivateableSibling( NodePosition.Next );
 
 			if ( node != null )
 				if ( !checkSelected || IsMarkedForDeletion( node ) == false )

@@ -357,7 +357,7 @@ namespace Infragistics.Win.UltraWinTree
         private void ShowToolTipWindowsVista(Rectangle rect, int maxWidth, Point point)
         {
             // get the node element
-            TreeNodeUIElement nodeElem = UIElement as TreeNodeUIElement;
+            TreeNodeUIElement nodeElem = this.UIElement;
 
             // if we don't have the element, just bail
             if (null == nodeElem)

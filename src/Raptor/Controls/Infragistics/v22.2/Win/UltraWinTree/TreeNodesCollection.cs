@@ -1442,8 +1442,8 @@ namespace Infragistics.Win.UltraWinTree
 		internal UltraTreeNode GetNextVisibleNode( int nodeNumber )
 		{
 			for( int i = nodeNumber; i < this.Count; i++ )
-				if((this[i] as UltraTreeNode).VisibleResolved)
-					return this[i] as UltraTreeNode;
+				if(this[i].VisibleResolved)
+					return this[i];
 
 			if( this.parentNode != null )
 			{
@@ -1465,8 +1465,8 @@ namespace Infragistics.Win.UltraWinTree
 			get
 			{
 				for( int i = this.Count - 1; i >= 0; i-- )
-					if((this[i] as UltraTreeNode).VisibleResolved)
-						return this[i] as UltraTreeNode;							
+					if(this[i].VisibleResolved)
+						return this[i];							
 			
 				return null;
 			}		
@@ -2687,7 +2687,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			// Create a list so the list object can be put in it.
 			ArrayList itemsList = new ArrayList();
-			itemsList.Add( listObject as object );
+			itemsList.Add( listObject );
 
 			System.Windows.Forms.BindingManagerBase newBindingManager = this.GetBindingManager( itemsList, null, true );
 

@@ -2198,11 +2198,11 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			PropertyIds id = 0;
 
-			if ( propChange.Source is AppearanceBase && this.HasActiveCellAppearance && (object)propChange.Source == this.activeCellAppearanceHolder.RootAppearance )
+			if ( propChange.Source is AppearanceBase && this.HasActiveCellAppearance && propChange.Source == this.activeCellAppearanceHolder.RootAppearance )
 				id = PropertyIds.ActiveCellAppearance;
-			else if ( propChange.Source is AppearanceBase && this.HasCellAppearance && (object)propChange.Source == this.cellAppearanceHolder.RootAppearance )
+			else if ( propChange.Source is AppearanceBase && this.HasCellAppearance && propChange.Source == this.cellAppearanceHolder.RootAppearance )
 				id = PropertyIds.CellAppearance;
-			else if ( propChange.Source is AppearanceBase && this.HasColumnHeaderAppearance && (object)propChange.Source == this.columnHeaderAppearanceHolder.RootAppearance )
+			else if ( propChange.Source is AppearanceBase && this.HasColumnHeaderAppearance && propChange.Source == this.columnHeaderAppearanceHolder.RootAppearance )
 				id = PropertyIds.ColumnHeaderAppearance;
 			else if ( propChange.PropId is PropertyIds )
                 id = (PropertyIds)propChange.PropId;
