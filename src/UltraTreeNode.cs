@@ -174,12 +174,12 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				TreeNodesCollection tnc = this.ParentNodesCollection;
                 Override nco = null != tnc && tnc.HasOverride ? tnc.Override : null;
-                SelectType parentSelectType = (SelectType)(null != nco ? nco.SelectionType : 0);
+                SelectType parentSelectType = null != nco ? nco.SelectionType : SelectType.Default;
 
                 Override lco = null != this.owningControl && this.owningControl.HasNodeLevelOverride( this.level ) ? this.owningControl.NodeLevelOverrides[ this.level ] : null;
-                SelectType levelSelectType = (SelectType)(null != lco ? lco.SelectionType : 0);
+                SelectType levelSelectType = null != lco ? lco.SelectionType : SelectType.Default;
 
-				SelectionBehavior selectionBehavior = this.owningControl != null ? this.owningControl.SelectionBehavior : 0;
+				SelectionBehavior selectionBehavior = this.owningControl != null ? this.owningControl.SelectionBehavior : SelectionBehavior.Default;
 
                 // Since SelectionBehavior affects how the control merges with the node and level
                 // Overrides, we can't just return the control-based setting if either or both of
@@ -187,7 +187,7 @@ namespace Infragistics.Win.UltraWinTree
                 // per override and only if those are set, then we should return the new values.
                 if ( SelectionBehavior.Default != selectionBehavior )
                 {
-                    if ( SelectType.None == parentSelectType || ( 0 == (int)parentSelectType && SelectType.None == levelSelectType ) )
+                    if ( SelectType.None == parentSelectType || ( SelectType.Default == parentSelectType && SelectType.None == levelSelectType ) )
                         return SelectType.None;
                 }
 
@@ -196,16 +196,16 @@ namespace Infragistics.Win.UltraWinTree
                 else if (SelectionBehavior.ExtendedAutoDragAcrossCollections == selectionBehavior)
                     return SelectType.ExtendedAutoDrag;
 
-				if ( 0 != parentSelectType )
+				if ( SelectType.Default != parentSelectType )
 					return parentSelectType;
 
-                if ( 0 != levelSelectType )
+                if ( SelectType.Default != levelSelectType )
 					return levelSelectType;
 
                 Override ovi = null != this.owningControl && this.owningControl.HasOverride ? this.owningControl.Override : null;
-                SelectType controlSelectionType = (SelectType)(null != ovi ? ovi.SelectionType : 0);
+                SelectType controlSelectionType = null != ovi ? ovi.SelectionType : SelectType.Default;
 
-                if ( 0 != controlSelectionType )
+                if ( SelectType.Default != controlSelectionType )
 					return controlSelectionType;
 
 				return SelectType.Single;

@@ -904,7 +904,7 @@ namespace Infragistics.Win.UltraWinTree
 			//
 			if ( this.ShouldSerializeLeftImages( ) )
 			{
-				Size leftImagesSize = null != tree ? tree.LeftImagesSize : new Size( 16, 16 );
+				Size leftImagesSize = null != tree ? tree.LeftImagesSize : new Size( UltraTree.DEFAULT_IMAGES_SIZE, UltraTree.DEFAULT_IMAGES_SIZE );
 				width += this.leftImages.Count * ( leftImagesSize.Width + IMAGE_PADDING );
 				height = Math.Max( height, leftImagesSize.Height );
 			}
@@ -935,7 +935,7 @@ namespace Infragistics.Win.UltraWinTree
 			//
 			if ( this.ShouldSerializeRightImages( ) )
 			{
-				Size rightImagesSize = null != tree ? tree.RightImagesSize : new Size( 16, 16 );
+				Size rightImagesSize = null != tree ? tree.RightImagesSize : new Size( UltraTree.DEFAULT_IMAGES_SIZE, UltraTree.DEFAULT_IMAGES_SIZE );
 				width += this.rightImages.Count * ( rightImagesSize.Width + IMAGE_PADDING );
 				height = Math.Max( height, rightImagesSize.Height );
 			}

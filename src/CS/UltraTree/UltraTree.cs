@@ -342,7 +342,7 @@ namespace Infragistics.Win.UltraWinTree
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
 		public bool ShouldSerializeNodeConnectorStyle() 
 		{
-			return (int)this.nodeConnectorStyle != 0;
+			return NodeConnectorStyle.Default != this.nodeConnectorStyle;
 		}
 
 		/// <summary>
@@ -373,7 +373,7 @@ namespace Infragistics.Win.UltraWinTree
 						break;
 				}
 
-				object nodeConnStyle = (int)this.NodeConnectorStyle != 0 ? this.NodeConnectorStyle : def;
+				object nodeConnStyle = NodeConnectorStyle.Default != this.NodeConnectorStyle ? this.NodeConnectorStyle : def;
 				nodeConnStyle = role.GetPropertyValue( UltraTreeApplicationStylingCustomProperty.NodeConnectorStyle, nodeConnStyle );
 				if ( nodeConnStyle is NodeConnectorStyle )
 					return (NodeConnectorStyle)nodeConnStyle;

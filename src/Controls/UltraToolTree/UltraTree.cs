@@ -816,7 +816,7 @@ namespace Infragistics.Win.UltraWinTree
 		#region KeyboardSearchInterval
 
 		[System.ComponentModel.Browsable(false)]
-		[DefaultValue(500)]
+		[DefaultValue(KEYBOARD_SEARCH_INTERVAL)]
 		[LocalizedCategory("LC_Behavior")]
 		[LocalizedDescription("LD_UltraTree_P_KeyboardSearchInterval")]
 		public int KeyboardSearchInterval

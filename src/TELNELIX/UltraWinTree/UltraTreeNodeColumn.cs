@@ -1177,7 +1177,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
 		protected bool ShouldSerializeMaxLength()
         {
-            return 0 != this.maxLength;
+            return defaultMaxLength != this.maxLength;
         }
 
         /// <summary>
@@ -1186,7 +1186,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
 		public void ResetMaxLength()
 		{
-			this.MaxLength = 0;
+			this.MaxLength = defaultMaxLength;
 		}
 		#endregion MaxLength
 
@@ -2047,7 +2047,7 @@ namespace Infragistics.Win.UltraWinTree
 
 		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
 		{
-			PropertyIds propId = 0;
+			PropertyIds propId = PropertyIds.Invalid;
 
 			if ( propChange.Source is AppearanceBase &&
 				this.HasActiveCellAppearance && 
@@ -2067,7 +2067,7 @@ namespace Infragistics.Win.UltraWinTree
 			else if ( propChange.PropId is PropertyIds )
 				propId = (PropertyIds)propChange.PropId;
 
-			if ( (PropertyIds)0 != propId )
+			if ( PropertyIds.Invalid != propId )
 				this.NotifyPropChange( propId, propChange );
 
 			base.OnSubObjectPropChanged( propChange );

@@ -34,17 +34,17 @@ namespace Infragistics.Win.UltraWinTree
 	{
 		#region Member Variables
 
-		internal int keyboardSearchInterval = 500;
-		private int imagePadding = 3;
-		private int indent = 19;
+		internal int keyboardSearchInterval = KEYBOARD_SEARCH_INTERVAL;
+		private int imagePadding = DEFAULT_IMAGE_PADDING;
+		private int indent = DEFAULT_INDENT;
 		private Scrollbar scrollable = Scrollbar.Default;
 		private bool showLines = true;
 		private bool showRootLines = true;
 		private Color nodeConnectorColor = Color.Empty;
 		private Color expansionIndicatorColor = Color.Empty;
 		private bool hideSelection = true;
-		private Size leftImagesSize = new Size( 16, 16 );
-		private Size rightImagesSize = new Size( 16, 16 );
+		private Size leftImagesSize = new Size( DEFAULT_IMAGES_SIZE, DEFAULT_IMAGES_SIZE );
+		private Size rightImagesSize = new Size( DEFAULT_IMAGES_SIZE, DEFAULT_IMAGES_SIZE );
 		private string pathSeparator = "\\";
 		private bool recalcVScrollbars = true;
 		private bool recalcHScrollbars = true;
@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinTree
 		private string keyboardSearchString = "";
 		private int timerCount = Environment.TickCount;
 		private bool allowAutoDragScrolling = true;
-		private int autoDragExpandDelay = 2000;
+		private int autoDragExpandDelay = AUTO_DRAG_HOVER_INTERVAL_DEFAULT;
 		private Color imageTransparentColor = Color.Empty;
 		private int metricsVersion = 1;
 		private string settingsKey = string.Empty;
@@ -60,7 +60,7 @@ namespace Infragistics.Win.UltraWinTree
 		private ScrollBounds scrollBounds = ScrollBounds.Default;
 		private int canBeSelectedVersion = int.MinValue;
 		private Size expansionIndicatorSize = defaultExpansionIndicatorSize;
-		private int expansionIndicatorPadding = -1;
+		private int expansionIndicatorPadding = defaultExpansionIndicatorPadding;
 		internal short expansionIndicatorAlpha = 255;
 		private short expansionIndicatorAlphaTarget = 255;
 		private int horizontalScrollPositionTarget = int.MinValue;

@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinTree
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public bool ShouldSerializeLeftImagesSize()
 		{
-			return this.leftImagesSize.Height != 16 || this.leftImagesSize.Width != 16;
+			return this.leftImagesSize.Height != DEFAULT_IMAGES_SIZE || this.leftImagesSize.Width != DEFAULT_IMAGES_SIZE;
 		}
 
 		/// <summary>
@@ -185,7 +185,7 @@ namespace Infragistics.Win.UltraWinTree
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetLeftImagesSize()
 		{
-			this.leftImagesSize = new Size(16, 16);
+			this.leftImagesSize = new Size(DEFAULT_IMAGES_SIZE, DEFAULT_IMAGES_SIZE);
 			this.NotifyPropChange( PropertyIds.LeftImagesSize );
 		}
 		#endregion //LeftImagesSize
@@ -232,7 +232,7 @@ namespace Infragistics.Win.UltraWinTree
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public bool ShouldSerializeRightImagesSize()
 		{
-			return this.rightImagesSize.Height != 16 || this.rightImagesSize.Width != 16;
+			return this.rightImagesSize.Height != DEFAULT_IMAGES_SIZE || this.rightImagesSize.Width != DEFAULT_IMAGES_SIZE;
 		}
 
 		/// <summary>
@@ -241,7 +241,7 @@ namespace Infragistics.Win.UltraWinTree
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetRightImagesSize()
 		{
-			this.rightImagesSize = new Size(16, 16);
+			this.rightImagesSize = new Size(DEFAULT_IMAGES_SIZE, DEFAULT_IMAGES_SIZE);
 			this.NotifyPropChange( PropertyIds.RightImagesSize );
 		}
 		#endregion //RightImagesSize

@@ -672,7 +672,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		protected bool ShouldSerializeImagePadding()
 		{
-			return 3 != this.ImagePadding;
+			return DEFAULT_IMAGE_PADDING != this.ImagePadding;
 		}
 
 		/// <summary>
@@ -681,7 +681,7 @@ namespace Infragistics.Win.UltraWinTree
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
 		public void ResetImagePadding()
 		{
-			this.ImagePadding = 3;
+			this.ImagePadding = DEFAULT_IMAGE_PADDING;
 			this.NotifyPropChange( PropertyIds.ImagePadding );
 		}
 
@@ -1333,7 +1333,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					// When no key is specified, any key is considered an input key of the editor.
 					//
-					bool isEditorInputKey = 0 == (int)keyData
+					bool isEditorInputKey = Keys.None == keyData
 						|| editor.IsInputKey( keyData );
 
 					if ( isEditorInputKey )
@@ -1493,7 +1493,7 @@ namespace Infragistics.Win.UltraWinTree
 				//
 				if ( e.KeyCode == Keys.Space && e.Handled )
 				{
-					SpecialKeys specialKeys = 0;
+					SpecialKeys specialKeys = SpecialKeys.None;
 					if ( e.Control )
 						specialKeys |= SpecialKeys.Ctrl;
 					if ( e.Shift )

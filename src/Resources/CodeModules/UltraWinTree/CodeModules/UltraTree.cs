@@ -418,7 +418,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable(EditorBrowsableState.Advanced)]
 		public bool ShouldSerializeExpansionIndicatorPadding()
 		{
-            return -1 != this.expansionIndicatorPadding;
+            return defaultExpansionIndicatorPadding != this.expansionIndicatorPadding;
 		}
 
         /// <summary>
@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetExpansionIndicatorPadding()
 		{
-            this.ExpansionIndicatorPadding = -1; 
+            this.ExpansionIndicatorPadding = defaultExpansionIndicatorPadding; 
 		}
 
 		#endregion // ExpansionIndicatorPadding
@@ -904,13 +904,13 @@ namespace Infragistics.Win.UltraWinTree
                     switch (this.DisplayStyleResolved)
                     {
                         case UltraTreeDisplayStyle.Standard:
-                            ret = 5;
+                            ret = defaultExpansionIndicatorPaddingStandard;
                             break;
                         case UltraTreeDisplayStyle.WindowsVista:
-                            ret = 4;
+                            ret = defaultExpansionIndicatorPaddingWindowsVista;
                             break;
                         default:
-                            ret = 5;
+                            ret = defaultExpansionIndicatorPaddingStandard;
                             break;
                     }
                 }
@@ -924,11 +924,11 @@ namespace Infragistics.Win.UltraWinTree
                 {
                     ret = (int)val;
 
-                    if (-1 != ret)
+                    if (defaultExpansionIndicatorPadding != ret)
                         return ret;
                 }
 
-                return 5;
+                return defaultExpansionIndicatorPaddingStandard;
             }
         }
 

@@ -911,7 +911,7 @@ namespace Infragistics.Win.UltraWinTree
 		[ EditorBrowsable( EditorBrowsableState.Advanced )]
 		protected bool ShouldSerializeAllowCellEdit()
 		{
-			return (uint)this.allowCellEdit > 0;
+			return AllowCellEdit.Default != this.allowCellEdit;
 		}
 
 		/// <summary>

@@ -2196,7 +2196,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// <param name="propChange">PropChangeInfo object describing the change</param>
 		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
 		{
-			PropertyIds id = 0;
+			PropertyIds id = PropertyIds.Invalid;
 
 			if ( propChange.Source is AppearanceBase && this.HasActiveCellAppearance && propChange.Source == this.activeCellAppearanceHolder.RootAppearance )
 				id = PropertyIds.ActiveCellAppearance;
@@ -2223,7 +2223,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			switch ( id )
 			{
-				case 0:
+				case PropertyIds.Invalid:
 					break;
 				case PropertyIds.Visible:
 				case PropertyIds.OriginX:

@@ -969,7 +969,7 @@ namespace Infragistics.Win.UltraWinTree
 
 				int cellLayoutWidth = curColumn.LayoutInfo.PreferredCellSize.Width;
 				if (cellLayoutWidth == 0)
-					cellLayoutWidth = 100;
+					cellLayoutWidth = ColumnSettingsResolved.defaultCellWidth;
 
 				if ( curColumn.SettingsResolved.LabelDeterminesWidth )
 					cellLayoutWidth = labelLayoutWidth;
@@ -1048,7 +1048,7 @@ namespace Infragistics.Win.UltraWinTree
 			columnPreferredWidth = columnPreferredWidth != 0 ?
 				columnPreferredWidth : 
 				(label ? column.Metrics.HeaderMetrics.DefaultHeaderSize.Width : 
-				100);
+				ColumnSettingsResolved.defaultCellWidth);
 
 			int columnAutoFitWidth = (int)((double)columnPreferredWidth * percentageOfTotalSizeToUse);
 
@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.UltraWinTree
 					columnPreferredWidth = columnPreferredWidth != 0 ?
 						columnPreferredWidth : 
 						(label ? curCol.Metrics.HeaderMetrics.DefaultHeaderSize.Width : 
-						100);
+						ColumnSettingsResolved.defaultCellWidth);
 
 					if (curCol != lastResizedColumn && curCol != lastColumnInColumnSet)
 						sizeBeforeLast += (int)((double)columnPreferredWidth * percentageOfTotalSizeToUse);

@@ -53,17 +53,17 @@ namespace Infragistics.Win.UltraWinTree
         private Insets cellInsets = null;
         private Insets labelInsets = null;
         private NodeLayoutLabelPosition labelPosition = NodeLayoutLabelPosition.Default;
-        private int labelSpan = 1;
+        private int labelSpan = defaultLabelSpan;
         private Size minimumCellSize = System.Drawing.Size.Empty;
         private Size minimumLabelSize = System.Drawing.Size.Empty;
-        private int originX = -1;
-        private int originY = -1;
+        private int originX = defaultOrigin;
+        private int originY = defaultOrigin;
         private Size preferredCellSize = System.Drawing.Size.Empty;
         private Size preferredLabelSize = System.Drawing.Size.Empty;
-        private int spanX = -2;
-        private int spanY = -2;
-        private float weightX = 0.0f;
-        private float weightY = 0.0f;
+        private int spanX = defaultSpan;
+        private int spanY = defaultSpan;
+        private float weightX = defaultWeight;
+        private float weightY = defaultWeight;
 
         private LayoutPositionInfo cachedLayoutPositionInfo = null;
 
@@ -432,7 +432,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         protected bool ShouldSerializeLabelSpan()
         {
-            return ( this.labelSpan != 1 );
+            return ( this.labelSpan != defaultLabelSpan );
         }
 
         /// <summary>
@@ -441,7 +441,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         public void ResetLabelSpan()
         {
-            this.LabelSpan = 1;
+            this.LabelSpan = defaultLabelSpan;
 		}
 
         internal int LabelSpanResolved
@@ -597,7 +597,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         protected bool ShouldSerializeOriginX()
         {
-            return ( this.originX != -1 );
+            return ( this.originX != defaultOrigin );
         }
 
         /// <summary>
@@ -606,7 +606,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         public void ResetOriginX()
         {
-            this.OriginX = -1;
+            this.OriginX = defaultOrigin;
         }
 
 		/// <summary>
@@ -618,7 +618,7 @@ namespace Infragistics.Win.UltraWinTree
         {
             get
             {
-                if ( this.originX != -1 )
+                if ( this.originX != defaultOrigin )
                     return this.originX;
 
                 return this.LayoutPositionInfo.OriginX;
@@ -658,7 +658,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         protected bool ShouldSerializeOriginY()
         {
-            return ( this.originY != -1 );
+            return ( this.originY != defaultOrigin );
         }
 
         /// <summary>
@@ -667,7 +667,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         public void ResetOriginY()
         {
-            this.OriginY = -1;
+            this.OriginY = defaultOrigin;
         }   
  
 		/// <summary>
@@ -679,7 +679,7 @@ namespace Infragistics.Win.UltraWinTree
         {
             get
             {
-                if ( this.originY != -1 )
+                if ( this.originY != defaultOrigin )
                     return this.originY;
 
                 UltraTreeColumnSet set = this.Column.ColumnSet;
@@ -869,7 +869,7 @@ namespace Infragistics.Win.UltraWinTree
         {
             get
             {
-                if ( this.spanX == -2 )
+                if ( this.spanX == defaultSpan )
                     return 2;
 
                 return this.spanX;
@@ -892,7 +892,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         protected bool ShouldSerializeSpanX()
         {
-            return ( this.spanX != -2 );
+            return ( this.spanX != defaultSpan );
         }
 
         /// <summary>
@@ -901,7 +901,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         public void ResetSpanX()
         {
-            this.SpanX = -2;
+            this.SpanX = defaultSpan;
         }
 
 		/// <summary>
@@ -911,7 +911,7 @@ namespace Infragistics.Win.UltraWinTree
         {
             get
             {
-                if ( this.spanX != -2 )
+                if ( this.spanX != defaultSpan )
                     return this.spanX;
 
                 return this.LayoutPositionInfo.SpanX;
@@ -931,7 +931,7 @@ namespace Infragistics.Win.UltraWinTree
         {
             get
             {
-                if ( this.spanY == -2 )
+                if ( this.spanY == defaultSpan )
                     return 2;
 
                 return this.spanY;
@@ -954,7 +954,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         protected bool ShouldSerializeSpanY()
         {
-            return ( this.spanY != -2 );
+            return ( this.spanY != defaultSpan );
         }
 
         /// <summary>
@@ -963,7 +963,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         public void ResetSpanY()
         {
-            this.SpanY = -2;
+            this.SpanY = defaultSpan;
         }
 
 		/// <summary>
@@ -973,7 +973,7 @@ namespace Infragistics.Win.UltraWinTree
         {
             get
             {
-                if ( this.spanY != -2 )
+                if ( this.spanY != defaultSpan )
                     return this.spanY;
 
                 return this.LayoutPositionInfo.SpanY;
@@ -1044,7 +1044,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         protected bool ShouldSerializeWeightX()
         {
-            return ( this.weightX != 0.00F );
+            return ( this.weightX != defaultWeight );
         }
 
         /// <summary>
@@ -1053,7 +1053,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         public void ResetWeightX()
         {
-            this.WeightX = 0.00F;
+            this.WeightX = defaultWeight;
 		}
 
 		/// <summary>
@@ -1119,7 +1119,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         protected bool ShouldSerializeWeightY()
         {
-            return ( this.weightY != 0.00F );
+            return ( this.weightY != defaultWeight );
         }
 
         /// <summary>
@@ -1128,7 +1128,7 @@ namespace Infragistics.Win.UltraWinTree
         [EditorBrowsable( EditorBrowsableState.Advanced )]
         public void ResetWeightY()
         {
-            this.WeightY = 0.00F;
+            this.WeightY = defaultWeight;
 		}  
 
         internal LayoutPositionInfo LayoutPositionInfo

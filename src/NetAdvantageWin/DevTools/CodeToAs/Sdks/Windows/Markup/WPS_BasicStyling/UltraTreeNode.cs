@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinTree
 			#endregion Normal
 
 			#region Misc
-			AppearancePropFlags flag = (AppearancePropFlags)0;
+			AppearancePropFlags flag = AppearancePropFlags.None;
 
 			flag = AppearancePropFlags.BackGradientStyle;
 			if ((requestedProps & flag) == flag && !appData.HasPropertyBeenSet(flag))
@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinTree
                 ApplicationStylingUtilities.ResolveAppearance(uiRole, state, ref appData, ref requestedProps);
 
             // Misc
-            AppearancePropFlags flag = (AppearancePropFlags)0;
+            AppearancePropFlags flag = AppearancePropFlags.None;
             
             flag = AppearancePropFlags.BackColor;
             if ((requestedProps & flag) == flag && !appData.HasPropertyBeenSet(flag))
@@ -457,7 +457,7 @@ namespace Infragistics.Win.UltraWinTree
                 ApplicationStylingUtilities.ResolveAppearance(uiRole, normalState, ref appData, ref requestedProps);
 
 			#region OnGetExpansionIndicatorAppearance
-            AppearancePropFlags flag = (AppearancePropFlags)0;
+            AppearancePropFlags flag = AppearancePropFlags.None;
 
             if (resolutionOrderInfo.UseControlInfo)
             {
@@ -612,7 +612,7 @@ namespace Infragistics.Win.UltraWinTree
 
 
 			#region Misc
-			AppearancePropFlags flag = (AppearancePropFlags)0;
+			AppearancePropFlags flag = AppearancePropFlags.None;
 			UltraTreeDisplayStyle displayStyle = this.Control != null ? 
 				this.Control.DisplayStyleResolved : 
 				UltraTreeDisplayStyle.Standard;

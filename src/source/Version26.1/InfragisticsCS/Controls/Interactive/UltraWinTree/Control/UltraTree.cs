@@ -185,7 +185,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( !includeDefaults )
 				return;
 
-			AppearancePropFlags flag = 0;
+			AppearancePropFlags flag = AppearancePropFlags.None;
 
 			flag = AppearancePropFlags.BackColor;
 			if ( ( flag & requestedProps ) == flag && !appData.HasPropertyBeenSet( flag ) )
@@ -1032,7 +1032,7 @@ namespace Infragistics.Win.UltraWinTree
 			Rectangle viewRect = Utilities.GetRectangleForZoomFactor( this.ViewableArea, this.ZoomFactor, false );
 			int sign = mouseLoc.X < viewRect.Left ? -1 : 1;
 
-			this.ScrollbarControl.HScrollPosition += sign * 16; //16 == size of scroll bar button icon
+			this.ScrollbarControl.HScrollPosition += sign * HORIZONTAL_SCROLL_SMALL_CHANGE;
 		}
 
 
