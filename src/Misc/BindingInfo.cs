@@ -74,8 +74,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			if ( this.boundRootNodesCollection != null )
 			{
-				UltraTreeNode node = this.boundRootNodesCollection.GetNodeFromListIndex( this.bindingManager.Position );
-				return node;
+				return this.boundRootNodesCollection.GetNodeFromListIndex( this.bindingManager.Position );
 			}
 			else
 			{

@@ -1588,8 +1588,7 @@ namespace Infragistics.Win.UltraWinTree
                     appData.BackColor = SystemColors.Control;
                 else
                 {
-                    Color color = isXPStyle ? SystemColors.ControlLightLight : defaultColumnHeaderBackColor;
-                    appData.BackColor = color;
+                    appData.BackColor = isXPStyle ? SystemColors.ControlLightLight : defaultColumnHeaderBackColor;
                 }
 
                 requestedProps &= ~flag;

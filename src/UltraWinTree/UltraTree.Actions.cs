@@ -360,9 +360,7 @@ namespace Infragistics.Win.UltraWinTree
 
 				case UltraTreeAction.EnterEditModeOnCell:
 				{
-					UltraTreeNode node = this.ActiveNode;
-					UltraTreeNodeColumn column = this.ActiveCellColumn;
-					node.BeginCellEdit( column );
+					this.ActiveNode.BeginCellEdit( this.ActiveCellColumn );
 					return true;
 				}
 

@@ -157,7 +157,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			Override overrideObj		= new Override( this.treeControl );
 			overrideObj.SubObjectPropChanged		+= this.SubObjectPropChangeHandler;
-			int index = this.InternalAdd( overrideObj );
+			this.InternalAdd( overrideObj );
 			return overrideObj;
 		}
 		#endregion // Add
@@ -249,8 +249,7 @@ namespace Infragistics.Win.UltraWinTree
 			//
 			overrideObj.SubObjectPropChanged	+= this.SubObjectPropChangeHandler;
 
-			int newIndex		= this.InternalAdd( overrideObj );
-			return newIndex;
+			return this.InternalAdd( overrideObj );
 		}
 		#endregion // Constructor Helper
 

@@ -2109,8 +2109,7 @@ namespace Infragistics.Win.UltraWinTree
 					DataTable table = dataView != null ? dataView.Table : null;
 					if (table != null && table.Columns.Contains(pd.Name))
 					{
-						DataColumn column = table.Columns[pd.Name];
-						return column;
+						return table.Columns[pd.Name];
 					}
 				}
 			}

@@ -148,9 +148,7 @@ namespace Infragistics.Win.UltraWinTree
             {
                 UltraTreeNodeColumn dataColumn = node.GetDataColumnFromDisplayColumn( this.column );
 
-                System.Type dataType = node.GetDataType( dataColumn );
-
-                return dataType;
+                return node.GetDataType( dataColumn );
             }
             else
                 return base.GetDataType(ownerContext);

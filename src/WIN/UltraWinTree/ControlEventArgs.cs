@@ -374,9 +374,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// <param name="affectedNodesSet">Affected nodes.</param>
 		internal AfterCheckSynchronizationCompleteEventArgs( IEnumerable<UltraTreeNode> affectedNodesSet )
 		{
-			List<UltraTreeNode> affectedNodes = new List<UltraTreeNode>( affectedNodesSet );
-
-			this.affectedNodes = affectedNodes;
+			this.affectedNodes = new List<UltraTreeNode>( affectedNodesSet );
 		}
 
 		/// <summary>

@@ -139,8 +139,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// <returns>Index at which the image object was added.</returns>
 		public int Add( object value )
 		{
-			int retVal = this.AddImageHelper( value );
-			return retVal;
+			return this.AddImageHelper( value );
 		}
 
 		void IList.Remove(object value)

@@ -106,9 +106,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			TreeUtils.ReleaseCachedGraphics(tree, cachedGraphics);
 
-			Size returnSize = new Size((int)Math.Ceiling(size.Width), (int)Math.Ceiling(size.Height));
-
-			return returnSize;
+			return new Size((int)Math.Ceiling(size.Width), (int)Math.Ceiling(size.Height));
 		}
 
 		#endregion MeasureString
@@ -153,8 +151,7 @@ namespace Infragistics.Win.UltraWinTree
 				if (this.metricsVersion != ctrlVersion)
 				{
                     this.metricsVersion = ctrlVersion;
-					Size size = this.GetHeaderSize(0);
-					this.cachedDefaultHeaderSize = size;
+					this.cachedDefaultHeaderSize = this.GetHeaderSize(0);
 				}
 				return this.cachedDefaultHeaderSize;
 			}

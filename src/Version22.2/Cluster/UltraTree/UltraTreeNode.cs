@@ -1355,8 +1355,7 @@ namespace Infragistics.Win.UltraWinTree
                 Hashtable hash = this.ChangedBoundCellsHash;
                 if ( hash.ContainsKey( column ) )
                 {
-                    bool retVal = (bool)hash[column];
-                    return retVal;
+                    return (bool)hash[column];
                 }
             }
 

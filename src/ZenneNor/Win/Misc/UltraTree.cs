@@ -1111,10 +1111,8 @@ namespace Infragistics.Win.UltraWinTree
 				// If the ImageTransparentColorResolved is empty, then used the original 
 				// hard-coded default color which is gray (was the original behavior).
 				// 
-				Color defaultClr = !color.IsEmpty ? 
+				return !color.IsEmpty ? 
 					color : UltraTree.defaultImageTransparentColor;
-
-				return defaultClr;
 			}
 		}
 

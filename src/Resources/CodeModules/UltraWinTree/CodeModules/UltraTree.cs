@@ -734,9 +734,7 @@ namespace Infragistics.Win.UltraWinTree
 
                 if (val is Image)
                 {
-                    Image retRole = (Image)val;
-
-                    return retRole;
+                    return (Image)val;
                 }
                 else if (val == null && ret == null)
                     return null;
@@ -781,9 +779,7 @@ namespace Infragistics.Win.UltraWinTree
 
                 if (val is Image)
                 {
-                    Image retRole = (Image)val;
-
-                    return retRole;
+                    return (Image)val;
                 }
                 else if (val == null && ret == null)
                     return null;
@@ -828,9 +824,7 @@ namespace Infragistics.Win.UltraWinTree
 
                 if (val is Image)
                 {
-                    Image retRole = (Image)val;
-
-                    return retRole;
+                    return (Image)val;
                 }
                 else if (val == null && ret == null)
                     return this.ExpansionIndicatorImageCollapsedResolved;
@@ -875,9 +869,7 @@ namespace Infragistics.Win.UltraWinTree
 
                 if (val is Image)
                 {
-                    Image retRole = (Image)val;
-
-                    return retRole;
+                    return (Image)val;
                 }
                 else if (val == null && ret == null)
                     return this.ExpansionIndicatorImageExpandedResolved;

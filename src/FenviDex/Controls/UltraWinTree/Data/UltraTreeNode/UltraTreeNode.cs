@@ -1298,9 +1298,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			if ( cellElement != null )
 			{
-				EmbeddableUIElementBase embeddableElement = cellElement.GetDescendant(typeof( EmbeddableUIElementBase )) as EmbeddableUIElementBase; 
-				
-				return embeddableElement;
+				return cellElement.GetDescendant(typeof( EmbeddableUIElementBase )) as EmbeddableUIElementBase;
 			}
 
 			return null;
@@ -1321,9 +1319,7 @@ namespace Infragistics.Win.UltraWinTree
 
 				if ( displayColumn != null )
 				{
-					UltraTreeNodeCellUIElement nodeCell = nodeElem.GetDescendant(typeof( UltraTreeNodeCellUIElement ), displayColumn) as UltraTreeNodeCellUIElement;
-
-					return nodeCell;
+					return nodeElem.GetDescendant(typeof( UltraTreeNodeCellUIElement ), displayColumn) as UltraTreeNodeCellUIElement;
 				}
 			}
 

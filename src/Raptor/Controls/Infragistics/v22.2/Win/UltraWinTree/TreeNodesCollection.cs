@@ -700,8 +700,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// <returns>The new node object.</returns>
 		public UltraTreeNode Add( string key )
 		{			
-			UltraTreeNode node = this.Add( key, key );
-			return node;
+			return this.Add( key, key );
 		}
 
 		/// <summary>
@@ -2846,9 +2845,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( listIndex < 0 || listIndex >= this.boundNodeList.Count )
 				return null;
 
-			UltraTreeNode node = (UltraTreeNode)this.boundNodeList[ listIndex ];
-
-			return node;
+			return (UltraTreeNode)this.boundNodeList[ listIndex ];
 		}
 
 		#endregion // GetNodeFromListIndex
