@@ -1,4 +1,4 @@
-// Namespaces of the tree that first-commit files import (using directives) but from which they use no type.
+// Namespaces of the tree that some files import (using directives) but from which they use no type.
 // Declaring them lets those directives resolve.
 
 namespace Infragistics.Win.UltraWinTree.ExpressionParsing

@@ -1,4 +1,4 @@
-// Stand-in for the maker's shared library (System.Windows.Automation.Provider): the UI Automation provider interfaces Mono lacks (UIAutomationProvider).
+// Stand-in for the UI Automation provider interfaces (System.Windows.Automation.Provider) that Mono lacks (UIAutomationProvider).
 using System;
 
 namespace System.Windows.Automation.Provider

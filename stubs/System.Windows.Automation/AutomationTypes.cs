@@ -1,4 +1,4 @@
-// Stand-in for the maker's shared library (System.Windows.Automation): the UI Automation types Mono lacks (UIAutomationTypes).
+// Stand-in for the UI Automation types (System.Windows.Automation) that Mono lacks (UIAutomationTypes).
 using System;
 
 namespace System.Windows.Automation
