@@ -55,7 +55,13 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				UltraTreeColumnSet columnSet = Grid( host, out name, out age );
 				for ( int i = 0; i < 37; i++ )
 					host.Tree.Nodes.Add( );
+				// An accessibility client may write a cell only where the resolved setting lets it be edited (activate only by default).
+				AccessibleObject accessibleCell = host.Tree.Nodes[ 0 ].Cells[ age ].AccessibilityObject;
+				Assert.Throws<InvalidOperationException>( ( ) => accessibleCell.Value = "31" );
+				Assert.Equal( "30", accessibleCell.Value );
 				columnSet.AllowCellEdit = AllowCellEdit.Full;
+				accessibleCell.Value = "31";
+				Assert.Equal( "31", accessibleCell.Value );
 				host.Tree.Override.CellClickAction = CellClickAction.EditCell;
 				string errors = "";
 				host.Tree.CellValidationError += ( s, e ) => errors += "validation ";

@@ -804,7 +804,7 @@ namespace Infragistics.Win.UltraWinTree
 			public override string Value
 			{
 				get { return this.cell.Text; }
-				set { this.cell.Value = value; }
+				set { ( (IValueProvider)this.cell.GetUiaProviderStub( ) ).SetValue( value ); }
 			}
 
 			#endregion // Parent / Role / State / Value
@@ -917,11 +917,14 @@ namespace Infragistics.Win.UltraWinTree
 
 			bool IValueProvider.IsReadOnly
 			{
-				get { return AllowCellEdit.ReadOnly == this.Cell.AllowEdit || AllowCellEdit.Disabled == this.Cell.AllowEdit; }
+				get { return ! this.Cell.Node.CanCellEnterEditMode( this.Cell.Column ) || this.Cell.Node.IsCellReadOnly( this.Cell.Column ); }
 			}
 
 			void IValueProvider.SetValue( string value )
 			{
+				if ( ( (IValueProvider)this ).IsReadOnly )
+					throw new InvalidOperationException( );
+
 				this.Cell.Value = value;
 			}
 

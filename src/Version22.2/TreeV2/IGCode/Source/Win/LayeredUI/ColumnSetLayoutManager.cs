@@ -1480,7 +1480,10 @@ namespace Infragistics.Win.UltraWinTree
 					if ( visibleColumns != null )
 					{
 						if (this.cellPositions == null)
+						{
 							this.cellPositions = new Hashtable(visibleColumns.Count);
+							this.labelPositions = new Hashtable(visibleColumns.Count);
+						}
 
 						UltraTree treeControl = displayColumnSet.Control;
 						int version = treeControl != null ? treeControl.MetricsVersion : this.versionNumber;
@@ -1490,6 +1493,7 @@ namespace Infragistics.Win.UltraWinTree
 							this.versionNumber = treeControl.MetricsVersion;
 
 							this.cellPositions.Clear();
+							this.labelPositions.Clear();
 
 							displayColumnSet.LayoutManager.NodeLayoutManager.LayoutContainer(this, null);
 						}
@@ -1509,7 +1513,10 @@ namespace Infragistics.Win.UltraWinTree
 					if ( visibleColumns != null )
 					{
 						if (this.labelPositions == null)
+						{
+							this.cellPositions = new Hashtable(visibleColumns.Count);
 							this.labelPositions = new Hashtable(visibleColumns.Count);
+						}
 
 						UltraTree treeControl = displayColumnSet.Control;
 						int version = treeControl != null ? treeControl.MetricsVersion : this.versionNumber;
@@ -1517,6 +1524,7 @@ namespace Infragistics.Win.UltraWinTree
 						if (this.versionNumber != version)
 						{
 							this.versionNumber = treeControl.MetricsVersion;
+							this.cellPositions.Clear();
 							this.labelPositions.Clear();
 
 							displayColumnSet.LayoutManager.NodeLayoutManager.LayoutContainer(this, null);
